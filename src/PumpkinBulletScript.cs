@@ -1,0 +1,87 @@
+using UnityEngine;
+
+/// <summary>
+/// Projectile that arcs to a target cube over 60 frames and turns it into cube type 7. Each exit
+/// path decrements FlyingBeansNum, so the spawner must have incremented it.
+/// </summary>
+public class PumpkinBulletScript : MonoBehaviour
+{
+    private UISprite _sprite;
+    private int _type;
+
+    private GameCube targetScript;
+    public const int FLAY_FRAMES = 60;
+    public const float FLY_DOWN_TWEEN_TIME = 0.4f;
+    private int _frameIndex;
+
+    void Start()
+    {
+		
+
+        _sprite = GetComponent(typeof(UISprite)) as UISprite;
+
+        _sprite.MakePixelPerfect();
+
+
+        _frameIndex = 0;
+
+    }
+
+    void Update()
+    {
+        _frameIndex++;
+
+        // When the target is gone, the in-flight counter is still decremented so it cannot stay
+        // raised.
+        if(targetScript == null)
+        {
+            Destroy(this.gameObject);
+            GameEngine.GetInstance().FlyingBeansNum -= 1;
+            return;
+        }
+        //此处停止飞行
+        if(_frameIndex >= FLAY_FRAMES)
+        {
+            if(targetScript != null)
+            {
+                targetScript.ChangeCubeType(7);
+                GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(),targetScript.GetCOY(),7,targetScript);
+
+            }
+
+            Destroy(this.gameObject);
+            GameEngine.GetInstance().FlyingBeansNum -= 1;
+            return;
+        }
+
+        //位置偏移
+        var offsetV3 = (targetScript.transform.localPosition -transform.localPosition) / (FLAY_FRAMES - _frameIndex);
+        transform.localPosition += offsetV3;
+        // Upward lift of half the remaining frames, for example 29.5 units at frame 1, which makes
+        // the flight arc.
+        transform.localPosition += new Vector3(0,(FLAY_FRAMES - _frameIndex) * 0.5f,0);
+
+        Vector3 temp = transform.localPosition;
+
+        // Clamps the arc so it never rises above half a tile below the current top row.
+        if(temp.y > GameEngine.GetInstance().tileHeight*GameEngine.GetInstance().CurrentTopRow - GameEngine.GetInstance().tileHeight/2)
+        {
+            transform.localPosition = new Vector3(transform.localPosition.x,GameEngine.GetInstance().tileHeight*GameEngine.GetInstance().CurrentTopRow - GameEngine.GetInstance().tileHeight/2,transform.localPosition.z);
+        }
+    }
+
+
+    void FlyDownTweenCompleteHandle()
+    {
+    }
+
+    public void SetBulletType(int t)
+    {
+        _type = t;
+    }
+
+    public void SetTargetCube(GameCube tCube)
+    {
+        targetScript = tCube;
+    }
+}
