@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using Prime31;
+using UnityEngine;
+using Xunit;
+
+public class AccountTests
+{
+    [Fact]
+    public void ReviewOkGivesCoinsOpensStoreAndLastsToTheNextRun()
+    {
+        Program game = Start.Game();
+        string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+        string output = game.Run("click OKButton");
+
+        Assert.Contains("coins 7000", output);
+        Assert.Contains("review window closed", output);
+        Assert.StartsWith("market://", Application.lastOpenedURL);
+        Assert.True(UserRewardManager.GetInstance().ReviewRewarded);
+
+        Program next = Start.Game(dir);
+        Assert.Equal(7000, UserManager.GetInstance().Corns);
+        Assert.True(UserRewardManager.GetInstance().ReviewRewarded);
+    }
+
+    [Fact]
+    public void ReviewLaterRecordsNothingAndNeverRecordsWithoutCoins()
+    {
+        Program game = Start.Game();
+        Assert.Contains("review not rewarded  review window closed", game.Run("click LaterButton"));
+        Assert.Contains("error: no object named NeverButton", game.Run("click NeverButton"));
+
+        game = Start.Game();
+        string output = game.Run("click NeverButton");
+        Assert.Contains("coins 2000  stage 1  review rewarded  review window closed", output);
+    }
+
+    [Fact]
+    public void UnpaidStoreRefusesPurchaseAndLeavesCoins()
+    {
+        Program game = Start.Game();
+        string output = game.Run("buy 5000");
+
+        Assert.Contains("coins 2000", output);
+        Assert.Contains("purchasing False", output);
+        Assert.Contains("message: Purchase failed.", output);
+        Assert.Contains("error: buy one of", game.Run("buy 7"));
+    }
+
+    [Fact]
+    public void PaidProductsAreCredited()
+    {
+        Start.Game();
+        GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = "geniesjewels_12000coins" });
+        GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = "geniesjewels_5min" });
+        GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = "geniesjewels_removead" });
+
+        Assert.Equal(14000, UserManager.GetInstance().Corns);
+        Assert.True(UserManager.GetInstance().Plus5Min);
+        Assert.False(UserManager.GetInstance().Plus2Min);
+        Assert.True(UserManager.GetInstance().AdDisabled);
+        Assert.Contains("\"corns\":14000", DataServer.Uploads[DataServer.Uploads.Count - 1]);
+    }
+
+    [Fact]
+    public void UserRecordRulesHold()
+    {
+        Start.Game();
+        string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+        UserManager user = UserManager.GetInstance();
+        user.SetUserName("ABCDEFGHIJKLMN");
+        user.Stage = 4;
+        user.UseCorns(5000);
+        user.AddCorns(9999999 + 1);
+
+        Start.NewRun();
+        user = UserManager.GetInstance();
+        Assert.Equal("ABCDEFGHIJ", user.GetUserName());
+        Assert.Equal(4, user.Stage);
+        Assert.Equal(9999999, user.Corns);
+
+        File.WriteAllBytes(Path.Combine(dir, "UserRecord"), new byte[7]);
+        Start.NewRun();
+        Assert.Equal(2000, UserManager.GetInstance().Corns);
+        Assert.Equal(25, File.ReadAllBytes(Path.Combine(dir, "UserRecord")).Length);
+    }
+
+    [Fact]
+    public void LevelRewardNeedsSixLevelsAndShowsTheTip()
+    {
+        Program game = Start.Game();
+        UserRewardManager reward = UserRewardManager.GetInstance();
+        UILabel tips = game.Scene.Root.transform.Find("RewardTipsLabel").GetComponent<UILabel>();
+        for (int i = 0; i < 5; i++) reward.FinishALevel();
+        Assert.False(reward.IsRewardLevelReadyToday());
+
+        reward.FinishALevel();
+        Assert.True(reward.IsRewardLevelReadyToday());
+        reward.FinishLevelReward();
+        Assert.False(reward.IsRewardLevelReadyToday());
+        Assert.Equal(2600, UserManager.GetInstance().Corns);
+
+        reward.UpdateDailyCoinsTime();
+        game.RunFrames(1);
+        Assert.Equal(0, tips.alpha);
+    }
+}

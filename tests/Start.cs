@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as `dotnet run --project play` does, on a fresh data folder.</summary>
+public static class Start
+{
+    public static Program Game(string dataDir = null)
+    {
+        dataDir = dataDir ?? Directory.CreateTempSubdirectory("game").FullName;
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+        Debug.unityLogger.logEnabled = false;
+        NewRun();
+        return Program.Start(new StringWriter());
+    }
+
+    /// <summary>Forgets what the last run held in memory, as quitting the program would.</summary>
+    public static void NewRun()
+    {
+        typeof(UserManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    public static string Run(this Program game, string command)
+    {
+        var output = new StringWriter();
+        game.Output = output;
+        game.Execute(command);
+        return output.ToString();
+    }
+}
