@@ -30,15 +30,61 @@ public class Program
     public static Program Start(TextWriter output)
     {
         var program = new Program { Output = output, Scene = Scene.Build() };
-        program.RunFrames(2);
-        program.Output.WriteLine("Game started. Commands: click NAME, buy N, status, quit");
+        program.Settle();
+        program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, click NAME, buy N, status, quit");
         program.PrintStatus();
+        program.PrintBoard();
         return program;
     }
 
     public void RunFrames(int count)
     {
         for (int i = 0; i < count; i++) Engine.Tick(FRAME_TIME);
+    }
+
+    /// <summary>Runs frames until the board has been still for a while (at most a minute of play).</summary>
+    public void Settle()
+    {
+        GameEngine engine = Scene.Engine;
+        for (int frame = 0, still = 0; frame < 1800 && still < 15; frame++)
+        {
+            Engine.Tick(FRAME_TIME);
+            bool moving = engine.HaveMovingCubes() || engine.Splashing || engine.DestroyingCubes || engine.HavePowerFlying()
+                || engine.HaveGatherBulletFlying() || engine.IsViewWindowMoving();
+            still = moving ? 0 : still + 1;
+        }
+    }
+
+    GameCube CubeAt(string[] words)
+    {
+        int r, c;
+        GameEngine engine = Scene.Engine;
+        if (words.Length < 3 || !int.TryParse(words[1], out r) || !int.TryParse(words[2], out c))
+        {
+            Output.WriteLine("usage: " + words[0] + " ROW COL" + (words[0] == "swap" ? " up|down|left|right" : ""));
+            return null;
+        }
+        if (r < 0 || r >= engine.row || c < 0 || c >= engine.colum)
+        {
+            Output.WriteLine("error: " + r + " " + c + " is off the board (" + engine.row + " rows, " + engine.colum + " columns)");
+            return null;
+        }
+        GameCube cube = engine.cubesScriptReflection[r, c];
+        if (cube == null) Output.WriteLine("error: no cube at " + r + " " + c);
+        return cube;
+    }
+
+    /// <summary>A finger down on the cube, moved by (dx, dy) cells, then lifted: what the engine delivers as OnPress.</summary>
+    void Touch(GameCube cube, int dx, int dy)
+    {
+        Vector3 p = cube.transform.position;
+        var start = new Vector2(p.x, p.y);
+        var end = new Vector2(p.x + dx * Scene.Engine.tileWidth, p.y + dy * Scene.Engine.tileHeight);
+        Input.SetTouches(new Touch { position = start, phase = TouchPhase.Began });
+        cube.SendMessage("OnPress", true);
+        Input.SetTouches(new Touch { position = end, phase = TouchPhase.Ended });
+        cube.SendMessage("OnPress", false);
+        Input.SetTouches();
     }
 
     /// <summary>Runs one command; false when the game should end.</summary>
@@ -53,6 +99,19 @@ public class Program
             case "status":
                 PrintStatus();
                 return true;
+            case "board":
+                PrintBoard();
+                return true;
+            case "tap":
+            case "swap":
+                GameCube cube = CubeAt(words);
+                if (cube == null) return true;
+                if (words[0] == "tap") { Touch(cube, 0, 0); break; }
+                string dir = words.Length > 3 ? words[3].ToLowerInvariant() : "";
+                int dx = dir == "left" ? -1 : dir == "right" ? 1 : 0, dy = dir == "up" ? 1 : dir == "down" ? -1 : 0;
+                if (dx == 0 && dy == 0) { Output.WriteLine("error: the direction is up, down, left or right"); return true; }
+                Touch(cube, dx, dy);
+                break;
             case "click":
                 if (words.Length != 2) { Output.WriteLine("usage: click NAME"); return true; }
                 GameObject target = GameObject.Find(words[1]);
@@ -73,9 +132,41 @@ public class Program
                 Output.WriteLine("error: unknown command '" + words[0] + "'");
                 return true;
         }
-        RunFrames(2);
+        Settle();
         PrintStatus();
+        PrintBoard();
         return true;
+    }
+
+    /// <summary>The board, top row first: each cell's cube type, "##" where there is no cube.</summary>
+    public void PrintBoard()
+    {
+        GameEngine engine = Scene.Engine;
+        var text = new System.Text.StringBuilder();
+        text.Append("     ");
+        for (int c = 0; c < engine.colum; c++) text.Append(c.ToString().PadLeft(4));
+        text.AppendLine();
+        for (int r = engine.row - 1; r >= 0; r--)
+        {
+            text.Append(r.ToString().PadLeft(4) + " ");
+            for (int c = 0; c < engine.colum; c++)
+            {
+                GameCube cube = engine.cubesScriptReflection[r, c];
+                text.Append((cube == null ? "##" : cube.GetCubeType().ToString()).PadLeft(4));
+            }
+            text.AppendLine();
+        }
+        GameTopBannerView top = GameTopBannerView.GetInstance();
+        text.Append("stage " + StageManager.GetInstance().CurrentStage + "  moves " + StageManager.GetInstance().StageMoves
+            + "  score " + engine.Score + "  goal: " + Scene.TargetText.text);
+        foreach (UILabel label in new[] { top.gatherLabel1, top.gatherLabel2, top.gatherLabel3, top.gatherLabel4 })
+        {
+            if (label.gameObject.activeSelf && label.text != "") text.Append("  [" + label.text + "]");
+        }
+        text.AppendLine();
+        if (engine.StageWon) text.AppendLine("VICTORY");
+        if (engine.StageLost) text.AppendLine("LOST");
+        Output.Write(text.ToString());
     }
 
     public void PrintStatus()

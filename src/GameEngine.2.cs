@@ -933,7 +933,7 @@ public partial class GameEngine : MonoBehaviour
         // Each cell is tried against its four neighbours in the fixed order: row - 1, row + 1,
         // column - 1, column + 1. The first move found wins, so the hint always favours the
         // earliest cell and direction.
-        for (i = _currentWindowStartRow; i < _currentWindowStartRow + 10; i++)
+        for (i = _currentWindowStartRow; i < _currentWindowStartRow + 10 && i < row; i++)
         {
             for (j = 0; j < colum; j++)
             {

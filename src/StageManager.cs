@@ -274,12 +274,21 @@ public partial class StageManager {
     }
 
     public void ConvertStages() {
+        using (System.IO.StreamWriter sw = new System.IO.StreamWriter(System.IO.Path.Combine(Application.persistentDataPath, "ConvertStages.txt"))) {
+            for (int i = 1; i <= MapPanel.STAGE_NUM; i++) StageData.GetInstance().ConvertStage(i, sw);
+        }
     }
 
     public void ConvertStages2BitTo3Bit() {
+        using (System.IO.StreamWriter sw = new System.IO.StreamWriter(System.IO.Path.Combine(Application.persistentDataPath, "ConvertStages2BitTo3Bit.txt"))) {
+            for (int i = 1; i <= MapPanel.STAGE_NUM; i++) StageData.GetInstance().ConvertStage2BitTo3Bit(i, sw);
+        }
     }
 
     public void ConvertStages8ColumTo9Colum() {
+        using (System.IO.StreamWriter sw = new System.IO.StreamWriter(System.IO.Path.Combine(Application.persistentDataPath, "ConvertStages8ColumTo9Colum.txt"))) {
+            for (int i = 1; i <= MapPanel.STAGE_NUM; i++) StageData.GetInstance().ConvertStage8ColumTo9Colum(i, sw);
+        }
     }
 
     public void SyncToStageByFacebook(int t) {

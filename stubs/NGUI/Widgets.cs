@@ -39,3 +39,11 @@ public class UILabel : UIWidget
 
     public string text { get { return _text; } set { _text = value ?? ""; } }
 }
+
+/// <summary>A panel that holds widgets; its clip range is kept, nothing is clipped.</summary>
+public class UIPanel : MonoBehaviour
+{
+    [SerializeField] Vector4 _clipRange;
+
+    public Vector4 clipRange { get { return _clipRange; } set { _clipRange = value; } }
+}
