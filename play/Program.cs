@@ -22,6 +22,8 @@ public class Program
 
     public static void Main(string[] args)
     {
+        int stage;
+        if (args.Length > 0 && (!int.TryParse(args[0], out stage) || !OpenStage(stage, Console.Out))) return;
         Program program = Start(Console.Out);
         string line;
         while ((line = Console.ReadLine()) != null && program.Execute(line)) { }
@@ -31,10 +33,27 @@ public class Program
     {
         var program = new Program { Output = output, Scene = Scene.Build() };
         program.Settle();
-        program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, click NAME, buy N, status, quit");
+        program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, stage N, unlock N, reset, click NAME, buy N, status, quit");
         program.PrintStatus();
         program.PrintBoard();
         return program;
+    }
+
+    /// <summary>Makes a stage the player's stage, as the map does when an opened stage is chosen.</summary>
+    public static bool OpenStage(int stage, TextWriter output)
+    {
+        if (stage < 1 || stage > MapPanel.STAGE_NUM)
+        {
+            output.WriteLine("error: there are stages 1 to " + MapPanel.STAGE_NUM);
+            return false;
+        }
+        if (stage > 1 && PlayerPrefs.GetInt(StageManager.LOCK_RECORD_PREFIX + stage, 1) != 0)
+        {
+            output.WriteLine("error: stage " + stage + " is locked");
+            return false;
+        }
+        UserManager.GetInstance().Stage = stage;
+        return true;
     }
 
     public void RunFrames(int count)
@@ -50,7 +69,8 @@ public class Program
         {
             Engine.Tick(FRAME_TIME);
             bool moving = engine.HaveMovingCubes() || engine.Splashing || engine.DestroyingCubes || engine.HavePowerFlying()
-                || engine.HaveGatherBulletFlying() || engine.IsViewWindowMoving();
+                || engine.HaveGatherBulletFlying() || engine.IsViewWindowMoving()
+                || (engine.StageWon && !GameView.GetInstance().VictoryShown);
             still = moving ? 0 : still + 1;
         }
     }
@@ -101,6 +121,22 @@ public class Program
                 return true;
             case "board":
                 PrintBoard();
+                return true;
+            case "stage":
+                int stage;
+                if (words.Length != 2 || !int.TryParse(words[1], out stage)) { Output.WriteLine("usage: stage N"); return true; }
+                if (!OpenStage(stage, Output)) return true;
+                Scene = Scene.Build();
+                break;
+            case "unlock":
+                int last;
+                if (words.Length != 2 || !int.TryParse(words[1], out last) || last < 1) { Output.WriteLine("usage: unlock N"); return true; }
+                StageManager.GetInstance().SetToStage(last - 1);
+                Output.WriteLine("stages 1 to " + last + " are open");
+                return true;
+            case "reset":
+                StageManager.GetInstance().ResetAllStages();
+                Output.WriteLine("all stages are locked again");
                 return true;
             case "tap":
             case "swap":
