@@ -22,7 +22,8 @@ public class Program
 
     public static void Main(string[] args)
     {
-        int stage;
+        int stage, seed;
+        if (int.TryParse(Environment.GetEnvironmentVariable("GAME_SEED"), out seed)) UnityEngine.Random.InitState(seed);
         if (args.Length > 0 && (!int.TryParse(args[0], out stage) || !OpenStage(stage, Console.Out))) return;
         Program program = Start(Console.Out);
         string line;

@@ -112,7 +112,7 @@ public class Scene
 
     static GameObject Prefab(string field)
     {
-        GameObject prefab = UnityEngine.Engine.NewPrefab(field.Replace("Prefab", ""));
+        GameObject prefab = UnityEngine.Engine.NewPrefab(field == "fruitTrappedBulletPrefab" ? "cubeTrappedBullet" : field.Replace("Prefab", ""));
         Type script = ScriptOf(field);
         if (script == typeof(GameCube))
         {

@@ -40,8 +40,8 @@ public class CubePowerScript : MonoBehaviour
 		}
 
 		_flying = true;
-		// Counted with the power generation flights, so HavePowerFlying holds the loss check
-		// until the power has landed.
+		// Counted with the power generation flights, as CubePowerGenBulletScript does; when the
+		// last of them lands the engine checks again whether a swap is possible.
 		GameEngine.GetInstance().PowerGenNumIncrease();
 
 		iTween.MoveTo(gameObject, iTween.Hash("position",

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A cleared fruit that flies into a trapped fruit of the same type and adds one to its
-/// TrappedCredit. While it flies it is a child of the game panel named "cubeTrappedBullet(Clone)",
-/// which is what GameEngine.TrapBulletFlying looks for, so it keeps that parent and name.
+/// TrappedCredit. GameEngine.TrapBulletFlying looks for a game panel child named
+/// "cubeTrappedBullet(Clone)", so the bullet keeps the parent and name it was given.
 /// </summary>
 public class FruitTrappedBulletScript : MonoBehaviour
 {

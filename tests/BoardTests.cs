@@ -53,6 +53,19 @@ public class BoardTests
     }
 
     [Fact]
+    public void HintShowsAfterAWhileWithoutAMove()
+    {
+        Program game = Start.Game();
+        UISprite hint = GameHint.GetInstance().GetComponent<UISprite>();
+        game.RunFrames(60);
+        Assert.Equal(0, hint.alpha);
+        game.RunFrames(150);
+        Assert.Equal(1, hint.alpha);
+        game.Run("swap " + game.FindSwap());
+        Assert.Equal(0, hint.alpha);
+    }
+
+    [Fact]
     public void PlayingOnEndsTheStageAndAWinOpensTheNextStage()
     {
         Program game = Start.Game();
