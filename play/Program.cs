@@ -34,7 +34,7 @@ public class Program
     {
         var program = new Program { Output = output, Scene = Scene.Build() };
         program.Settle();
-        program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, stage N, unlock N, reset, click NAME, buy N, status, quit");
+        program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, stage N, unlock N, reset, click NAME, buy N, hammer, drill, bomb, chui, time, coins, hide, show, status, quit");
         program.PrintStatus();
         program.PrintBoard();
         return program;
@@ -71,9 +71,35 @@ public class Program
             Engine.Tick(FRAME_TIME);
             bool moving = engine.HaveMovingCubes() || engine.Splashing || engine.DestroyingCubes || engine.HavePowerFlying()
                 || engine.HaveGatherBulletFlying() || engine.IsViewWindowMoving()
-                || (engine.StageWon && !GameView.GetInstance().VictoryShown);
+                || (engine.StageWon && !GameView.GetInstance().VictoryShown) || BulletFlying();
             still = moving ? 0 : still + 1;
         }
+    }
+
+    static readonly string[] Bullets = { "chuiPropBullet(Clone)", "zuanPropBullet(Clone)", "bombPropBullet(Clone)", "timePropBullet(Clone)", "coinsBullet(Clone)" };
+
+    /// <summary>A booster, time prop or coin still on its way.</summary>
+    static bool BulletFlying()
+    {
+        foreach (string name in Bullets)
+        {
+            if (GameObject.Find(name) != null) return true;
+        }
+        return false;
+    }
+
+    /// <summary>The background tile the engine hits at a cell: the tile panel's tile at the cell's position.</summary>
+    GameCubeBackground TileAt(int r, int c)
+    {
+        GameEngine engine = Scene.Engine;
+        Transform panel = engine._backgroundTilePanel.transform;
+        for (int i = 0; i < panel.childCount; i++)
+        {
+            Transform tile = panel.GetChild(i);
+            if (tile.localPosition.x == c * engine.tileWidth && tile.localPosition.y == r * engine.tileHeight)
+                return tile.GetComponent<GameCubeBackground>();
+        }
+        return null;
     }
 
     GameCube CubeAt(string[] words)
@@ -139,6 +165,45 @@ public class Program
                 StageManager.GetInstance().ResetAllStages();
                 Output.WriteLine("all stages are locked again");
                 return true;
+            case "hammer":
+                Scene.BottomBanner.PressChui();
+                break;
+            case "drill":
+                Scene.BottomBanner.PressZuan();
+                break;
+            case "bomb":
+                Scene.BottomBanner.PressBomb();
+                break;
+            case "chui":
+                Scene.Engine.ChuiMode = true;
+                break;
+            case "hide":
+            case "show":
+                Scene.HideJewels.SendMessage("OnPress", words[0] == "hide");
+                break;
+            case "time":
+                GameObject time = UnityEngine.Object.Instantiate(Scene.TimePropBulletPrefab);
+                time.transform.parent = Scene.BottomBanner.transform;
+                time.transform.localScale = new Vector3(100f, 100f, 1f);
+                time.transform.localPosition = Vector3.zero;
+                break;
+            case "coins":
+                GameCube from = words.Length > 1 ? CubeAt(words) : Scene.Engine.cubesScriptReflection[0, 0];
+                if (from == null) return true;
+                // As a cleared coin jewel does (GameCube.NotifyDestroyed): a tile-sized coin under the top banner.
+                GameObject coin = UnityEngine.Object.Instantiate(from.coinsBulletPrefab);
+                coin.transform.parent = GameTopBannerView.GetInstance().transform;
+                coin.transform.localScale = new Vector3(Scene.Engine.tileWidth, Scene.Engine.tileHeight, 1f);
+                coin.transform.position = from.transform.position;
+                break;
+            case "tap" when Scene.Engine.ChuiMode:
+                int tr, tc;
+                if (words.Length < 3 || !int.TryParse(words[1], out tr) || !int.TryParse(words[2], out tc)) { Output.WriteLine("usage: tap ROW COL"); return true; }
+                GameCubeBackground tile = TileAt(tr, tc);
+                if (tile == null) { Output.WriteLine("error: no tile at " + tr + " " + tc); return true; }
+                tile.SendMessage("OnPress", true);
+                tile.SendMessage("OnPress", false);
+                break;
             case "tap":
             case "swap":
                 GameCube cube = CubeAt(words);
@@ -215,6 +280,11 @@ public class Program
             + "  review window " + (Scene.MessageWindow.reviewWindow.activeSelf ? "open" : "closed")
             + "  daily coins " + (reward.IsDailyCoinsReady ? "ready" : "taken")
             + "  purchasing " + IAPConnection.GetInstance().Purchasing);
+        GameBottomBannerView banner = Scene.BottomBanner;
+        string booster = banner.ChuiPressed ? "hammer" : banner.ZuanPressed ? "drill" : banner.BombPressed ? "bomb" : null;
+        if (booster != null) Output.WriteLine("booster chosen: " + booster + " (tap a cube)");
+        if (Scene.Engine.ChuiMode) Output.WriteLine("hammer tile mode: marker at " + Scene.Engine.ChuiX + " " + Scene.Engine.ChuiY);
+        if (!Scene.Engine._gamePanel.gameObject.activeSelf) Output.WriteLine("jewels hidden");
         if (Scene.MessageWindow.warningLabel.gameObject.activeSelf) Output.WriteLine("message: " + Scene.MessageWindow.warningLabel.text);
         if (Application.lastOpenedURL != null) Output.WriteLine("opened " + Application.lastOpenedURL);
     }

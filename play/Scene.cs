@@ -11,6 +11,8 @@ public class Scene
     public MessageWindow MessageWindow;
     public GameBottomBannerView BottomBanner;
     public UILabel TargetText;
+    public GameObject HideJewels;
+    public GameObject TimePropBulletPrefab;
 
     public static Scene Build()
     {
@@ -59,6 +61,13 @@ public class Scene
         GameObject bottom = Child(root, "BottomBanner");
         scene.BottomBanner = bottom.AddComponent<GameBottomBannerView>();
         FillPrefabs(scene.BottomBanner);
+        scene.BottomBanner.prop1Script = Child(bottom.transform, "HammerButton").AddComponent<UISprite>();
+        scene.BottomBanner.prop2Script = Child(bottom.transform, "DrillButton").AddComponent<UISprite>();
+        scene.BottomBanner.prop3Script = Child(bottom.transform, "BombButton").AddComponent<UISprite>();
+        scene.HideJewels = Child(bottom.transform, "HideJewelsButton");
+        scene.HideJewels.AddComponent<UISprite>();
+        scene.HideJewels.AddComponent<HideJewelsScript>();
+        scene.TimePropBulletPrefab = Prefab("timePropBulletPrefab");
 
         GameObject hint = Child(scene.Engine._powerPanel.transform, "GameHint");
         hint.AddComponent<UISprite>();
@@ -162,7 +171,9 @@ public class Scene
             case "victorySpritePrefab": return typeof(SpriteUpInDownOut1);
             case "volutionCirclePrefab": return typeof(VolutionInCircleScript);
             case "chuiPropBulletPrefab": return typeof(ChuiPropBulletScript);
-            case "zuanPropBulletPrefab": return typeof(PropBulletScript);
+            case "zuanPropBulletPrefab": return typeof(ZuanPropBulletScript);
+            case "timePropBulletPrefab": return typeof(TimePropBulletScript);
+            case "superPowerPrefab": return typeof(SuperPowerScript);
             case "bombPropBulletPrefab": return typeof(BombPropBulletScript);
             default: return typeof(DestroyMe2S);
         }

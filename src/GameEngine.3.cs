@@ -319,6 +319,12 @@ public partial class GameEngine : MonoBehaviour
 		// lastX, lastY. The two positions may differ.
 		this._dataGJ[xCo, yCo] = 0;
 		GameCube gameCube = cube.GetComponent(typeof(GameCube)) as GameCube;
+		if (gameCube == null)
+		{
+			// The hammer's background tile reports its cell: the cube there is knocked out.
+			this.DestroyByPowerAt(xCo, yCo);
+			return;
+		}
 		if (lastX < 0 || lastX > this.row)
 		{
 			lastX = xCo;

@@ -82,6 +82,7 @@ public partial class GameEngine : MonoBehaviour
 	public GameObject victoryAnimPrefab;
 	public GameObject victorySpritePrefab;
 	public GameObject volutionCirclePrefab;
+	public GameObject superPowerPrefab;
 
 	// View window.
 	public int _currentWindowStartRow;
@@ -257,12 +258,20 @@ public partial class GameEngine : MonoBehaviour
 
 	/// <summary>
 	/// The hammer booster aims at one background cell: ChuiMode is on while it waits for the
-	/// cell, ChuiX/ChuiY hold the cell picked.
+	/// cell, ChuiX/ChuiY hold the cell picked (-1 while none is picked yet).
 	/// </summary>
 	public bool ChuiMode
 	{
 		get { return _chuiMode; }
-		set { _chuiMode = value; }
+		set
+		{
+			if (value && !_chuiMode)
+			{
+				_chuiX = -1;
+				_chuiY = -1;
+			}
+			_chuiMode = value;
+		}
 	}
 
 	public int ChuiX

@@ -118,6 +118,10 @@ public partial class GameEngine : MonoBehaviour
 	/// </summary>
 	public void Shake(int strength)
 	{
+		if (_shakeFrames <= 0 && _gamePanel != null)
+		{
+			_orignalPosition = _gamePanel.transform.localPosition;
+		}
 		_shakeAmount = strength;
 		_shakeFrames = strength * 4;
 	}
@@ -501,6 +505,18 @@ public partial class GameEngine : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The drill booster clears every cube of a row.
+	/// </summary>
+	public void InvokeZuanRow(int xCo)
+	{
+		for (int j = 0; j < colum; j++)
+		{
+			DestroyByPowerAt(xCo, j);
+		}
+		NotifyPendingCheckIfCanSwitch();
+	}
+
+	/// <summary>
 	/// A bomb cube that goes off clears the cubes around it, not itself.
 	/// </summary>
 	public void NotifyBombAt(int xCo, int yCo, int type, GameCube cube)
@@ -560,7 +576,7 @@ public partial class GameEngine : MonoBehaviour
 					int type = typeEx > 0 ? typeEx : (cube != null ? cube.GetCubeType() : 0);
 					for (i = 0; i < row; i++)
 						for (j = 0; j < colum; j++)
-							if ((i != xCo || j != yCo) && cubesTypeReflection[i, j] == type) DestroyByPowerAt(i, j);
+							if ((i != xCo || j != yCo) && cubesTypeReflection[i, j] == type) LaunchSuperPower(xCo, yCo, i, j, 5);
 				}
 				break;
 			case 7:
@@ -571,6 +587,29 @@ public partial class GameEngine : MonoBehaviour
 				break;
 		}
 		NotifyPendingCheckIfCanSwitch();
+	}
+
+	/// <summary>
+	/// A same-type power sends a beam (SuperPowerScript) from its cell to a cube; when the beam
+	/// lands the cube is cleared, after turning into the power of flag 1 to 3 when one is given.
+	/// </summary>
+	private void LaunchSuperPower(int fromX, int fromY, int xCo, int yCo, int flag)
+	{
+		GameCube target = CubeScriptAt(xCo, yCo);
+		if (target == null || target.IsDestroying() || superPowerPrefab == null)
+		{
+			DestroyByPowerAt(xCo, yCo);
+			return;
+		}
+		GameObject beam = Instantiate(superPowerPrefab) as GameObject;
+		beam.transform.parent = _powerPanel.transform;
+		beam.transform.localScale = new Vector3(8f, 2f, 1f);
+		beam.transform.localPosition = GetCubePosition(fromX, fromY);
+		SuperPowerScript power = beam.GetComponent(typeof(SuperPowerScript)) as SuperPowerScript;
+		power.TargetPos = GetCubePosition(xCo, yCo);
+		power.PowerFlag = flag;
+		power.CubeObj = target.gameObject;
+		power.CubeBaseScript = target;
 	}
 
 	/// <summary>

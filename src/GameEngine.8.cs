@@ -94,6 +94,7 @@ public partial class GameEngine : MonoBehaviour
 		if (type > 0 && type <= _cubeTypeCount)
 		{
 			AddScore(CUBE_SCORE * Mathf.Max(1, matchCombo));
+			CountModeGoalCube(type);
 			if (StageManager.GetInstance().IsCubeTypeInGather(type))
 			{
 				StageManager.GetInstance().AddGatherType(type);
@@ -197,6 +198,10 @@ public partial class GameEngine : MonoBehaviour
 		if (cube.IsMushroomCube() || cube.IsFoamCube() || cube.IsFoamCubeFix() || cube.IsCloudWallCube() || cube.IsHatCube())
 		{
 			cube.DestroyMe(0, true);
+		}
+		else if (IsHitBesideCube(cube))
+		{
+			HitBeside(cube);
 		}
 	}
 

@@ -39,6 +39,8 @@ public partial class GameEngine : MonoBehaviour
 	{
 		_gameState = GAME_STATE_INIT;
 		StageManager.GetInstance().GotoStage(UserManager.GetInstance().Stage);
+		StageManager.GetInstance().StartModeGoals();
+		CurrentDiamondNum = 0;
 		_cubeTypeCount = StageManager.GetInstance().CubeTypeCount;
 		if (_cubeTypeCount <= 0)
 		{
@@ -148,8 +150,9 @@ public partial class GameEngine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One cube per cell that can hold one, coloured at random from the stage's colours so that
-	/// no line of three is there from the start.
+	/// One cube per cell that can hold one: the stage cell's special cube, or an ordinary cube
+	/// coloured at random from the stage's colours so that no line of three is there from the
+	/// start, with the cell's layer on it.
 	/// </summary>
 	private void BuildCubes()
 	{
@@ -161,7 +164,7 @@ public partial class GameEngine : MonoBehaviour
 				{
 					continue;
 				}
-				SpawnCube(i, j, i, RandomTypeWithoutLine(i, j));
+				BuildStageCube(i, j);
 			}
 		}
 	}
@@ -369,6 +372,7 @@ public partial class GameEngine : MonoBehaviour
 			}
 			matchCombo = 0;
 			_matchIgnored.Clear();
+			_hitBeside.Clear();
 			foreach (GameObject go in allCubes)
 			{
 				GameCube cube = go == null ? null : go.GetComponent(typeof(GameCube)) as GameCube;
@@ -393,11 +397,16 @@ public partial class GameEngine : MonoBehaviour
 			}
 		}
 
+		if (GatherDiamondsAtBottom())
+		{
+			_settledHandled = false;
+			return;
+		}
 		if (HaveGatherBulletFlying())
 		{
 			return;
 		}
-		if (_victoryPending || StageManager.GetInstance().CheckVictory())
+		if (_victoryPending || StageModeGoalReached())
 		{
 			_gameState = GAME_STATE_VICTORY;
 			ClearSelection();
@@ -703,6 +712,7 @@ public partial class GameEngine : MonoBehaviour
 			_swapping = false;
 			matchCombo = 0;
 			StageManager.GetInstance().AddMoves(-1);
+			TickBombCounters();
 			CheckDisappearAll();
 			if (GameTopBannerView.GetInstance() != null)
 			{
@@ -736,6 +746,10 @@ public partial class GameEngine : MonoBehaviour
 			return 0;
 		}
 		int type = _dataGJ[xCo, yCo];
+		if (cube.IsBombCube())
+		{
+			type = BombColour(cube);
+		}
 		if (type < 1 || type > MAX_MATCH_TYPE)
 		{
 			return 0;

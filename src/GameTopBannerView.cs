@@ -41,8 +41,10 @@ public partial class GameTopBannerView : MonoBehaviour
 
 	/// <summary>
 	/// Shows the current goal counts and moves. In a gather stage (mode 3) a slot shows
-	/// "gathered/target" when it has a goal type and a target; a boss stage (mode 13) shows the
-	/// boss's life in slot 1. Other slots are left empty.
+	/// "gathered/target" when it has a goal type and a target, as does each slot in play in the
+	/// other goal modes; a colour sequence stage (mode 9) shows the sequence, a rescue stage (6, 8) the fruits
+	/// freed and a boss stage
+	/// (mode 13) the boss's life in slot 1. Other slots are left empty.
 	/// </summary>
 	public void UpdateTargetObj()
 	{
@@ -53,6 +55,18 @@ public partial class GameTopBannerView : MonoBehaviour
 			if (stage.StageMode == 3 && stage.GetGatherType(i) > 0 && stage.GetGatherTarget(i) > 0)
 			{
 				text = stage.GetGatherNum(i) + "/" + stage.GetGatherTarget(i);
+			}
+			else if (stage.StageMode != 3 && stage.GatherSlotInPlay(i))
+			{
+				text = stage.GetGatherNum(i) + "/" + stage.GetGatherTarget(i);
+			}
+			else if (stage.StageMode == 9 && i == 1)
+			{
+				text = stage.GetColorSeqString();
+			}
+			else if ((stage.StageMode == 6 || stage.StageMode == 8) && i == 1)
+			{
+				text = stage.GetRescueString();
 			}
 			else if (stage.StageMode == StageManager.STAGE_MODE_BOSS && i == 1)
 			{

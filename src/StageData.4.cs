@@ -332,6 +332,36 @@ public partial class StageData
 		case 3:
 			data = stage3Data;
 			break;
+		case 4:
+			data = stage4Data;
+			break;
+		case 5:
+			data = stage5Data;
+			break;
+		case 6:
+			data = stage6Data;
+			break;
+		case 7:
+			data = stage7Data;
+			break;
+		case 8:
+			data = stage8Data;
+			break;
+		case 9:
+			data = stage9Data;
+			break;
+		case 10:
+			data = stage10Data;
+			break;
+		case 11:
+			data = stage11Data;
+			break;
+		case 12:
+			data = stage12Data;
+			break;
+		case 13:
+			data = stage13Data;
+			break;
 		default:
 			return null;
 		}

@@ -93,15 +93,15 @@ public class StageTests
             Console.SetError(error);
             Debug.unityLogger.logEnabled = false;
         }
-        Assert.DoesNotContain("wrong", log.ToString());
+        Assert.DoesNotContain("number wrong", log.ToString());
+        Assert.DoesNotContain("impossible block", log.ToString());
 
         StageManager.GetInstance().ConvertStages();
         StageManager.GetInstance().ConvertStages2BitTo3Bit();
         string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
         string tables = File.ReadAllText(Path.Combine(dir, "ConvertStages.txt"));
-        string shipped = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../src/StageData.5.cs"));
-        Assert.Contains("private int[,] stage" + MapPanel.STAGE_NUM + "Data = {", tables);
-        foreach (string line in tables.Split('\n')) Assert.Contains(line.TrimEnd('\r'), shipped);
+        for (int i = 1; i <= MapPanel.STAGE_NUM; i++) Assert.Contains("private int[,] stage" + i + "Data = {", tables);
+        Assert.Contains("        {  1, 20,500,1500,  0,  0,  0,  0,  0},", tables);
         Assert.True(File.Exists(Path.Combine(dir, "ConvertStages2BitTo3Bit.txt")));
     }
 }

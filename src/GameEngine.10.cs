@@ -1,0 +1,280 @@
+using UnityEngine;
+
+/// <summary>
+/// The stage's obstacles on the board: the cube each stage cell stands for (its type and the layers
+/// on it: chains, honey, clouds, bomb counters, traps), the rules that run once per move (bomb
+/// counters) and once the board is still (diamonds at the bottom are gathered), and the goals of the
+/// stage modes other than score and gather.
+/// </summary>
+public partial class GameEngine : MonoBehaviour
+{
+	// A layer on an ordinary cube, as a stage cell names it.
+	private const int LAYER_NONE = 0;
+	private const int LAYER_CHAIN_1 = 1;		// chain levels 1..5 are LAYER_CHAIN_1 + level - 1
+	private const int LAYER_HONEY = 6;
+	private const int LAYER_CLOUD_1 = 7;		// cloud chain levels 1..3
+	private const int LAYER_LOCK = 10;
+	private const int LAYER_TRAPPED = 11;
+
+	#region cubes from stage cells
+
+	/// <summary>
+	/// The cube a stage cell stands for: its type, or 0 for an ordinary cube of a random colour,
+	/// and the layer on it. A bomb cell also gives its counter.
+	/// </summary>
+	private int StageCellCube(int xCo, int yCo, out int layer, out int bombCounter)
+	{
+		StageManager stage = StageManager.GetInstance();
+		layer = LAYER_NONE;
+		if (stage.BackgroundBomb1(xCo, yCo, out bombCounter)) return GameCube.CUBE_BOMB;
+		if (stage.BackgroundBomb2(xCo, yCo, out bombCounter)) return GameCube.CUBE_BOMB_2;
+		if (stage.BackgroundBomb3(xCo, yCo, out bombCounter)) return GameCube.CUBE_BOMB_3;
+		if (stage.BackgroundBomb5(xCo, yCo, out bombCounter)) return GameCube.CUBE_BOMB_5;
+
+		if (stage.BackgroundBlockChain1(xCo, yCo) || stage.BackgroundChain1Mud1(xCo, yCo) || stage.BackgroundChain1Mud2(xCo, yCo) || stage.BackgroundChain1Mud3(xCo, yCo) || stage.BackgroundChain1Mud4(xCo, yCo)) layer = LAYER_CHAIN_1;
+		else if (stage.BackgroundBlockChain2(xCo, yCo) || stage.BackgroundChain2Mud1(xCo, yCo) || stage.BackgroundChain2Mud2(xCo, yCo) || stage.BackgroundChain2Mud3(xCo, yCo) || stage.BackgroundChain2Mud4(xCo, yCo)) layer = LAYER_CHAIN_1 + 1;
+		else if (stage.BackgroundBlockChain3(xCo, yCo) || stage.BackgroundChain3Mud1(xCo, yCo) || stage.BackgroundChain3Mud2(xCo, yCo) || stage.BackgroundChain3Mud3(xCo, yCo) || stage.BackgroundChain3Mud4(xCo, yCo)) layer = LAYER_CHAIN_1 + 2;
+		else if (stage.BackgroundBlockChain4(xCo, yCo) || stage.BackgroundChain4Mud1(xCo, yCo) || stage.BackgroundChain4Mud2(xCo, yCo) || stage.BackgroundChain4Mud3(xCo, yCo) || stage.BackgroundChain4Mud4(xCo, yCo)) layer = LAYER_CHAIN_1 + 3;
+		else if (stage.BackgroundBlockChain5(xCo, yCo) || stage.BackgroundChain5Mud1(xCo, yCo) || stage.BackgroundChain5Mud2(xCo, yCo) || stage.BackgroundChain5Mud3(xCo, yCo) || stage.BackgroundChain5Mud4(xCo, yCo)) layer = LAYER_CHAIN_1 + 4;
+		else if (stage.BackgroundHoney(xCo, yCo)) layer = LAYER_HONEY;
+		else if (stage.BackgroundCloudChain1(xCo, yCo) || stage.BackgroundCloudChain1Mud1(xCo, yCo) || stage.BackgroundCloudChain1Mud2(xCo, yCo) || stage.BackgroundCloudChain1Mud3(xCo, yCo) || stage.BackgroundCloudChain1Mud4(xCo, yCo)) layer = LAYER_CLOUD_1;
+		else if (stage.BackgroundCloudChain2(xCo, yCo) || stage.BackgroundCloudChain2Mud1(xCo, yCo) || stage.BackgroundCloudChain2Mud2(xCo, yCo) || stage.BackgroundCloudChain2Mud3(xCo, yCo) || stage.BackgroundCloudChain2Mud4(xCo, yCo)) layer = LAYER_CLOUD_1 + 1;
+		else if (stage.BackgroundCloudChain3(xCo, yCo) || stage.BackgroundCloudChain3Mud1(xCo, yCo) || stage.BackgroundCloudChain3Mud2(xCo, yCo) || stage.BackgroundCloudChain3Mud3(xCo, yCo) || stage.BackgroundCloudChain3Mud4(xCo, yCo)) layer = LAYER_CLOUD_1 + 2;
+		else if (stage.BackgroundChainLock(xCo, yCo)) layer = LAYER_LOCK;
+		else if (stage.BackgroundBlockBlankTrappedFruit(xCo, yCo) || stage.BackgroundBlockTrappedInMudFruit(xCo, yCo)) layer = LAYER_TRAPPED;
+		if (layer != LAYER_NONE)
+		{
+			return 0;
+		}
+
+		if (stage.BackgroundMushroom1(xCo, yCo) || stage.BackgroundBlankMushroom1Mud1(xCo, yCo) || stage.BackgroundBlankMushroom1Mud2(xCo, yCo) || stage.BackgroundBlankMushroom1Mud3(xCo, yCo) || stage.BackgroundBlankMushroom1Mud4(xCo, yCo)) return GameCube.CUBE_MUSHROOM_1;
+		if (stage.BackgroundMushroom2(xCo, yCo) || stage.BackgroundBlankMushroom2Mud1(xCo, yCo) || stage.BackgroundBlankMushroom2Mud2(xCo, yCo) || stage.BackgroundBlankMushroom2Mud3(xCo, yCo) || stage.BackgroundBlankMushroom2Mud4(xCo, yCo)) return GameCube.CUBE_MUSHROOM_2;
+		if (stage.BackgroundMushroom3(xCo, yCo) || stage.BackgroundBlankMushroom3Mud1(xCo, yCo) || stage.BackgroundBlankMushroom3Mud2(xCo, yCo) || stage.BackgroundBlankMushroom3Mud3(xCo, yCo) || stage.BackgroundBlankMushroom3Mud4(xCo, yCo)) return GameCube.CUBE_MUSHROOM_3;
+		if (stage.BackgroundMushroom4(xCo, yCo) || stage.BackgroundBlankMushroom4Mud1(xCo, yCo) || stage.BackgroundBlankMushroom4Mud2(xCo, yCo) || stage.BackgroundBlankMushroom4Mud3(xCo, yCo) || stage.BackgroundBlankMushroom4Mud4(xCo, yCo)) return GameCube.CUBE_MUSHROOM_4;
+		if (stage.BackgroundMushroom5(xCo, yCo) || stage.BackgroundBlankMushroom5Mud1(xCo, yCo) || stage.BackgroundBlankMushroom5Mud2(xCo, yCo) || stage.BackgroundBlankMushroom5Mud3(xCo, yCo) || stage.BackgroundBlankMushroom5Mud4(xCo, yCo)) return GameCube.CUBE_MUSHROOM_5;
+		if (stage.BackgroundBlockEnemy1(xCo, yCo) || stage.BackgroundEnemy1Mud1(xCo, yCo) || stage.BackgroundEnemy1Mud2(xCo, yCo) || stage.BackgroundEnemy1Mud3(xCo, yCo) || stage.BackgroundEnemy1Mud4(xCo, yCo)) return GameCube.CUBE_ENEMY_1;
+		if (stage.BackgroundBlockEnemy2(xCo, yCo) || stage.BackgroundEnemy2Mud1(xCo, yCo) || stage.BackgroundEnemy2Mud2(xCo, yCo) || stage.BackgroundEnemy2Mud3(xCo, yCo) || stage.BackgroundEnemy2Mud4(xCo, yCo)) return GameCube.CUBE_ENEMY_2;
+		if (stage.BackgroundBlockEnemy3(xCo, yCo) || stage.BackgroundEnemy3Mud1(xCo, yCo) || stage.BackgroundEnemy3Mud2(xCo, yCo) || stage.BackgroundEnemy3Mud3(xCo, yCo) || stage.BackgroundEnemy3Mud4(xCo, yCo)) return GameCube.CUBE_ENEMY_3;
+		if (stage.BackgroundBlankFruitBug(xCo, yCo) || stage.BackgroundBugMud1(xCo, yCo) || stage.BackgroundBugMud2(xCo, yCo) || stage.BackgroundBugMud3(xCo, yCo) || stage.BackgroundBugMud4(xCo, yCo)) return GameCube.CUBE_BUG;
+		if (stage.BackgroundBlockEgg1(xCo, yCo)) return GameCube.CUBE_EGG_1;
+		int cell = stage.GetBackgroundBlockType(xCo, yCo);
+		if (cell == StageData.BACKGROUND_EGG_2 || cell == StageData.BACKGROUND_EGG_3 || cell == StageData.BACKGROUND_EGG_4) return cell;
+		if (stage.BackgroundFlower1(xCo, yCo)) return GameCube.CUBE_FLOWER_1;
+		if (stage.BackgroundFlower2(xCo, yCo)) return GameCube.CUBE_FLOWER_2;
+		if (stage.BackgroundFlower3(xCo, yCo)) return GameCube.CUBE_FLOWER_3;
+		if (stage.BackgroundPumpkin1(xCo, yCo)) return GameCube.CUBE_PUMPKIN_1;
+		if (stage.BackgroundPumpkin2(xCo, yCo)) return GameCube.CUBE_PUMPKIN_2;
+		if (stage.BackgroundPumpkin3(xCo, yCo)) return GameCube.CUBE_PUMPKIN_3;
+		if (stage.BackgroundPumpkin4(xCo, yCo)) return GameCube.CUBE_PUMPKIN_4;
+		if (stage.BackgroundKey(xCo, yCo)) return GameCube.CUBE_LOCK;
+		if (cell == StageData.BACKGROUND_PIG) return GameCube.CUBE_PIG;
+		if (stage.BackgroundHoneyPot1(xCo, yCo)) return GameCube.CUBE_HONEY_POT_1;
+		if (stage.BackgroundHoneyPot2(xCo, yCo)) return GameCube.CUBE_HONEY_POT_2;
+		if (stage.BackgroundHoneyPot3(xCo, yCo)) return GameCube.CUBE_HONEY_POT_3;
+		if (stage.BackgroundCloudWall1(xCo, yCo) || stage.BackgroundCloudWall1Mud1(xCo, yCo) || stage.BackgroundCloudWall1Mud2(xCo, yCo) || stage.BackgroundCloudWall1Mud3(xCo, yCo) || stage.BackgroundCloudWall1Mud4(xCo, yCo)) return GameCube.CUBE_CLOUD_WALL_1;
+		if (stage.BackgroundCloudWall2(xCo, yCo) || stage.BackgroundCloudWall2Mud1(xCo, yCo) || stage.BackgroundCloudWall2Mud2(xCo, yCo) || stage.BackgroundCloudWall2Mud3(xCo, yCo) || stage.BackgroundCloudWall2Mud4(xCo, yCo)) return GameCube.CUBE_CLOUD_WALL_2;
+		if (stage.BackgroundCloudWall3(xCo, yCo) || stage.BackgroundCloudWall3Mud1(xCo, yCo) || stage.BackgroundCloudWall3Mud2(xCo, yCo) || stage.BackgroundCloudWall3Mud3(xCo, yCo) || stage.BackgroundCloudWall3Mud4(xCo, yCo)) return GameCube.CUBE_CLOUD_WALL_3;
+		// Foam (coloured, fixed and plain) keeps its cell id as its cube type.
+		if ((cell >= StageData.BACKGROUND_FOAMBLOCK_1_1 && cell <= StageData.BACKGROUND_FOAMBLOCK_FIX_6)
+			|| (cell >= StageData.BACKGROUND_FOAMBLOCK_Normal_1 && cell <= StageData.BACKGROUND_FOAMBLOCK_Normal_6))
+		{
+			return cell;
+		}
+		if (stage.BackgroundChainKey(xCo, yCo)) return StageData.BACKGROUND_CHAIN_KEY;
+		return 0;
+	}
+
+	/// <summary>
+	/// The cube for stage cell (xCo, yCo): a special cube of its own type, or an ordinary cube of a
+	/// colour making no line, with the cell's layer (chain, honey, cloud, lock or trap) on it.
+	/// </summary>
+	private void BuildStageCube(int xCo, int yCo)
+	{
+		int layer, bombCounter;
+		int type = StageCellCube(xCo, yCo, out layer, out bombCounter);
+		GameCube cube = SpawnCube(xCo, yCo, xCo, type > 0 ? type : RandomTypeWithoutLine(xCo, yCo));
+		if (bombCounter > 0)
+		{
+			cube.SetBombCounter(bombCounter);
+		}
+		switch (layer)
+		{
+			case LAYER_CHAIN_1: cube.EnableChain1(); break;
+			case LAYER_CHAIN_1 + 1: cube.EnableChain2(); break;
+			case LAYER_CHAIN_1 + 2: cube.EnableChain3(); break;
+			case LAYER_CHAIN_1 + 3: cube.EnableChain4(); break;
+			case LAYER_CHAIN_1 + 4: cube.EnableChain5(); break;
+			case LAYER_HONEY: cube.EnableChainHoney(); break;
+			case LAYER_CLOUD_1: cube.EnableChainCloud1(); break;
+			case LAYER_CLOUD_1 + 1: cube.EnableChainCloud2(); break;
+			case LAYER_CLOUD_1 + 2: cube.EnableChainCloud3(); break;
+			case LAYER_LOCK: cube.EnableChainLock(); break;
+			case LAYER_TRAPPED:
+				cube.Trapped = true;
+				cube.TrappedType = StageManager.GetInstance().BackgroundBlockTrappedInMudFruit(xCo, yCo) ? StageData.BACKGROUND_BLANK_TRAPPED_INMUD_FRUIT : StageData.BACKGROUND_BLANK_TRAPPED_FRUIT;
+				cube.TargetTrappedCredit = Mathf.Max(1, StageManager.GetInstance().RescueCredit);
+				break;
+		}
+		if (type == GameCube.CUBE_LOCK)
+		{
+			CurrentDiamondNum++;
+		}
+	}
+
+	#endregion
+
+	#region rules per move and per still board
+
+	// Obstacles a line beside them has hit this step: each takes one hit per step.
+	private System.Collections.Generic.HashSet<GameCube> _hitBeside = new System.Collections.Generic.HashSet<GameCube>();
+
+	/// <summary>
+	/// The colour a bomb makes lines with: bombs 1, 2, 3 and 5 are of the cube colours 1, 2, 3
+	/// and 5.
+	/// </summary>
+	private static int BombColour(GameCube cube)
+	{
+		for (int c = 1; c <= MAX_MATCH_TYPE; c++)
+		{
+			if (cube.IsBombOfCubeType(c))
+			{
+				return c;
+			}
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// A line cleared a cube beside this obstacle: it takes its hit. An egg grows a stage, a trapped
+	/// fruit takes a credit and is freed (rescued) once its credits are full, a pig leaves for the
+	/// goal, and every other one takes the hit of its DestroyMe rule (an enemy or a flower loses a
+	/// level, ...).
+	/// </summary>
+	private void HitBeside(GameCube cube)
+	{
+		if (!_hitBeside.Add(cube))
+		{
+			return;
+		}
+		StageManager stage = StageManager.GetInstance();
+		if (cube.IsEggCube())
+		{
+			cube.DestroyMeEgg();
+			return;
+		}
+		if (cube.Trapped)
+		{
+			cube.DestroyMe(0, true);
+			if (cube.TargetTrappedCredit > 0 && cube.TrappedCredit >= cube.TargetTrappedCredit)
+			{
+				cube.Trapped = false;
+				_matchIgnored.Add(cube);
+				stage.AddGatherTypeN(cube.TrappedType, 1);
+				stage.AddRescueNum();
+			}
+			return;
+		}
+		if (cube.IsFlowerCube()) { cube.DestroyMeFlower(); return; }
+		if (cube.IsPumpkinCube()) { cube.DestroyMePumpkin(); return; }
+		if (cube.IsHoneyPotCube()) { cube.DestroyMeHoneyPot(); return; }
+		if (cube.IsCandyBoxCube()) { cube.DestroyMeCandyBox(); return; }
+		if (cube.IsCandyPotCube()) { cube.DestroyMeCandyPot(); return; }
+		bool pig = cube.IsPigCube();
+		cube.DestroyMe(0, true);
+		if (pig && !allCubes.Contains(cube.gameObject))
+		{
+			stage.AddGatherTypeN(GameCube.CUBE_PIG, 1);
+		}
+	}
+
+	/// <summary>
+	/// A move was spent: every bomb's counter goes down by one (a bomb at 0 goes off).
+	/// </summary>
+	private void TickBombCounters()
+	{
+		foreach (GameObject go in allCubes.ToArray())
+		{
+			GameCube cube = go == null ? null : go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube != null && cube.IsBombCube() && !cube.IsDestroying())
+			{
+				cube.UpdateBombCounter();
+			}
+		}
+	}
+
+	/// <summary>
+	/// A diamond that has reached the lowest cell of its column leaves the board for the goal.
+	/// Returns true when one went.
+	/// </summary>
+	private bool GatherDiamondsAtBottom()
+	{
+		bool gathered = false;
+		for (int j = 0; j < colum; j++)
+		{
+			for (int i = 0; i < row; i++)
+			{
+				if (IsNoCubeCell(i, j))
+				{
+					continue;
+				}
+				GameCube cube = cubesScriptReflection[i, j];
+				if (cube != null && cube.IsDiamondCube() && !cube.IsDestroying() && !cube.IsFalling() && !cube.IsMoving())
+				{
+					cube.PendingDiamondGather();
+					_matchIgnored.Add(cube);
+					gathered = true;
+				}
+				break;
+			}
+		}
+		return gathered;
+	}
+
+	/// <summary>
+	/// An obstacle that a line beside it hits (enemies, flowers, pigs, eggs, pumpkins, honey pots,
+	/// piggies, eggies, UFOs, balls, candy boxes and pots) takes the hit through its DestroyMe rule.
+	/// </summary>
+	private static bool IsHitBesideCube(GameCube cube)
+	{
+		return cube.IsEnemyCube() || cube.IsFlowerCube() || cube.IsPigCube() || cube.IsEggCube() || cube.IsPumpkinCube()
+			|| cube.IsHoneyPotCube() || cube.IsPiggyCube() || cube.IsEggyCube() || cube.IsUFOCube() || cube.IsBallCube()
+			|| cube.IsCandyBoxCube() || cube.IsCandyPotCube() || cube.Trapped;
+	}
+
+	#endregion
+
+	#region stage mode goals
+
+	/// <summary>
+	/// A cube of an ordinary colour was cleared: the boss takes damage when the colour is one the
+	/// boss is hurt by, and the colour sequence moves on.
+	/// </summary>
+	private void CountModeGoalCube(int type)
+	{
+		StageManager stage = StageManager.GetInstance();
+		if (stage.StageMode == StageManager.STAGE_MODE_BOSS && stage.IsCubeTypeForBoss(type))
+		{
+			stage.AddBossCubeNum(1);
+		}
+		else if (stage.StageMode == 9)
+		{
+			stage.AddColorSeqCube(type);
+		}
+	}
+
+	/// <summary>
+	/// The goal of the stage's mode is reached (modes other than score, which is decided when the
+	/// moves run out).
+	/// </summary>
+	private bool StageModeGoalReached()
+	{
+		StageManager stage = StageManager.GetInstance();
+		if (stage.CheckVictory() || stage.IsModeGoalReached())
+		{
+			return true;
+		}
+		return false;
+	}
+
+	#endregion
+}
