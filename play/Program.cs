@@ -240,7 +240,10 @@ public class Program
         return true;
     }
 
-    /// <summary>The board, top row first: each cell's cube type, "##" where there is no cube.</summary>
+    // The mark after a power cube's type, by GetPowerType: bomb, row, column, same type, big bomb.
+    static readonly string[] PowerMarks = { "", "", "B", "R", "C", "", "T", "X" };
+
+    /// <summary>The board, top row first: each cell's cube type and power mark, "##" where there is no cube.</summary>
     public void PrintBoard()
     {
         GameEngine engine = Scene.Engine;
@@ -254,7 +257,7 @@ public class Program
             for (int c = 0; c < engine.colum; c++)
             {
                 GameCube cube = engine.cubesScriptReflection[r, c];
-                text.Append((cube == null ? "##" : cube.GetCubeType().ToString()).PadLeft(4));
+                text.Append((cube == null ? "##" : cube.GetCubeType() + PowerMarks[cube.GetPowerType() + 1]).PadLeft(4));
             }
             text.AppendLine();
         }
@@ -283,7 +286,7 @@ public class Program
         GameBottomBannerView banner = Scene.BottomBanner;
         string booster = banner.ChuiPressed ? "hammer" : banner.ZuanPressed ? "drill" : banner.BombPressed ? "bomb" : null;
         if (booster != null) Output.WriteLine("booster chosen: " + booster + " (tap a cube)");
-        if (Scene.Engine.ChuiMode) Output.WriteLine("hammer tile mode: marker at " + Scene.Engine.ChuiX + " " + Scene.Engine.ChuiY);
+        if (Scene.Engine.ChuiMode) Output.WriteLine("hammer tile mode: " + (Scene.Engine.ChuiX < 0 ? "tap a cell" : "marker at " + Scene.Engine.ChuiX + " " + Scene.Engine.ChuiY));
         if (!Scene.Engine._gamePanel.gameObject.activeSelf) Output.WriteLine("jewels hidden");
         if (Scene.MessageWindow.warningLabel.gameObject.activeSelf) Output.WriteLine("message: " + Scene.MessageWindow.warningLabel.text);
         if (Application.lastOpenedURL != null) Output.WriteLine("opened " + Application.lastOpenedURL);
