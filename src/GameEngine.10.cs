@@ -15,6 +15,9 @@ public partial class GameEngine : MonoBehaviour
 	private const int LAYER_CLOUD_1 = 7;		// cloud chain levels 1..3
 	private const int LAYER_LOCK = 10;
 	private const int LAYER_TRAPPED = 11;
+	private const int LAYER_SPIDER = 12;
+	private const int LAYER_SPIDER_NET = 13;
+	private const int LAYER_SPREAD_ICE = 14;
 
 	#region cubes from stage cells
 
@@ -42,6 +45,9 @@ public partial class GameEngine : MonoBehaviour
 		else if (stage.BackgroundCloudChain3(xCo, yCo) || stage.BackgroundCloudChain3Mud1(xCo, yCo) || stage.BackgroundCloudChain3Mud2(xCo, yCo) || stage.BackgroundCloudChain3Mud3(xCo, yCo) || stage.BackgroundCloudChain3Mud4(xCo, yCo)) layer = LAYER_CLOUD_1 + 2;
 		else if (stage.BackgroundChainLock(xCo, yCo)) layer = LAYER_LOCK;
 		else if (stage.BackgroundBlockBlankTrappedFruit(xCo, yCo) || stage.BackgroundBlockTrappedInMudFruit(xCo, yCo)) layer = LAYER_TRAPPED;
+		else if (stage.BackgroundSpider(xCo, yCo)) layer = LAYER_SPIDER;
+		else if (stage.BackgroundSpiderNet(xCo, yCo)) layer = LAYER_SPIDER_NET;
+		else if (stage.BackgroundSpreadIce(xCo, yCo)) layer = LAYER_SPREAD_ICE;
 		if (layer != LAYER_NONE)
 		{
 			return 0;
@@ -81,7 +87,26 @@ public partial class GameEngine : MonoBehaviour
 			return cell;
 		}
 		if (stage.BackgroundChainKey(xCo, yCo)) return StageData.BACKGROUND_CHAIN_KEY;
+		if (IsObstacleFamilyCell(cell)) return cell;
 		return 0;
+	}
+
+	/// <summary>
+	/// Obstacles whose stage cell id is their cube type: piggies, UFOs, balls, hats, fire, snow
+	/// monsters, ice hearts, crossbows, darts, axes, sail boats, carriages, drifting bottles, soap,
+	/// washers, two-lights, windmills and the spread ice source.
+	/// </summary>
+	private static bool IsObstacleFamilyCell(int cell)
+	{
+		return cell == GameCube.CUBE_BALL || (cell >= GameCube.CUBE_PIGGY_1 && cell <= GameCube.CUBE_HATS6)
+			|| (cell >= GameCube.CUBE_FIREHOLDER1 && cell <= GameCube.CUBE_FIREHOLDER4)
+			|| (cell >= GameCube.CUBE_DODGE_SNOW_MONSTER1 && cell <= GameCube.CUBE_DODGE_SNOW_MONSTER3)
+			|| (cell >= GameCube.CUBE_DODGE_ICE_HEART1 && cell <= GameCube.CUBE_DODGE_ICE_HEART3)
+			|| (cell >= GameCube.CUBE_SAILBOAT && cell <= GameCube.CUBE_DODGE_ICE_SOURCE)
+			|| cell == GameCube.CUBE_DODGE_AX || cell == GameCube.CUBE_DRIFTING_BOTTLE
+			|| cell == GameCube.CUBE_WASHER || cell == GameCube.CUBE_SOAP || cell == GameCube.CUBE_LIGHT
+			|| cell == GameCube.CUBE_WINDMILL
+			|| (cell >= GameCube.CUBE_STATIC_1 && cell <= GameCube.CUBE_BEAR_4);
 	}
 
 	/// <summary>
@@ -109,6 +134,9 @@ public partial class GameEngine : MonoBehaviour
 			case LAYER_CLOUD_1 + 1: cube.EnableChainCloud2(); break;
 			case LAYER_CLOUD_1 + 2: cube.EnableChainCloud3(); break;
 			case LAYER_LOCK: cube.EnableChainLock(); break;
+			case LAYER_SPIDER: cube.EnableChainSpider(0); break;
+			case LAYER_SPIDER_NET: cube.EnableChainSpiderNet(); break;
+			case LAYER_SPREAD_ICE: cube.EnableMuskSpreadIce(); break;
 			case LAYER_TRAPPED:
 				cube.Trapped = true;
 				cube.TrappedType = StageManager.GetInstance().BackgroundBlockTrappedInMudFruit(xCo, yCo) ? StageData.BACKGROUND_BLANK_TRAPPED_INMUD_FRUIT : StageData.BACKGROUND_BLANK_TRAPPED_FRUIT;
@@ -165,13 +193,6 @@ public partial class GameEngine : MonoBehaviour
 		if (cube.Trapped)
 		{
 			cube.DestroyMe(0, true);
-			if (cube.TargetTrappedCredit > 0 && cube.TrappedCredit >= cube.TargetTrappedCredit)
-			{
-				cube.Trapped = false;
-				_matchIgnored.Add(cube);
-				stage.AddGatherTypeN(cube.TrappedType, 1);
-				stage.AddRescueNum();
-			}
 			return;
 		}
 		if (cube.IsFlowerCube()) { cube.DestroyMeFlower(); return; }
@@ -179,12 +200,39 @@ public partial class GameEngine : MonoBehaviour
 		if (cube.IsHoneyPotCube()) { cube.DestroyMeHoneyPot(); return; }
 		if (cube.IsCandyBoxCube()) { cube.DestroyMeCandyBox(); return; }
 		if (cube.IsCandyPotCube()) { cube.DestroyMeCandyPot(); return; }
+		if (IsObstacleFamilyCell(cube.GetCubeType()) || cube.IsBowlingCubeAll() || cube.IsPanCubeAll() || cube.IsBearCubeAll())
+		{
+			// The family's own DestroyMe rule, as a power hit runs it (DestroyMe does not dispatch these).
+			cube.DestroyMeByPower(true);
+			return;
+		}
 		bool pig = cube.IsPigCube();
 		cube.DestroyMe(0, true);
 		if (pig && !allCubes.Contains(cube.gameObject))
 		{
 			stage.AddGatherTypeN(GameCube.CUBE_PIG, 1);
 		}
+	}
+
+	/// <summary>
+	/// A trapped fruit whose credits are full (from lines beside it, power hits or the fruits
+	/// flying into it) is freed and rescued for the goal. Returns true when one was.
+	/// </summary>
+	private bool FreeFilledTraps()
+	{
+		bool freed = false;
+		foreach (GameObject go in allCubes.ToArray())
+		{
+			GameCube cube = go == null ? null : go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube != null && cube.Trapped && cube.TargetTrappedCredit > 0 && cube.TrappedCredit >= cube.TargetTrappedCredit)
+			{
+				cube.Trapped = false;
+				StageManager.GetInstance().AddGatherTypeN(cube.TrappedType, 1);
+				StageManager.GetInstance().AddRescueNum();
+				freed = true;
+			}
+		}
+		return freed;
 	}
 
 	/// <summary>
@@ -238,7 +286,32 @@ public partial class GameEngine : MonoBehaviour
 	{
 		return cube.IsEnemyCube() || cube.IsFlowerCube() || cube.IsPigCube() || cube.IsEggCube() || cube.IsPumpkinCube()
 			|| cube.IsHoneyPotCube() || cube.IsPiggyCube() || cube.IsEggyCube() || cube.IsUFOCube() || cube.IsBallCube()
-			|| cube.IsCandyBoxCube() || cube.IsCandyPotCube() || cube.Trapped;
+			|| cube.IsCandyBoxCube() || cube.IsCandyPotCube() || cube.Trapped
+			|| (IsObstacleFamilyCell(cube.GetCubeType()) && !cube.IsWindmillCube() && !cube.IsDriftingBottleCube() && !cube.IsHatCube())
+			|| cube.IsBowlingCubeAll() || cube.IsPanCubeAll() || cube.IsBearCubeAll();
+	}
+
+	/// <summary>
+	/// A line of colour type cleared a cube beside a drifting bottle or a windmill: the bottle
+	/// fills with that colour (one hit a step), the windmill lights that colour's section.
+	/// Returns false for any other cube.
+	/// </summary>
+	private bool HitBesideWithColour(GameCube cube, int type)
+	{
+		if (cube.IsDriftingBottleCube())
+		{
+			if (_hitBeside.Add(cube))
+			{
+				cube.DestroyMeDriftingBottle(type);
+			}
+			return true;
+		}
+		if (cube.IsWindmillCube())
+		{
+			cube.DestroyMeWindmill(type);
+			return true;
+		}
+		return false;
 	}
 
 	#endregion

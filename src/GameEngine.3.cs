@@ -454,12 +454,13 @@ public partial class GameEngine : MonoBehaviour
 
 	public void BirthMudAround(int xCo, int yCo)
 	{
-		// This scans the 3x3 block around the source, including the centre. No bounds check is
-		// done, so the caller must keep every neighbour inside the arrays.
+		// This scans the 3x3 block around the source, including the centre; cells off the board
+		// (a soap on an edge) are skipped.
 		for (int i = xCo - 1; i <= xCo + 1; i++)
 		{
 			for (int j = yCo - 1; j <= yCo + 1; j++)
 			{
+				if (i < 0 || i >= this.row || j < 0 || j >= this.colum) continue;
 				// A cell is skipped if it already has mud, is a single wall, is empty, is a cube
 				// that cannot be a mud target, or has no block object to aim at.
 				if (!StageManager.GetInstance().BackgroundMudAll(i, j))
@@ -563,8 +564,9 @@ public partial class GameEngine : MonoBehaviour
 		{
 			for (int j = yCo - 1; j <= yCo + 1; j++)
 			{
-				// Fire ignores mud, unlike BirthMudAround. Walls, empty cells and cubes that
-				// cannot be fire targets are skipped.
+				// Fire ignores mud, unlike BirthMudAround. Cells off the board, walls, empty cells
+				// and cubes that cannot be fire targets are skipped.
+				if (i < 0 || i >= this.row || j < 0 || j >= this.colum) continue;
 				if (!StageManager.GetInstance().BackgroundWallSingle(i, j))
 				{
 					if (!(this._cubeDataGJ[i, j] == null))

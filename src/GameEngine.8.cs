@@ -163,6 +163,13 @@ public partial class GameEngine : MonoBehaviour
 		{
 			return;
 		}
+		// A bomb that went off leaves its cell empty: the cube goes and the column falls, unless a
+		// chain now holds the cell.
+		if (type == GameDefine.TYPE_GJ_EMPTY && !cube.IsChained())
+		{
+			DestroyCubeIm(xCo, yCo);
+			return;
+		}
 		NotifyCubeTypeChange(xCo, yCo, cube.gameObject, type);
 	}
 
@@ -197,11 +204,20 @@ public partial class GameEngine : MonoBehaviour
 		}
 		if (cube.IsMushroomCube() || cube.IsFoamCube() || cube.IsFoamCubeFix() || cube.IsCloudWallCube() || cube.IsHatCube())
 		{
+			if (cube.IsHatCube())
+			{
+				// The hat hops: one of its colour lands on a random cube as this one leaves.
+				cube.DestroyMeHat();
+			}
 			cube.DestroyMe(0, true);
 		}
 		else if (IsHitBesideCube(cube))
 		{
 			HitBeside(cube);
+		}
+		else
+		{
+			HitBesideWithColour(cube, type);
 		}
 	}
 
@@ -230,7 +246,8 @@ public partial class GameEngine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The time prop: seconds become extra moves (one per ten seconds) on a move-limited stage.
+	/// The time prop: seconds become extra moves (one per ten seconds). No stage is played against
+	/// a clock (every stage mode counts moves, and the time prop lands on the moves counter).
 	/// </summary>
 	public void AddTime(float seconds)
 	{

@@ -397,7 +397,7 @@ public partial class GameEngine : MonoBehaviour
 			}
 		}
 
-		if (GatherDiamondsAtBottom())
+		if (GatherDiamondsAtBottom() || FreeFilledTraps())
 		{
 			_settledHandled = false;
 			return;

@@ -116,7 +116,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -158,7 +158,7 @@ public partial class GameEngine : MonoBehaviour
 		int yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -208,7 +208,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -276,7 +276,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -344,7 +344,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -388,7 +388,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -428,7 +428,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -463,7 +463,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(StageManager.GetInstance().BackgroundMudAll(xCo,yCo)||StageManager.GetInstance().BackgroundWallSingle(xCo,yCo)){
 				continue;
@@ -500,7 +500,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -539,7 +539,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -578,7 +578,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -617,7 +617,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
@@ -653,7 +653,7 @@ public partial class GameEngine : MonoBehaviour
 		targetCube = null;
 		while(gjGetCount<1000){
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = UnityEngine.Random.Range(_currentWindowStartRow,Mathf.Min(row,_currentWindowStartRow+10));
 			yCo = UnityEngine.Random.Range(0,colum);
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;

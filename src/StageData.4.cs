@@ -362,6 +362,21 @@ public partial class StageData
 		case 13:
 			data = stage13Data;
 			break;
+		case 14:
+			data = stage14Data;
+			break;
+		case 15:
+			data = stage15Data;
+			break;
+		case 16:
+			data = stage16Data;
+			break;
+		case 17:
+			data = stage17Data;
+			break;
+		case 18:
+			data = stage18Data;
+			break;
 		default:
 			return null;
 		}
@@ -374,6 +389,7 @@ public partial class StageData
 		_dataVolutionGJ = new int[rows, colums];
 		_dataSandGJ = new int[rows, colums];
 		_dataMudGJ = new int[rows, colums];
+		SetStageLayers(stage);
 		return data;
 	}
 }

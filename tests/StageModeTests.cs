@@ -6,7 +6,7 @@ using Xunit;
 public class StageModeTests
 {
     /// <summary>A swap of two free plain cubes that makes a line of three, as "ROW COL direction", or null.</summary>
-    static string PlainSwap(Program game)
+    internal static string PlainSwap(Program game)
     {
         GameEngine engine = game.Scene.Engine;
         int[,] t = new int[engine.row, engine.colum];
@@ -41,7 +41,7 @@ public class StageModeTests
     }
 
     /// <summary>Plays swaps until done says so, the stage ends or no swap is left; returns the last output.</summary>
-    static string PlayUntil(Program game, Func<bool> done, int moves = 40)
+    internal static string PlayUntil(Program game, Func<bool> done, int moves = 40)
     {
         string output = game.Run("board");
         GameEngine engine = game.Scene.Engine;
