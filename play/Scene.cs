@@ -109,7 +109,8 @@ public class Scene
 
     /// <summary>
     /// Gives each prefab field of a component a prefab: a sprite with an "s" sprite child, and the script
-    /// the game looks for on it.
+    /// the game looks for on it. Number prefabs are labels, except the case's, whose counter and flying
+    /// jewels are sprites.
     /// </summary>
     static void FillPrefabs(MonoBehaviour owner)
     {
@@ -127,7 +128,7 @@ public class Scene
         {
             Child(prefab.transform, "Background").AddComponent<UISprite>();
         }
-        else if (script == typeof(LabelUpInDownOut) || field.EndsWith("LabelPrefab") || field.EndsWith("NumPrefab"))
+        else if (script == typeof(LabelUpInDownOut) || field.EndsWith("LabelPrefab") || (field.EndsWith("NumPrefab") && field != "caseNumPrefab"))
         {
             prefab.AddComponent<UILabel>();
         }
@@ -174,6 +175,7 @@ public class Scene
             case "zuanPropBulletPrefab": return typeof(ZuanPropBulletScript);
             case "timePropBulletPrefab": return typeof(TimePropBulletScript);
             case "superPowerPrefab": return typeof(SuperPowerScript);
+            case "cubePowerGenBulletPrefab": return typeof(CubePowerGenBulletScript);
             case "bombPropBulletPrefab": return typeof(BombPropBulletScript);
             default: return typeof(DestroyMe2S);
         }

@@ -291,6 +291,56 @@ public partial class GameCube : MonoBehaviour
 		EnsureDecorations();
 	}
 
+	// Jewels sent flying into this hole or case so far, and how many the hole took when the first
+	// one was sent.
+	private int _holeJewelsSent;
+	private int _holeJewelsLimit;
+	private int _caseJewelsSent;
+
+	/// <summary>
+	/// A jewel of colour type was cleared beside this hole: true (and the jewel counts as sent)
+	/// when the hole takes it. A black hole takes any jewel (colours 1 to 7, eggs 32 and 33), a
+	/// hole of colour n only colour n, and only as many as its size.
+	/// </summary>
+	public bool TakeHoleJewel(int type)
+	{
+		if(!_blackHole)
+		{
+			return false;
+		}
+		bool fits = _holeType < 0
+			? (type >= CUBE_CANDY_1 && type <= CUBE_CANDY_7) || type == CUBE_EGG_1 || type == CUBE_EGG_2
+			: type == _holeType;
+		if(!fits)
+		{
+			return false;
+		}
+		if(_holeJewelsSent == 0)
+		{
+			_holeJewelsLimit = _blackHoleSize;
+		}
+		if(_holeJewelsSent >= _holeJewelsLimit)
+		{
+			return false;
+		}
+		_holeJewelsSent++;
+		return true;
+	}
+
+	/// <summary>
+	/// A jewel of colour type was cleared beside this case: true (and the jewel counts as sent)
+	/// when it is of the case's colour and the case still has room.
+	/// </summary>
+	public bool TakeCaseJewel(int type)
+	{
+		if(!_case || type != _caseCubeType || _caseJewelsSent >= _caseTargetCredit)
+		{
+			return false;
+		}
+		_caseJewelsSent++;
+		return true;
+	}
+
 	/// <summary>
 	/// One jewel has landed in the case. The counter shows what is left; when nothing is left
 	/// the case shows its full picture and the banner targets are refreshed.
@@ -332,6 +382,8 @@ public partial class GameCube : MonoBehaviour
 			SetCubeType(CUBE_CASE_JEWEL_0, false);
 			break;
 		}
+		// A full case counts for the case goal (880).
+		StageManager.GetInstance().AddGatherTypeN(CUBE_CASE_JEWEL_0, 1);
 		GameTopBannerView.GetInstance().UpdateTargetObj();
 	}
 

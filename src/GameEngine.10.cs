@@ -87,6 +87,11 @@ public partial class GameEngine : MonoBehaviour
 			return cell;
 		}
 		if (stage.BackgroundChainKey(xCo, yCo)) return StageData.BACKGROUND_CHAIN_KEY;
+		// Candy boxes (717 to 720) and candy pots (721 to 744) keep their cell id as their type.
+		if (cell >= StageData.BACKGROUND_CANDY_BOX_1 && cell <= StageData.BACKGROUND_CANDY_POT_6_4) return cell;
+		int holeSize;
+		int holeOrCase = HoleOrCaseCube(xCo, yCo, out holeSize);
+		if (holeOrCase > 0) return holeOrCase;
 		if (IsObstacleFamilyCell(cell)) return cell;
 		return 0;
 	}
@@ -146,6 +151,82 @@ public partial class GameEngine : MonoBehaviour
 		if (type == GameCube.CUBE_LOCK)
 		{
 			CurrentDiamondNum++;
+		}
+		EnableHoleOrCase(cube, xCo, yCo);
+	}
+
+	// The size of a plain black hole cell (868): the jewels it takes before it closes. The numbered
+	// black hole cells (870 to 878) and holes (HOLE_n_k) carry their own size.
+	private const int BLACK_HOLE_SIZE = 3;
+
+	/// <summary>
+	/// The cube a hole or case cell stands for, or 0: a black hole (868), a hole of colour n
+	/// (800 + 11*(n-1)) or a case of its colour (881, 891, 901, 911, 921). size is the number of
+	/// jewels it takes.
+	/// </summary>
+	private static int HoleOrCaseCube(int xCo, int yCo, out int size)
+	{
+		StageManager stage = StageManager.GetInstance();
+		size = 0;
+		if (stage.BackgroundBlackHole(xCo, yCo))
+		{
+			size = BLACK_HOLE_SIZE;
+			return GameCube.CUBE_BLACK_HOLE;
+		}
+		size = stage.GetBackgroundBlackHoleNum(xCo, yCo);
+		if (size > 0) return GameCube.CUBE_BLACK_HOLE;
+		int[] holes = {
+			stage.GetBackgroundHoleNum_1(xCo, yCo), stage.GetBackgroundHoleNum_2(xCo, yCo), stage.GetBackgroundHoleNum_3(xCo, yCo),
+			stage.GetBackgroundHoleNum_4(xCo, yCo), stage.GetBackgroundHoleNum_5(xCo, yCo), stage.GetBackgroundHoleNum_6(xCo, yCo)
+		};
+		for (int n = 0; n < holes.Length; n++)
+		{
+			if (holes[n] > 0)
+			{
+				size = holes[n];
+				return GameCube.CUBE_BLACK_HOLE_1 + 11 * n;
+			}
+		}
+		int caseT, cubeT, caseN;
+		stage.GetBackgroundCaseTypeAndNum(xCo, yCo, out caseT, out cubeT, out caseN);
+		if (caseT > 0 && caseN > 0)
+		{
+			size = caseN;
+			return caseT;
+		}
+		size = 0;
+		return 0;
+	}
+
+	/// <summary>
+	/// A hole or case cell: its cube opens as a hole (black hole, or hole of colour 1 to 6) or a
+	/// case for its colour, with its size.
+	/// </summary>
+	private void EnableHoleOrCase(GameCube cube, int xCo, int yCo)
+	{
+		int size;
+		int type = HoleOrCaseCube(xCo, yCo, out size);
+		if (type == GameCube.CUBE_BLACK_HOLE)
+		{
+			cube.EnableBlackHole(size);
+		}
+		else if (type >= GameCube.CUBE_BLACK_HOLE_1 && type <= GameCube.CUBE_BLACK_HOLE_6)
+		{
+			switch ((type - GameCube.CUBE_BLACK_HOLE_1) / 11)
+			{
+				case 0: cube.EnableHole_1(size); break;
+				case 1: cube.EnableHole_2(size); break;
+				case 2: cube.EnableHole_3(size); break;
+				case 3: cube.EnableHole_4(size); break;
+				case 4: cube.EnableHole_5(size); break;
+				case 5: cube.EnableHole_6(size); break;
+			}
+		}
+		else if (type > 0)
+		{
+			int caseT, cubeT, caseN;
+			StageManager.GetInstance().GetBackgroundCaseTypeAndNum(xCo, yCo, out caseT, out cubeT, out caseN);
+			cube.EnableCase(caseT, caseN, cubeT);
 		}
 	}
 
@@ -278,15 +359,96 @@ public partial class GameEngine : MonoBehaviour
 		return gathered;
 	}
 
+	// Locks a key is flying to: each takes one key.
+	private System.Collections.Generic.HashSet<GameCube> _locksOpening = new System.Collections.Generic.HashSet<GameCube>();
+
+	/// <summary>
+	/// A cube of colour type was cleared beside a hole or a case (side 1..4 as CheckDestroyTypeWall
+	/// gives it: the cleared cube is below, above, right of or left of it): a black hole swallows
+	/// any jewel, a hole of colour n one of colour n, a case one of its colour, while it has room.
+	/// The jewel flies in from the cleared cell.
+	/// </summary>
+	private void JewelIntoHoleOrCase(GameCube cube, int type, int side)
+	{
+		float xD = side == 3 ? tileWidth : side == 4 ? -tileWidth : 0f;
+		float yD = side == 2 ? tileHeight : side == 1 ? -tileHeight : 0f;
+		if (cube.IsBlackHole())
+		{
+			if (cube.TakeHoleJewel(type))
+			{
+				cube.BlackHoleJewelMoveInStart(xD, yD, type);
+			}
+		}
+		else if (cube.TakeCaseJewel(type))
+		{
+			cube.CaseJewelMoveInStart(xD, yD);
+		}
+	}
+
+	/// <summary>
+	/// A key that has reached the lowest cell of its column leaves the board and flies to the
+	/// nearest chain lock no other key is flying to; the lock opens when it lands. Returns true
+	/// when one went.
+	/// </summary>
+	private bool KeysIntoLocks()
+	{
+		bool sent = false;
+		for (int j = 0; j < colum; j++)
+		{
+			for (int i = 0; i < row; i++)
+			{
+				if (IsNoCubeCell(i, j))
+				{
+					continue;
+				}
+				GameCube key = cubesScriptReflection[i, j];
+				if (key != null && key.IsKeyCube() && !key.IsDestroying() && !key.IsFalling() && !key.IsMoving())
+				{
+					GameCube lockCube = NearestFreeLock(i, j);
+					if (lockCube != null)
+					{
+						_locksOpening.Add(lockCube);
+						lockCube.LockKeyMoveInStart((j - lockCube.GetCOY()) * tileWidth, (i - lockCube.GetCOX()) * tileHeight);
+						key.DestroyMeKey();
+						sent = true;
+					}
+				}
+				break;
+			}
+		}
+		return sent;
+	}
+
+	private GameCube NearestFreeLock(int xCo, int yCo)
+	{
+		GameCube nearest = null;
+		int best = int.MaxValue;
+		foreach (GameObject go in allCubes)
+		{
+			GameCube cube = go == null ? null : go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube == null || !cube.IsChainLock() || _locksOpening.Contains(cube))
+			{
+				continue;
+			}
+			int d = Mathf.Abs(cube.GetCOX() - xCo) + Mathf.Abs(cube.GetCOY() - yCo);
+			if (d < best)
+			{
+				best = d;
+				nearest = cube;
+			}
+		}
+		return nearest;
+	}
+
 	/// <summary>
 	/// An obstacle that a line beside it hits (enemies, flowers, pigs, eggs, pumpkins, honey pots,
-	/// piggies, eggies, UFOs, balls, candy boxes and pots) takes the hit through its DestroyMe rule.
+	/// piggies, eggies, UFOs, balls, candy boxes and pots, bugs) takes the hit through its DestroyMe rule.
 	/// </summary>
 	private static bool IsHitBesideCube(GameCube cube)
 	{
 		return cube.IsEnemyCube() || cube.IsFlowerCube() || cube.IsPigCube() || cube.IsEggCube() || cube.IsPumpkinCube()
 			|| cube.IsHoneyPotCube() || cube.IsPiggyCube() || cube.IsEggyCube() || cube.IsUFOCube() || cube.IsBallCube()
-			|| cube.IsCandyBoxCube() || cube.IsCandyPotCube() || cube.Trapped
+			|| cube.IsCandyBoxCube() || cube.IsCandyPotCube() || cube.IsBugCube() || cube.Trapped
 			|| (IsObstacleFamilyCell(cube.GetCubeType()) && !cube.IsWindmillCube() && !cube.IsDriftingBottleCube() && !cube.IsHatCube())
 			|| cube.IsBowlingCubeAll() || cube.IsPanCubeAll() || cube.IsBearCubeAll();
 	}

@@ -83,6 +83,7 @@ public partial class GameEngine : MonoBehaviour
 	public GameObject victorySpritePrefab;
 	public GameObject volutionCirclePrefab;
 	public GameObject superPowerPrefab;
+	public GameObject cubePowerGenBulletPrefab;
 
 	// View window.
 	public int _currentWindowStartRow;

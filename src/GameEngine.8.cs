@@ -211,6 +211,10 @@ public partial class GameEngine : MonoBehaviour
 			}
 			cube.DestroyMe(0, true);
 		}
+		else if (cube.IsBlackHole() || cube.IsCaseCube())
+		{
+			JewelIntoHoleOrCase(cube, type, side);
+		}
 		else if (IsHitBesideCube(cube))
 		{
 			HitBeside(cube);
@@ -268,14 +272,47 @@ public partial class GameEngine : MonoBehaviour
 		return StageManager.GetInstance().BackgroundBlockWall(xCo, yCo) || StageManager.GetInstance().BackgroundBlockBlankNoCube(xCo, yCo);
 	}
 
+	// Cells (row * colum + column) that lost their cube this frame: their columns fall at the end
+	// of the frame, once the clears of the frame have hit their neighbours where they stand.
+	private List<int> _pendingFalls = new List<int>();
+
 	/// <summary>
-	/// The cell (xCo, yCo) has lost its cube: the cubes above it in the column move down into the
-	/// gaps, up to the first wall or fixed cube, and when the column is open to the top new cubes
-	/// come in from above the board for the cells still empty.
+	/// The cell (xCo, yCo) has lost its cube: its column falls at the end of this frame. A clear
+	/// hits the cubes beside it first (NotifyCubeDestroyed checks the neighbours after asking for
+	/// the fall), so an obstacle right above a cleared cube takes its hit before it falls.
 	/// </summary>
 	public void FallOneLevel(int xCo, int yCo)
 	{
 		if (!InBoard(xCo, yCo) || !_boardBuilt)
+		{
+			return;
+		}
+		_pendingFalls.Add(xCo * colum + yCo);
+		_pendingCheckEmpty = true;
+		_pendingCheckEmptyFrameIndex = 0;
+	}
+
+	void LateUpdate()
+	{
+		while (_pendingFalls.Count > 0)
+		{
+			int[] cells = _pendingFalls.ToArray();
+			_pendingFalls.Clear();
+			foreach (int cell in cells)
+			{
+				FallColumn(cell / colum, cell % colum);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The cubes above (xCo, yCo) in the column move down into the gaps, up to the first wall or
+	/// fixed cube, and when the column is open to the top new cubes come in from above the board
+	/// for the cells still empty.
+	/// </summary>
+	private void FallColumn(int xCo, int yCo)
+	{
+		if (!InBoard(xCo, yCo))
 		{
 			return;
 		}

@@ -385,6 +385,7 @@ public partial class GameEngine : MonoBehaviour
 				cube.HaveDestroyedByPower = false;
 			}
 			ResetBackgroundBlockFlags();
+			CheckTwoLight();
 			if (GameTopBannerView.GetInstance() != null)
 			{
 				GameTopBannerView.GetInstance().UpdateTargetObj();
@@ -397,7 +398,7 @@ public partial class GameEngine : MonoBehaviour
 			}
 		}
 
-		if (GatherDiamondsAtBottom() || FreeFilledTraps())
+		if (GatherDiamondsAtBottom() || KeysIntoLocks() || FreeFilledTraps())
 		{
 			_settledHandled = false;
 			return;
@@ -869,6 +870,15 @@ public partial class GameEngine : MonoBehaviour
 			}
 		}
 
+		// Where each power's bullet starts, read while the lines are still on the board.
+		Dictionary<int, Vector3> powerFrom = new Dictionary<int, Vector3>();
+		foreach (KeyValuePair<int, PowerCubeType> power in powers)
+		{
+			int pi = power.Key / colum, pj = power.Key % colum;
+			bool alongRow = power.Value == PowerCubeType.Colum ? false : power.Value == PowerCubeType.Row || power.Value == PowerCubeType.Bomb || inRow[pi, pj];
+			powerFrom[power.Key] = LineFarEnd(pi, pj, alongRow ? inRow : inColum, alongRow);
+		}
+
 		matchCombo++;
 		_hintValid = false;
 		_settledHandled = false;
@@ -890,8 +900,19 @@ public partial class GameEngine : MonoBehaviour
 				int cell = i * colum + j;
 				if (powers.ContainsKey(cell) && !cube.IsPowerCube() && !cube.IsChained())
 				{
-					cube.ChangeToPowerCube((int)powers[cell]);
+					// The cube stays: a bullet flies to it from the far end of its line and makes it
+					// the power cube when it lands. It has taken this step's clear.
+					LaunchPowerGenBullet(cube, powers[cell], powerFrom[cell]);
+					cube.HaveDestroyed = true;
 					AddScore(CUBE_SCORE * Mathf.Max(1, matchCombo));
+					_matchIgnored.Add(cube);
+					continue;
+				}
+				if (cube.IsMusked())
+				{
+					// A cube under musk or spread ice keeps its place: the line takes the layer
+					// (spread ice breaks and spreads to another cube).
+					cube.DestroyMeMusk();
 					_matchIgnored.Add(cube);
 					continue;
 				}
@@ -904,6 +925,43 @@ public partial class GameEngine : MonoBehaviour
 		}
 		_swapX1 = _swapY1 = _swapX2 = _swapY2 = -1;
 		return true;
+	}
+
+	/// <summary>
+	/// The position of the end of the line through (xCo, yCo), along its row or its column, that
+	/// is farthest from it.
+	/// </summary>
+	private Vector3 LineFarEnd(int xCo, int yCo, bool[,] inLine, bool alongRow)
+	{
+		int type = MatchType(xCo, yCo);
+		int di = alongRow ? 0 : 1, dj = alongRow ? 1 : 0;
+		int low = 0, high = 0;
+		while (InBoard(xCo - di * (low + 1), yCo - dj * (low + 1)) && inLine[xCo - di * (low + 1), yCo - dj * (low + 1)] && MatchType(xCo - di * (low + 1), yCo - dj * (low + 1)) == type)
+		{
+			low++;
+		}
+		while (InBoard(xCo + di * (high + 1), yCo + dj * (high + 1)) && inLine[xCo + di * (high + 1), yCo + dj * (high + 1)] && MatchType(xCo + di * (high + 1), yCo + dj * (high + 1)) == type)
+		{
+			high++;
+		}
+		int n = high >= low ? high : -low;
+		return GetCubePosition(xCo + di * n, yCo + dj * n);
+	}
+
+	/// <summary>
+	/// A power generation bullet on the power panel flies from a line's end to the cube that
+	/// keeps the line's power and turns it into that power cube when it lands; the engine counts
+	/// it as power flying until then.
+	/// </summary>
+	private void LaunchPowerGenBullet(GameCube cube, PowerCubeType power, Vector3 from)
+	{
+		GameObject bullet = Instantiate(cubePowerGenBulletPrefab) as GameObject;
+		bullet.transform.parent = _powerPanel.transform;
+		bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+		bullet.transform.localPosition = new Vector3(from.x, from.y, from.z - 10f);
+		CubePowerGenBulletScript script = bullet.GetComponent(typeof(CubePowerGenBulletScript)) as CubePowerGenBulletScript;
+		script.TargetCubeScript = cube;
+		script.PowerType = (int)power;
 	}
 
 	/// <summary>

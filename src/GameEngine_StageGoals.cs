@@ -37,9 +37,13 @@ public partial class GameEngine : MonoBehaviour
 		return _gatherTypes[index];
 	}
 
+	/// <summary>
+	/// A power effect is under way, or a bullet is still carrying a power to its cube
+	/// (PowerGenNumIncrease / PowerGenNumDecrease).
+	/// </summary>
 	public bool HavePowerFlying()
 	{
-		return _powerFlyNum > 0;
+		return _powerFlyNum > 0 || _powerGenNum > 0;
 	}
 
 	public bool HaveGatherBulletFlying()

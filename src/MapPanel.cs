@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public class MapPanel : MonoBehaviour
 {
-	public const int STAGE_NUM = 18;
+	public const int STAGE_NUM = 20;
 }

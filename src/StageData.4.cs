@@ -377,6 +377,12 @@ public partial class StageData
 		case 18:
 			data = stage18Data;
 			break;
+		case 19:
+			data = stage19Data;
+			break;
+		case 20:
+			data = stage20Data;
+			break;
 		default:
 			return null;
 		}
