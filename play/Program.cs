@@ -243,7 +243,7 @@ public class Program
     // The mark after a power cube's type, by GetPowerType: bomb, row, column, same type, big bomb.
     static readonly string[] PowerMarks = { "", "", "B", "R", "C", "", "T", "X" };
 
-    /// <summary>The board, top row first: each cell's cube type and power mark, "##" where there is no cube.</summary>
+    /// <summary>The board, top row first: each cell's cube type, power mark and "i" under spread ice, "##" where there is no cube.</summary>
     public void PrintBoard()
     {
         GameEngine engine = Scene.Engine;
@@ -257,7 +257,7 @@ public class Program
             for (int c = 0; c < engine.colum; c++)
             {
                 GameCube cube = engine.cubesScriptReflection[r, c];
-                text.Append((cube == null ? "##" : cube.GetCubeType() + PowerMarks[cube.GetPowerType() + 1]).PadLeft(4));
+                text.Append((cube == null ? "##" : cube.GetCubeType() + PowerMarks[cube.GetPowerType() + 1] + (cube.IsMuskSpreadIce() ? "i" : "")).PadLeft(4));
             }
             text.AppendLine();
         }

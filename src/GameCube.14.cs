@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The extra sprites some obstacle cubes animate (washer drum, bowling pins, pan balls, bear life
-/// bars, windmill sections, ball spot light, piggy turnplate, carriage wheels). They are made
-/// from FruitChainPrefab (a UISprite) as children of the cube when the cube starts or changes
-/// into such a type; a cube prefab without FruitChainPrefab gets none.
+/// bars, windmill sections, ball spot light, piggy turnplate, carriage wheels, spread ice source
+/// bubble). They are made from FruitChainPrefab (a UISprite) as children of the cube when the cube
+/// starts or changes into such a type; a cube prefab without FruitChainPrefab gets none.
 /// </summary>
 public partial class GameCube : MonoBehaviour
 {
@@ -177,6 +177,17 @@ public partial class GameCube : MonoBehaviour
 		if(IsPiggyCube() && _piggySprite == null)
 		{
 			_piggySprite = MakeDecorationSprite(FruitChainPrefab, "PiggyTurnplate", "CubePiggy_Turnplate", 14, new Vector3(0, 0, 1), new Vector3(w, h, 1));
+		}
+
+		if(IsSpreadIceSourceCube() && _spreadIceSourceBubbleObj == null)
+		{
+			// The bubble above the source shows it is full: its next step spreads ice.
+			UISprite bubble = MakeDecorationSprite(FruitChainPrefab, "SpreadIceSourceBubble", "CubeSpreadIceSource_Bubble", 16, new Vector3(0, h * 0.6f, -1), new Vector3(w * 0.5f, h * 0.5f, 1));
+			if(bubble != null)
+			{
+				_spreadIceSourceBubbleObj = bubble.gameObject;
+				SpreadIceSourceLevel = _spreadIceSourceLevel;
+			}
 		}
 
 		if(IsCarriageCube() && _carriageBackWSprite == null)

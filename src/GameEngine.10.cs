@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The stage's obstacles on the board: the cube each stage cell stands for (its type and the layers
 /// on it: chains, honey, clouds, bomb counters, traps), the rules that run once per move (bomb
-/// counters) and once the board is still (diamonds at the bottom are gathered), and the goals of the
-/// stage modes other than score and gather.
+/// counters, spread ice sources) and once the board is still (diamonds at the bottom are gathered),
+/// and the goals of the stage modes other than score and gather.
 /// </summary>
 public partial class GameEngine : MonoBehaviour
 {
@@ -18,6 +18,11 @@ public partial class GameEngine : MonoBehaviour
 	private const int LAYER_SPIDER = 12;
 	private const int LAYER_SPIDER_NET = 13;
 	private const int LAYER_SPREAD_ICE = 14;
+
+	// A spread ice source at this level is full: its next step spreads ice and starts it at 0.
+	private const int SPREAD_ICE_SOURCE_FULL_LEVEL = 2;
+	// A move was made and its spread ice sources have not taken their step yet.
+	private bool _spreadIceSourcesPending;
 
 	#region cubes from stage cells
 
@@ -327,6 +332,51 @@ public partial class GameEngine : MonoBehaviour
 			if (cube != null && cube.IsBombCube() && !cube.IsDestroying())
 			{
 				cube.UpdateBombCounter();
+			}
+		}
+	}
+
+	/// <summary>
+	/// A move starts: no spread ice has been broken in it yet, and the sources step once the
+	/// board settles.
+	/// </summary>
+	private void StartMoveForSpreadIceSources()
+	{
+		SpreadIceDestroyed = false;
+		_spreadIceSourcesPending = true;
+	}
+
+	/// <summary>
+	/// Once the board is still after a move in which no spread ice was broken, each spread ice
+	/// source goes up a level; a full source spreads ice onto a random cube instead and starts
+	/// again at 0. A move that broke spread ice leaves the sources as they are.
+	/// </summary>
+	private void StepSpreadIceSources()
+	{
+		if (!_spreadIceSourcesPending)
+		{
+			return;
+		}
+		_spreadIceSourcesPending = false;
+		if (SpreadIceDestroyed)
+		{
+			return;
+		}
+		foreach (GameObject go in allCubes.ToArray())
+		{
+			GameCube cube = go == null ? null : go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube == null || !cube.IsSpreadIceSourceCube() || cube.IsDestroying())
+			{
+				continue;
+			}
+			if (cube.SpreadIceSourceLevel >= SPREAD_ICE_SOURCE_FULL_LEVEL)
+			{
+				ChangeARandomCubeToSpreadIce();
+				cube.SpreadIceSourceLevel = 0;
+			}
+			else
+			{
+				cube.SpreadIceSourceLevel++;
 			}
 		}
 	}

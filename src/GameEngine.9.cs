@@ -386,6 +386,7 @@ public partial class GameEngine : MonoBehaviour
 			}
 			ResetBackgroundBlockFlags();
 			CheckTwoLight();
+			StepSpreadIceSources();
 			if (GameTopBannerView.GetInstance() != null)
 			{
 				GameTopBannerView.GetInstance().UpdateTargetObj();
@@ -714,6 +715,7 @@ public partial class GameEngine : MonoBehaviour
 			matchCombo = 0;
 			StageManager.GetInstance().AddMoves(-1);
 			TickBombCounters();
+			StartMoveForSpreadIceSources();
 			CheckDisappearAll();
 			if (GameTopBannerView.GetInstance() != null)
 			{

@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>
 /// Engine rules under the obstacles and power cubes: a line hits an obstacle on any side of it,
-/// a line on spread ice goes through its ice, a power cube is made by the bullet that flies to it.
+/// a line on spread ice goes through its ice, a spread ice source spreads after moves that break no
+/// spread ice, a power cube is made by the bullet that flies to it.
 /// </summary>
 public class EngineRuleTests
 {
@@ -66,6 +67,32 @@ public class EngineRuleTests
         Assert.True(engine.SpreadIceDestroyed);
         Assert.Equal(1, engine.CubeSpreadIceNum());
     }
+
+    [Fact]
+    public void ASpreadIceSourceFillsOnMovesThatBreakNoSpreadIceAndSpreadsWhenFull()
+    {
+        Program game = Start.Game(stage: 16);
+        GameEngine engine = game.Scene.Engine;
+        GameCube source = At(game, 7, 4);
+        Assert.Equal(0, source.SpreadIceSourceLevel);
+
+        game.Run(ArrangeLine(game, 1, 3, 2));
+        Assert.Equal(1, source.SpreadIceSourceLevel);
+        Assert.Equal(0, engine.CubeSpreadIceNum());
+
+        source.SpreadIceSourceLevel = 2;
+        game.Run(ArrangeLine(game, 1, 3, 2));
+        Assert.Equal(0, source.SpreadIceSourceLevel);
+        Assert.Equal(1, engine.CubeSpreadIceNum());
+
+        source.SpreadIceSourceLevel = 2;
+        At(game, 1, 4).EnableMuskSpreadIce();
+        Set(game, 1, 4, 1);
+        game.Run(ArrangeLine(game, 1, 3, 2));
+        Assert.True(engine.SpreadIceDestroyed);
+        Assert.Equal(2, source.SpreadIceSourceLevel);
+    }
+
     /// <summary>Looks at the board each frame: whether a power bullet flew while its cube had no power yet.</summary>
     class PowerFlightProbe : MonoBehaviour
     {
@@ -134,6 +161,21 @@ public class EngineRuleTests
         Assert.Equal(1f, section.alpha);
         Assert.Equal(0f, other.alpha);
         Assert.False(windmill == null);
+    }
+
+    [Fact]
+    public void ADriftingBottleFillsInThreeMovesBesideItAndBreaks()
+    {
+        Program game = Start.Game(stage: 16);
+        GameCube bottle = At(game, 2, 2);
+        Assert.True(bottle.IsDriftingBottleCube());
+        for (int move = 1; move <= 3; move++)
+        {
+            Assert.False(bottle == null);
+            game.Run(ArrangeLine(game, 2, 3, 3));
+        }
+        Assert.True(bottle == null);
+        Assert.DoesNotContain(game.Scene.Engine.cubesScriptReflection.Cast<GameCube>(), c => c != null && c.IsDriftingBottleCube());
     }
 
     [Fact]

@@ -34,7 +34,6 @@ public class ObstacleFamilyTests
     [InlineData(15, 4, 2, false)]   // darts fly
     [InlineData(15, 4, 6, false)]   // an axe cuts a line
     [InlineData(15, 6, 2, false)]   // a sail boat sails off
-    [InlineData(16, 2, 2, false)]   // a drifting bottle fills in three hits and breaks
     [InlineData(16, 6, 2, false)]   // a two-light breaks, and its lone partner goes with it
     public void ObstacleBesideALineBreaks(int stage, int row, int col, bool bornAgain)
     {
