@@ -249,7 +249,7 @@ public class Program
         GameEngine engine = Scene.Engine;
         var text = new System.Text.StringBuilder();
         text.Append("     ");
-        for (int c = 0; c < engine.colum; c++) text.Append(c.ToString().PadLeft(4));
+        for (int c = 0; c < engine.colum; c++) text.Append(c.ToString().PadLeft(5));
         text.AppendLine();
         for (int r = engine.row - 1; r >= 0; r--)
         {
@@ -257,7 +257,8 @@ public class Program
             for (int c = 0; c < engine.colum; c++)
             {
                 GameCube cube = engine.cubesScriptReflection[r, c];
-                text.Append((cube == null ? "##" : cube.GetCubeType() + PowerMarks[cube.GetPowerType() + 1] + (cube.IsMuskSpreadIce() ? "i" : "")).PadLeft(4));
+                text.Append((cube == null ? "##" : cube.GetCubeType() + PowerMarks[cube.GetPowerType() + 1] + (cube.IsMuskSpreadIce() ? "i" : "")
+                    + (cube.IsChained() ? "c" : "") + (cube.Trapped ? "t" : "")).PadLeft(5));
             }
             text.AppendLine();
         }
