@@ -50,6 +50,10 @@ public class BoardTests
         Assert.EndsWith(before, after);
         Assert.Contains("error: 9 0 is off the board", game.Run("swap 9 0 up"));
         Assert.Contains("error: the direction", game.Run("swap 0 0 north"));
+        StageManager.GetInstance().SetToStage(2);
+        game.Run("stage 3");
+        Assert.Contains("error: no cube at 0 0", game.Run("swap 0 0 up"));
+        Assert.Contains("moves 30", game.Run("board"));
     }
 
     [Fact]
