@@ -50,10 +50,13 @@ public class AccountTests
     [Fact]
     public void PaidProductsAreCredited()
     {
+        // The products the game asks the store for at start: coin packs, then 2MIN, 5MIN, REMOVEAD.
+        var skus = new System.Collections.Generic.List<GoogleSkuInfo>();
+        Action<System.Collections.Generic.List<GooglePurchase>, System.Collections.Generic.List<GoogleSkuInfo>> listed = (p, s) => skus = s;
+        GoogleIABManager.queryInventorySucceededEvent += listed;
         Start.Game();
-        GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = "geniesjewels_12000coins" });
-        GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = "geniesjewels_5min" });
-        GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = "geniesjewels_removead" });
+        GoogleIABManager.queryInventorySucceededEvent -= listed;
+        foreach (int i in new[] { 2, 11, 12 }) GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = skus[i].productId });
 
         Assert.Equal(14000, UserManager.GetInstance().Corns);
         Assert.True(UserManager.GetInstance().Plus5Min);
