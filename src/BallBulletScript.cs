@@ -8,9 +8,10 @@ using UnityEngine;
 public class BallBulletScript : MonoBehaviour
 {
     private UISprite _sprite;
-    private int _type = 745;
+    protected int _type = 745;
+    protected string _spriteName = "CubeBall";
 
-    private GameCube targetScript;
+    protected GameCube targetScript;
     public const int FLAY_FRAMES = 40;
     private int _frameIndex;
 
@@ -19,7 +20,7 @@ public class BallBulletScript : MonoBehaviour
         _sprite = GetComponent(typeof(UISprite)) as UISprite;
         if (_sprite != null)
         {
-            _sprite.spriteName = "CubeBall";
+            _sprite.spriteName = _spriteName;
             _sprite.MakePixelPerfect();
         }
 
@@ -41,6 +42,7 @@ public class BallBulletScript : MonoBehaviour
         //此处停止飞行
         if (_frameIndex >= FLAY_FRAMES)
         {
+            Land();
             targetScript.ChangeCubeType(_type);
             GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(), targetScript.GetCOY(), _type, targetScript);
             Destroy(this.gameObject);
@@ -52,6 +54,13 @@ public class BallBulletScript : MonoBehaviour
         transform.localPosition += (targetScript.transform.localPosition - transform.localPosition) / (FLAY_FRAMES - _frameIndex);
         // The lift shrinks to nothing at the last frame, which makes the flight an arc.
         transform.localPosition += new Vector3(0, (FLAY_FRAMES - _frameIndex) * 0.5f, 0);
+    }
+
+    /// <summary>
+    /// Runs when the bullet reaches its target, before the target takes the bullet type.
+    /// </summary>
+    protected virtual void Land()
+    {
     }
 
     public void SetBulletType(int t)

@@ -1,66 +1,12 @@
-using UnityEngine;
-
 /// <summary>
-/// An eggy thrown at a fruit: over FLAY_FRAMES frames it arcs onto the target cube and turns it into
-/// the bullet type (760, the first eggy stage). The spawner raised GameEngine.FlyingBeansNum;
-/// every way out of the flight lowers it again.
+/// An eggy thrown at a fruit, in the same arc as a ball: it turns the target cube into the bullet
+/// type (760, the first eggy stage).
 /// </summary>
-public class EggyBulletScript : MonoBehaviour
+public class EggyBulletScript : BallBulletScript
 {
-    private UISprite _sprite;
-    private int _type = 760;
-
-    private GameCube targetScript;
-    public const int FLAY_FRAMES = 40;
-    private int _frameIndex;
-
-    void Start()
+    public EggyBulletScript()
     {
-        _sprite = GetComponent(typeof(UISprite)) as UISprite;
-        if (_sprite != null)
-        {
-            _sprite.spriteName = "CubeEggy1";
-            _sprite.MakePixelPerfect();
-        }
-
-        _frameIndex = 0;
-    }
-
-    void Update()
-    {
-        _frameIndex++;
-
-        // A target cleared on the way ends the flight; the in-flight count still drops.
-        if (targetScript == null)
-        {
-            Destroy(this.gameObject);
-            GameEngine.GetInstance().FlyingBeansNum -= 1;
-            return;
-        }
-
-        //此处停止飞行
-        if (_frameIndex >= FLAY_FRAMES)
-        {
-            targetScript.ChangeCubeType(_type);
-            GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(), targetScript.GetCOY(), _type, targetScript);
-            Destroy(this.gameObject);
-            GameEngine.GetInstance().FlyingBeansNum -= 1;
-            return;
-        }
-
-        //位置偏移
-        transform.localPosition += (targetScript.transform.localPosition - transform.localPosition) / (FLAY_FRAMES - _frameIndex);
-        // The lift shrinks to nothing at the last frame, which makes the flight an arc.
-        transform.localPosition += new Vector3(0, (FLAY_FRAMES - _frameIndex) * 0.5f, 0);
-    }
-
-    public void SetBulletType(int t)
-    {
-        _type = t;
-    }
-
-    public void SetTargetCube(GameCube tCube)
-    {
-        targetScript = tCube;
+        _type = 760;
+        _spriteName = "CubeEggy1";
     }
 }

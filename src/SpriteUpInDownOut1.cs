@@ -11,8 +11,9 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 	private const int STATE_LAST = 1;
 	private const int STATE_OUT = 2;
 
-	private UISprite _sprite;
-	private string _spriteName;
+	// The widget that pops up: this sprite (a label in LabelUpInDownOut), and what it shows.
+	protected UIWidget _widget;
+	protected string _content;
 	private int _depth;
 	private bool _depthSet;
 	private float _inYOffsetPos;
@@ -26,17 +27,17 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 
 	public string SpriteName {
 		set {
-			_spriteName = value;
-			if (_sprite != null) _sprite.spriteName = value;
+			_content = value;
+			ShowContent();
 		}
-		get { return _spriteName; }
+		get { return _content; }
 	}
 
 	public int Depth {
 		set {
 			_depth = value;
 			_depthSet = true;
-			if (_sprite != null) _sprite.depth = value;
+			if (_widget != null) _widget.depth = value;
 		}
 		get { return _depth; }
 	}
@@ -58,11 +59,7 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 
 	void Awake ()
 	{
-		_sprite = GetComponent(typeof(UISprite)) as UISprite;
-		if (_sprite == null)
-		{
-			_sprite = GetComponentInChildren<UISprite>();
-		}
+		_widget = FindWidget();
 		// Awake runs inside Instantiate, before the spawner zeroes the scale, so this is the
 		// prefab's own size.
 		if (transform.localScale.sqrMagnitude > 0)
@@ -73,14 +70,28 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 
 	void Start ()
 	{
-		if (_sprite != null)
+		ShowContent();
+		if (_widget != null && _depthSet)
 		{
-			if (_spriteName != null) _sprite.spriteName = _spriteName;
-			if (_depthSet) _sprite.depth = _depth;
+			_widget.depth = _depth;
 		}
 		_startPos = transform.localPosition;
 		_state = STATE_IN;
 		_stateTime = 0;
+	}
+
+	protected virtual UIWidget FindWidget ()
+	{
+		UISprite sprite = GetComponent(typeof(UISprite)) as UISprite;
+		return sprite != null ? sprite : GetComponentInChildren<UISprite>();
+	}
+
+	protected virtual void ShowContent ()
+	{
+		if (_widget != null && _content != null)
+		{
+			((UISprite)_widget).spriteName = _content;
+		}
 	}
 
 	void Update ()
@@ -110,7 +121,7 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 			t = _inTime <= 0 ? 1 : Mathf.Clamp01(_stateTime / _inTime);
 			transform.localScale = _fullScale * (1 - t);
 			transform.localPosition = _startPos + new Vector3(0, _inYOffsetPos * (1 - t), 0);
-			if (_sprite != null) _sprite.alpha = 1 - t;
+			if (_widget != null) _widget.alpha = 1 - t;
 			if (t >= 1)
 			{
 				Destroy(gameObject);
