@@ -36,8 +36,14 @@ public class Program
         program.Settle();
         program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, stage N, unlock N, reset, click NAME, buy N, hammer, drill, bomb, chui, time, coins, hide, show, status, quit");
         program.PrintStatus();
+        program.PrintStageSize();
         program.PrintBoard();
         return program;
+    }
+
+    void PrintStageSize()
+    {
+        Output.WriteLine("stage " + StageManager.GetInstance().CurrentStage + ": " + Scene.Engine.row + " rows, " + Scene.Engine.colum + " columns");
     }
 
     /// <summary>Makes a stage the player's stage, as the map does when an opened stage is chosen.</summary>
@@ -154,6 +160,8 @@ public class Program
                 if (words.Length != 2 || !int.TryParse(words[1], out stage)) { Output.WriteLine("usage: stage N"); return true; }
                 if (!OpenStage(stage, Output)) return true;
                 Scene = Scene.Build();
+                Settle();
+                PrintStageSize();
                 break;
             case "unlock":
                 int last;
