@@ -170,7 +170,7 @@ public class Scene
             case "snowMonsterBulletPrefab": return typeof(SnowMonsterBulletScript);
             case "gameTextPrefab": return typeof(LabelUpInDownOut);
             case "victorySpritePrefab": return typeof(SpriteUpInDownOut1);
-            case "volutionCirclePrefab": return typeof(VolutionInCircleScript);
+            case "volutionCirclePrefab": return null; // CubeVolutionObj adds the ring script itself
             case "chuiPropBulletPrefab": return typeof(ChuiPropBulletScript);
             case "zuanPropBulletPrefab": return typeof(ZuanPropBulletScript);
             case "timePropBulletPrefab": return typeof(TimePropBulletScript);
