@@ -5,45 +5,6 @@ using Xunit;
 /// <summary>Holes, cases, keys and locks (stage 19), and candy boxes, candy pots and bugs (stage 20), played from the start.</summary>
 public class HoleCaseKeyTests
 {
-    /// <summary>A swap of two free plain cubes whose line holds a cell that wanted(row, col, colour) accepts, or null.</summary>
-    internal static string SwapClearing(Program game, Func<int, int, int, bool> wanted)
-    {
-        GameEngine engine = game.Scene.Engine;
-        int[,] t = new int[engine.row, engine.colum];
-        for (int r = 0; r < engine.row; r++)
-            for (int c = 0; c < engine.colum; c++)
-            {
-                GameCube cube = engine.cubesScriptReflection[r, c];
-                t[r, c] = cube == null || cube.GetCubeType() > 7 || cube.IsNonDraggableCube() || cube.Trapped ? -1 : cube.GetCubeType();
-            }
-        for (int r = 0; r < engine.row; r++)
-            for (int c = 0; c < engine.colum; c++)
-                foreach (var d in new[] { (1, 0, "up"), (0, 1, "right") })
-                {
-                    int r2 = r + d.Item1, c2 = c + d.Item2;
-                    if (r2 >= engine.row || c2 >= engine.colum || t[r, c] < 0 || t[r2, c2] < 0 || t[r, c] == t[r2, c2]) continue;
-                    (t[r, c], t[r2, c2]) = (t[r2, c2], t[r, c]);
-                    var line = new List<(int, int)>();
-                    LineCells(t, r, c, line);
-                    LineCells(t, r2, c2, line);
-                    bool hit = line.Exists(p => wanted(p.Item1, p.Item2, t[p.Item1, p.Item2]));
-                    (t[r, c], t[r2, c2]) = (t[r2, c2], t[r, c]);
-                    if (hit) return r + " " + c + " " + d.Item3;
-                }
-        return null;
-    }
-
-    static void LineCells(int[,] t, int r, int c, List<(int, int)> cells)
-    {
-        int v = t[r, c], left = c, right = c, down = r, up = r;
-        while (left > 0 && t[r, left - 1] == v) left--;
-        while (right + 1 < t.GetLength(1) && t[r, right + 1] == v) right++;
-        while (down > 0 && t[down - 1, c] == v) down--;
-        while (up + 1 < t.GetLength(0) && t[up + 1, c] == v) up++;
-        if (right - left >= 2) for (int i = left; i <= right; i++) cells.Add((r, i));
-        if (up - down >= 2) for (int i = down; i <= up; i++) cells.Add((i, c));
-    }
-
     static bool Beside(int r, int c, int row, int col) => Math.Abs(r - row) + Math.Abs(c - col) == 1;
 
     /// <summary>Plays swaps whose line wanted accepts (any line when there is none) until done; returns the last output.</summary>
@@ -53,7 +14,7 @@ public class HoleCaseKeyTests
         GameEngine engine = game.Scene.Engine;
         for (int i = 0; i < moves && !done() && !engine.StageWon && !engine.StageLost; i++)
         {
-            string swap = SwapClearing(game, wanted) ?? StageModeTests.PlainSwap(game);
+            string swap = StageModeTests.SwapClearing(game, wanted) ?? StageModeTests.PlainSwap(game);
             if (swap == null) break;
             output = game.Run("swap " + swap);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -7,6 +8,12 @@ public class StageModeTests
 {
     /// <summary>A swap of two free plain cubes that makes a line of three, as "ROW COL direction", or null.</summary>
     internal static string PlainSwap(Program game)
+    {
+        return SwapClearing(game, (r, c, colour) => true);
+    }
+
+    /// <summary>A swap of two free plain cubes whose line holds a cell that wanted(row, col, colour) accepts, or null.</summary>
+    internal static string SwapClearing(Program game, Func<int, int, int, bool> wanted)
     {
         GameEngine engine = game.Scene.Engine;
         int[,] t = new int[engine.row, engine.colum];
@@ -23,21 +30,25 @@ public class StageModeTests
                     int r2 = r + d.Item1, c2 = c + d.Item2;
                     if (r2 >= engine.row || c2 >= engine.colum || t[r, c] < 0 || t[r2, c2] < 0 || t[r, c] == t[r2, c2]) continue;
                     (t[r, c], t[r2, c2]) = (t[r2, c2], t[r, c]);
-                    bool line = Line(t, r, c) || Line(t, r2, c2);
+                    var line = new List<(int, int)>();
+                    LineCells(t, r, c, line);
+                    LineCells(t, r2, c2, line);
+                    bool hit = line.Exists(p => wanted(p.Item1, p.Item2, t[p.Item1, p.Item2]));
                     (t[r, c], t[r2, c2]) = (t[r2, c2], t[r, c]);
-                    if (line) return r + " " + c + " " + d.Item3;
+                    if (hit) return r + " " + c + " " + d.Item3;
                 }
         return null;
     }
 
-    static bool Line(int[,] t, int r, int c)
+    static void LineCells(int[,] t, int r, int c, List<(int, int)> cells)
     {
-        int v = t[r, c], h = 1, w = 1;
-        for (int i = c - 1; i >= 0 && t[r, i] == v; i--) h++;
-        for (int i = c + 1; i < t.GetLength(1) && t[r, i] == v; i++) h++;
-        for (int i = r - 1; i >= 0 && t[i, c] == v; i--) w++;
-        for (int i = r + 1; i < t.GetLength(0) && t[i, c] == v; i++) w++;
-        return h >= 3 || w >= 3;
+        int v = t[r, c], left = c, right = c, down = r, up = r;
+        while (left > 0 && t[r, left - 1] == v) left--;
+        while (right + 1 < t.GetLength(1) && t[r, right + 1] == v) right++;
+        while (down > 0 && t[down - 1, c] == v) down--;
+        while (up + 1 < t.GetLength(0) && t[up + 1, c] == v) up++;
+        if (right - left >= 2) for (int i = left; i <= right; i++) cells.Add((r, i));
+        if (up - down >= 2) for (int i = down; i <= up; i++) cells.Add((i, c));
     }
 
     /// <summary>Plays swaps until done says so, the stage ends or no swap is left; returns the last output.</summary>
