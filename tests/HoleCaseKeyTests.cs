@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Xunit;
 
 /// <summary>Holes, cases, keys and locks (stage 19), and candy boxes, candy pots and bugs (stage 20), played from the start.</summary>

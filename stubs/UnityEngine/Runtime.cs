@@ -80,10 +80,16 @@ namespace UnityEngine
             {
                 string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
                 if (string.IsNullOrEmpty(dir)) dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "match3");
-                Directory.CreateDirectory(dir);
+                if (dir != _createdDir)
+                {
+                    Directory.CreateDirectory(dir);
+                    _createdDir = dir;
+                }
                 return dir;
             }
         }
+
+        static string _createdDir;
 
         public static void OpenURL(string url)
         {
