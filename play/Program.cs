@@ -20,21 +20,36 @@ public class Program
         { "removead", c => c.BuyDisableAD() }, { "pack1", c => c.BuyPackage1() }, { "pack2", c => c.BuyPackage2() },
     };
 
+    // The player's rewards: when each is ready, and how it is taken.
+    static readonly Dictionary<string, Func<UserRewardManager, bool>> RewardReady = new Dictionary<string, Func<UserRewardManager, bool>>
+    {
+        { "level", r => r.IsRewardLevelReadyToday() }, { "20", r => r.IsRewardTimeReadyToday(20) }, { "30", r => r.IsRewardTimeReadyToday(30) },
+        { "60", r => r.IsRewardTimeReadyToday(60) }, { "daily", r => r.IsDailyCoinsReady },
+    };
+
+    static readonly Dictionary<string, Action<UserRewardManager>> RewardTake = new Dictionary<string, Action<UserRewardManager>>
+    {
+        { "level", r => r.FinishLevelReward() }, { "20", r => r.FinishTimeReward20() }, { "30", r => r.FinishTimeReward30() },
+        { "60", r => r.FinishTimeReward60() }, { "daily", r => r.UpdateDailyCoinsTime() },
+    };
+
+    // The commands that play on the board; the victory or lose window covers it once the stage is over.
+    static readonly string[] BoardCommands = { "swap", "tap", "hammer", "drill", "bomb", "chui", "time", "coins" };
+
     public static void Main(string[] args)
     {
         int stage, seed;
         if (int.TryParse(Environment.GetEnvironmentVariable("GAME_SEED"), out seed)) UnityEngine.Random.InitState(seed);
         if (args.Length > 0 && (!int.TryParse(args[0], out stage) || !OpenStage(stage, Console.Out))) return;
         Program program = Start(Console.Out);
-        string line;
-        while ((line = Console.ReadLine()) != null && program.Execute(line)) { }
+        while (program.Execute(Console.ReadLine() ?? "quit")) { }
     }
 
     public static Program Start(TextWriter output)
     {
         var program = new Program { Output = output, Scene = Scene.Build() };
         program.Settle();
-        program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, stage N, unlock N, reset, click NAME, buy N, hammer, drill, bomb, chui, time, coins, hide, show, status, quit");
+        program.Output.WriteLine("Game started. Commands: swap ROW COL up|down|left|right, tap ROW COL, board, stage N, unlock N, reset, click NAME, buy N, reward [level|20|30|60|daily], hammer, drill, bomb, chui, time, coins, hide, show, status, quit");
         program.PrintStatus();
         program.PrintStageSize();
         program.PrintBoard();
@@ -145,9 +160,17 @@ public class Program
     {
         string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return true;
-        switch (words[0].ToLowerInvariant())
+        string command = words[0].ToLowerInvariant();
+        if (Array.IndexOf(BoardCommands, command) >= 0 && (Scene.Engine.StageWon || Scene.Engine.StageLost))
+        {
+            Output.WriteLine("error: the stage is over; choose a stage with stage N");
+            return true;
+        }
+        switch (command)
         {
             case "quit":
+                // The player leaves the game: the engine tells the scripts so.
+                UnityEngine.Engine.ApplicationPause(true);
                 return false;
             case "status":
                 PrintStatus();
@@ -196,7 +219,7 @@ public class Program
                 time.transform.localPosition = Vector3.zero;
                 break;
             case "coins":
-                GameCube from = words.Length > 1 ? CubeAt(words) : Scene.Engine.cubesScriptReflection[0, 0];
+                GameCube from = CubeAt(words.Length > 1 ? words : new[] { "coins", "0", "0" });
                 if (from == null) return true;
                 // As a cleared coin jewel does (GameCube.NotifyDestroyed): a tile-sized coin under the top banner.
                 GameObject coin = UnityEngine.Object.Instantiate(from.coinsBulletPrefab);
@@ -237,6 +260,21 @@ public class Program
                 }
                 IAPConnection.GetInstance().Purchasing = true;
                 buy(IAPConnection.GetInstance());
+                break;
+            case "reward":
+                UserRewardManager rewards = UserRewardManager.GetInstance();
+                if (words.Length == 1)
+                {
+                    var ready = new List<string>();
+                    foreach (var reward in RewardReady) if (reward.Value(rewards)) ready.Add(reward.Key);
+                    Output.WriteLine("levels finished today " + rewards.GetFinishedLevelToday() + "  seconds played today " + rewards.GetPlayedSecondsToday()
+                        + "  ready: " + (ready.Count == 0 ? "none" : string.Join(", ", ready)) + "  daily coins in " + rewards.GetDailyCoinsLeftTime());
+                    return true;
+                }
+                Func<UserRewardManager, bool> isReady;
+                if (words.Length != 2 || !RewardReady.TryGetValue(words[1].ToLowerInvariant(), out isReady)) { Output.WriteLine("usage: reward [level|20|30|60|daily]"); return true; }
+                if (!isReady(rewards)) { Output.WriteLine("error: reward " + words[1] + " is not ready"); return true; }
+                RewardTake[words[1].ToLowerInvariant()](rewards);
                 break;
             default:
                 Output.WriteLine("error: unknown command '" + words[0] + "'");

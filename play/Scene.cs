@@ -23,7 +23,7 @@ public class Scene
         Transform root = scene.Root.transform;
 
         Child(root, "MusicManager").AddComponent<MusicManager>();
-        Child(root, "UserRewardManager").AddComponent<UserRewardManager>();
+        UserRewardManager rewards = Child(root, "UserRewardManager").AddComponent<UserRewardManager>();
         GameObject iap = Child(root, "GoogleIAB");
         iap.AddComponent<MyGoogleIABEventListener>();
         iap.AddComponent<GoogleIABInit>();
@@ -86,6 +86,7 @@ public class Scene
         warning.AddComponent<UILabel>();
         warning.SetActive(false);
         scene.MessageWindow.reviewWindow = review;
+        review.SetActive(!rewards.ReviewRewarded);
         scene.MessageWindow.warningLabel = warning.GetComponent<UILabel>();
         GameObject training = Child(messages.transform, "TrainingBanner");
         scene.MessageWindow.trainingLabel = training.AddComponent<UILabel>();

@@ -1089,8 +1089,7 @@ public partial class GameCube : MonoBehaviour
 	
 	/// <summary>
 	/// xD and yD are offsets local to this cell. The piece flies to the cell centre over 0.3 s,
-	/// then BlackHoleJewelsMoveComplete runs on this object. _caseBulletSprite holds only the
-	/// latest flying sprite.
+	/// then BlackHoleJewelsMoveComplete runs on this object with the flying piece.
 	/// </summary>
 	public void BlackHoleJewelMoveInStart(float xD,float yD,int bulletType)
 	{
@@ -1121,7 +1120,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		
 		iTween.MoveTo(_caseBulletSprite.gameObject,iTween.Hash("position",new Vector3(0,0,0),"time",0.3f,"easetype",iTween.EaseType.linear,"islocal",true,
-		                                                       "onComplete","BlackHoleJewelsMoveComplete","onCompleteTarget",gameObject));
+		                                                       "onComplete","BlackHoleJewelsMoveComplete","onCompleteTarget",gameObject,"onCompleteParams",gb));
 		
 		MusicManager.GetInstance().PlaySE(39, 100, 3 );
 	}
@@ -1131,9 +1130,9 @@ public partial class GameCube : MonoBehaviour
 	/// Reached only by name through the iTween onComplete in BlackHoleJewelMoveInStart, so renaming
 	/// it silently stops the counter.
 	/// </summary>
-	private void BlackHoleJewelsMoveComplete()
+	private void BlackHoleJewelsMoveComplete(GameObject jewel)
 	{
-		Destroy(_caseBulletSprite.gameObject);
+		Destroy(jewel);
 		_caseBulletSprite = null;
 		// The training check runs before the counter changes, on every arrival.
 		if(UserManager.GetInstance().Stage==101)

@@ -383,7 +383,7 @@ public partial class GameEngine : MonoBehaviour
 
 	/// <summary>
 	/// A diamond that has reached the lowest cell of its column leaves the board for the goal.
-	/// Returns true when one went.
+	/// Returns true while one is on its way.
 	/// </summary>
 	private bool GatherDiamondsAtBottom()
 	{
@@ -399,7 +399,10 @@ public partial class GameEngine : MonoBehaviour
 				GameCube cube = cubesScriptReflection[i, j];
 				if (cube != null && cube.IsDiamondCube() && !cube.IsDestroying() && !cube.IsFalling() && !cube.IsMoving())
 				{
-					cube.PendingDiamondGather();
+					if (!cube.IsDiamondGatherPending())
+					{
+						cube.PendingDiamondGather();
+					}
 					_matchIgnored.Add(cube);
 					gathered = true;
 				}

@@ -417,11 +417,11 @@ public partial class GameEngine : MonoBehaviour
 		}
 		if (_losePending || StageManager.GetInstance().CheckLoseDo())
 		{
-			// A score stage (neither a gather nor a boss stage) is won when its moves are used up
-			// with the target score reached.
+			// A score stage (mode 1) is won when its moves are used up with the target score
+			// reached; a stage of any other mode is won only by its goal.
 			int mode = StageManager.GetInstance().StageMode;
 			int target = StageManager.GetInstance().TargetScore;
-			if (!_losePending && mode != 3 && mode != StageManager.STAGE_MODE_BOSS && target > 0 && _score >= target)
+			if (!_losePending && mode == 1 && target > 0 && _score >= target)
 			{
 				_gameState = GAME_STATE_VICTORY;
 				ClearSelection();

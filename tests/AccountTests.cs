@@ -20,7 +20,7 @@ public class AccountTests
 
         Program next = Start.Game(dir);
         Assert.Equal(7000, UserManager.GetInstance().Corns);
-        Assert.True(UserRewardManager.GetInstance().ReviewRewarded);
+        Assert.Contains("review rewarded  review window closed", next.Run("status"));
     }
 
     [Fact]
@@ -29,6 +29,7 @@ public class AccountTests
         Program game = Start.Game();
         Assert.Contains("review not rewarded  review window closed", game.Run("click LaterButton"));
         Assert.Contains("error: no object named NeverButton", game.Run("click NeverButton"));
+        Assert.Contains("review window open", Start.Game(Environment.GetEnvironmentVariable("GAME_DATA_DIR")).Run("status"));
 
         game = Start.Game();
         string output = game.Run("click NeverButton");
@@ -89,22 +90,36 @@ public class AccountTests
     }
 
     [Fact]
-    public void LevelRewardNeedsSixLevelsAndShowsTheTip()
+    public void LevelRewardNeedsSixLevelsAndIsTakenOnce()
     {
         Program game = Start.Game();
         UserRewardManager reward = UserRewardManager.GetInstance();
         UILabel tips = game.Scene.Root.transform.Find("RewardTipsLabel").GetComponent<UILabel>();
         for (int i = 0; i < 5; i++) reward.FinishALevel();
-        Assert.False(reward.IsRewardLevelReadyToday());
+        Assert.Contains("error: reward level is not ready", game.Run("reward level"));
 
         reward.FinishALevel();
-        Assert.True(reward.IsRewardLevelReadyToday());
-        reward.FinishLevelReward();
-        Assert.False(reward.IsRewardLevelReadyToday());
-        Assert.Equal(2600, UserManager.GetInstance().Corns);
+        string rewards = game.Run("reward");
+        Assert.Contains("levels finished today 6", rewards);
+        Assert.Contains("ready: level, daily", rewards);
+        Assert.Contains("coins 2600", game.Run("reward level"));
+        Assert.Contains("error: reward level is not ready", game.Run("reward level"));
+        Assert.Contains("error: reward 20 is not ready", game.Run("reward 20"));
 
-        reward.UpdateDailyCoinsTime();
-        game.RunFrames(1);
+        Assert.Contains("daily coins taken", game.Run("reward daily"));
         Assert.Equal(0, tips.alpha);
+        Assert.Contains("coins 2600", game.Run("status"));
+    }
+
+    [Fact]
+    public void PlayedSecondsAreKeptWhenThePlayerLeaves()
+    {
+        Program game = Start.Game();
+        var roundStart = typeof(UserRewardManager).GetField("thisRoundStartTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        roundStart.SetValue(UserRewardManager.GetInstance(), DateTime.Now.AddSeconds(-30));
+        Assert.False(game.Execute("quit"));
+
+        Start.Game(Environment.GetEnvironmentVariable("GAME_DATA_DIR"));
+        Assert.InRange(UserRewardManager.GetInstance().GetPlayedSecondsToday(), 30, 40);
     }
 }

@@ -53,6 +53,7 @@ public class BoardTests
         StageManager.GetInstance().SetToStage(2);
         game.Run("stage 3");
         Assert.Contains("error: no cube at 0 0", game.Run("swap 0 0 up"));
+        Assert.Contains("error: no cube at 0 0", game.Run("coins"));
         Assert.Contains("moves 30", game.Run("board"));
     }
 
@@ -106,6 +107,23 @@ public class StageEndTests
         Assert.Contains("LOST", output);
         Assert.False(game.Scene.Engine.GameTimePlaying());
         Assert.Equal(2, UserManager.GetInstance().Stage);
-        Assert.Contains("moves 0", game.Run("swap " + game.FindSwap()));
+        Assert.Contains("error: the stage is over", game.Run("swap " + game.FindSwap()));
+        Assert.Contains("error: the stage is over", game.Run("hammer"));
+    }
+
+    [Fact]
+    public void AGoalStageOutOfMovesIsLostWhateverItsScore()
+    {
+        Program game = Start.Game(stage: 1);
+        StageManager stage = StageManager.GetInstance();
+        stage.SetToStage(3);
+        Assert.Contains("goal:   [0/3]", game.Run("stage 4"));
+        stage.AddMoves(1 - stage.StageMoves);
+        typeof(GameEngine).GetMethod("AddScore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(game.Scene.Engine, new object[] { stage.TargetScore });
+
+        string output = game.Run("swap " + game.FindSwap());
+        Assert.Contains("LOST", output);
+        Assert.Contains("error: stage 5 is locked", game.Run("stage 5"));
     }
 }

@@ -152,7 +152,10 @@ public class BoosterTests
         Program game = Start.Game();
         Assert.Contains("jewels hidden", game.Run("hide"));
         Assert.False(At(game, 0, 0).activeInHierarchy);
-        Assert.DoesNotContain("jewels hidden", game.Run("show"));
+        Assert.Contains("moves 20", game.Run("swap " + game.FindSwap()));
+        string shown = game.Run("show");
+        Assert.DoesNotContain("jewels hidden", shown);
+        Assert.Contains("moves 20", shown);
         Assert.True(At(game, 0, 0).activeInHierarchy);
     }
 

@@ -34,6 +34,20 @@ public class HoleCaseKeyTests
     }
 
     [Fact]
+    public void TwoJewelsFlyingIntoOneHoleAtOnceBothCount()
+    {
+        Program game = Start.Game(stage: 19);
+        GameEngine engine = game.Scene.Engine;
+        GameCube hole = engine.cubesScriptReflection[0, 1];
+        var into = typeof(GameEngine).GetMethod("JewelIntoHoleOrCase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        into.Invoke(engine, new object[] { hole, 1, 2 });
+        into.Invoke(engine, new object[] { hole, 2, 3 });
+        game.RunFrames(30);
+        Assert.Equal(1, hole.BlackHoleSize);
+        Assert.Equal(868, hole.GetCubeType());
+    }
+
+    [Fact]
     public void CaseTakesOnlyJewelsOfItsColourAndCountsForTheGoalWhenFull()
     {
         Program game = Start.Game(stage: 19);

@@ -106,7 +106,7 @@ public class ObstacleTests
     [Fact]
     public void MudUnderACubeLosesALevelWhenTheCubeIsCleared()
     {
-        Program game = Start.Game(stage: 4);
+        Program game = Start.Game(stage: 4, seed: 2);
         StageManager stage = StageManager.GetInstance();
         Assert.True(stage.BackgroundMud2(0, 5) && stage.BackgroundMud1(0, 3));
         PlayToward(game, 0, 5, false, () => !stage.BackgroundMud2(0, 5));

@@ -76,7 +76,6 @@ public class StageTests
         Program game = Start.Game();
         var log = new StringWriter();
         TextWriter error = Console.Error;
-        Debug.unityLogger.logEnabled = true;
         Console.SetError(log);
         try
         {
@@ -91,7 +90,6 @@ public class StageTests
         finally
         {
             Console.SetError(error);
-            Debug.unityLogger.logEnabled = false;
         }
         Assert.DoesNotContain("number wrong", log.ToString());
         Assert.DoesNotContain("impossible block", log.ToString());

@@ -9,12 +9,18 @@ using Xunit;
 /// <summary>Starts the game as `dotnet run --project play` does, on a fresh data folder.</summary>
 public static class Start
 {
+    static Start()
+    {
+        Console.SetError(TextWriter.Null);
+        // The engine logs a script's exception and goes on; a test fails on it.
+        Application.logMessageReceived += (condition, stackTrace, type) => { if (type == LogType.Exception) throw new Exception(condition); };
+    }
+
     public static Program Game(string dataDir = null, int seed = 1, int stage = 0)
     {
         UnityEngine.Random.InitState(seed);
         dataDir = dataDir ?? Directory.CreateTempSubdirectory("game").FullName;
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
-        Debug.unityLogger.logEnabled = false;
         NewRun();
         if (stage > 0) UserManager.GetInstance().Stage = stage;
         return Program.Start(new StringWriter());

@@ -1,5 +1,6 @@
 // Stand-in for the engine's player loop. The start calls Engine.Tick once a frame: Start, Update,
-// coroutines, Invoke, LateUpdate, then the destroys that are due.
+// coroutines, Invoke, LateUpdate, then the destroys that are due. An exception thrown by a script is
+// logged and the frame goes on, as in the engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,7 +67,7 @@ namespace UnityEngine
             {
                 if (inv.Item3 > Time.time) continue;
                 _invokes.Remove(inv);
-                if (Live(inv.Item1)) FindMethod(inv.Item1.GetType(), inv.Item2).Invoke(inv.Item1, null);
+                if (Live(inv.Item1)) Run(FindMethod(inv.Item1.GetType(), inv.Item2), inv.Item1, null);
             }
             foreach (MonoBehaviour b in _behaviours.ToArray())
             {
@@ -78,6 +79,23 @@ namespace UnityEngine
                 _destroys.Remove(d);
                 DestroyNow(d.Item1);
             }
+        }
+
+        /// <summary>Sends OnApplicationPause to every live script, as the engine does when the player leaves or comes back.</summary>
+        public static void ApplicationPause(bool pause)
+        {
+            foreach (MonoBehaviour b in _behaviours.ToArray())
+            {
+                MethodInfo m = FindMethod(b.GetType(), "OnApplicationPause");
+                if (m != null && Live(b)) Run(m, b, new object[] { pause });
+            }
+        }
+
+        /// <summary>Calls a script's method; an exception it throws is logged and the caller goes on.</summary>
+        internal static object Run(MethodInfo m, object target, object[] args)
+        {
+            try { return m.Invoke(target, args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
         }
 
         static bool Live(MonoBehaviour b) { return !b._destroyed && b._enabled && b.gameObject.activeInHierarchy; }

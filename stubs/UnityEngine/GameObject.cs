@@ -133,6 +133,7 @@ namespace UnityEngine
         void SendMessage(string methodName, object value, bool hasValue)
         {
             bool received = false;
+            if (!activeInHierarchy) return;
             foreach (Component c in _components.ToArray())
             {
                 if (!(c is MonoBehaviour) || c._destroyed) continue;
@@ -140,7 +141,7 @@ namespace UnityEngine
                 if (m == null) continue;
                 received = true;
                 var ps = m.GetParameters();
-                m.Invoke(c, ps.Length == 0 ? null : new object[] { hasValue || ps[0].HasDefaultValue == false ? value : ps[0].DefaultValue });
+                Engine.Run(m, c, ps.Length == 0 ? null : new object[] { hasValue || ps[0].HasDefaultValue == false ? value : ps[0].DefaultValue });
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }

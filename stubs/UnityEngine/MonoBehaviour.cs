@@ -51,7 +51,8 @@ namespace UnityEngine
             while (_stack.Count > 0)
             {
                 IEnumerator top = _stack.Peek();
-                if (!top.MoveNext()) { _stack.Pop(); continue; }
+                try { if (!top.MoveNext()) { _stack.Pop(); continue; } }
+                catch (Exception e) { Debug.LogException(e); break; }
                 object y = top.Current;
                 if (y is WaitForSeconds) _resumeTime = Time.time + ((WaitForSeconds)y)._seconds;
                 else if (y is Coroutine) _waitFor = (Coroutine)y;
@@ -88,7 +89,7 @@ namespace UnityEngine
         internal object Call(string method)
         {
             MethodInfo m = Engine.FindMethod(GetType(), method);
-            return m == null || m.GetParameters().Length != 0 ? null : m.Invoke(this, null);
+            return m == null || m.GetParameters().Length != 0 ? null : Engine.Run(m, this, null);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }

@@ -36,12 +36,15 @@ namespace UnityEngine
 
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogError(object message) { Write("Error: ", message); }
+        public static void LogWarning(object message) { Write("Warning: ", message, LogType.Warning); }
+        public static void LogError(object message) { Write("Error: ", message, LogType.Error); }
+        public static void LogException(Exception exception) { Write("Exception: ", exception, LogType.Exception); }
 
-        static void Write(string kind, object message)
+        static void Write(string kind, object message, LogType type = LogType.Log)
         {
-            if (unityLogger.logEnabled) Console.Error.WriteLine(kind + message);
+            if (!unityLogger.logEnabled) return;
+            Console.Error.WriteLine(kind + message);
+            Application.Logged(message + "", type);
         }
     }
 
@@ -67,8 +70,21 @@ namespace UnityEngine
 
     public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
 
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
     public static class Application
     {
+        /// <summary>Told of every message the log writes.</summary>
+        public static event LogCallback logMessageReceived;
+
+        internal static void Logged(string message, LogType type)
+        {
+            LogCallback received = logMessageReceived;
+            if (received != null) received(message, "", type);
+        }
+
         /// <summary>The last address given to OpenURL (there is no browser to open it).</summary>
         public static string lastOpenedURL { get; private set; }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
