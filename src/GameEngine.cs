@@ -775,7 +775,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo = yCo = 0;
 		while (gjGetCount < 1000) {
 			gjGetCount++;
-			xCo = UnityEngine.Random.Range (_currentWindowStartRow, _currentWindowStartRow + 10);
+			xCo = UnityEngine.Random.Range (_currentWindowStartRow, Mathf.Min (row, _currentWindowStartRow + 10));
 			yCo = UnityEngine.Random.Range (0, colum);
 			if (_cubeDataGJ [xCo, yCo] == null) {
 				continue;

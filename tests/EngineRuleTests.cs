@@ -192,4 +192,16 @@ public class EngineRuleTests
         }
         Assert.InRange(mud(), 1, 3);
     }
+
+    [Fact]
+    public void RandomFruitIsPickedOnABoardOfFewerThanTenRows()
+    {
+        GameEngine engine = Start.Game().Scene.Engine;
+        for (int i = 0; i < 100; i++)
+        {
+            int r, c;
+            Assert.NotNull(engine.GetARandomFruit(out r, out c));
+            Assert.InRange(r, 0, engine.row - 1);
+        }
+    }
 }
