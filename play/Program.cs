@@ -21,16 +21,14 @@ public class Program
     };
 
     // The player's rewards: when each is ready, and how it is taken.
-    static readonly Dictionary<string, Func<UserRewardManager, bool>> RewardReady = new Dictionary<string, Func<UserRewardManager, bool>>
+    static readonly Dictionary<string, (Func<UserRewardManager, bool> Ready, Action<UserRewardManager> Take)> Rewards =
+        new Dictionary<string, (Func<UserRewardManager, bool>, Action<UserRewardManager>)>
     {
-        { "level", r => r.IsRewardLevelReadyToday() }, { "20", r => r.IsRewardTimeReadyToday(20) }, { "30", r => r.IsRewardTimeReadyToday(30) },
-        { "60", r => r.IsRewardTimeReadyToday(60) }, { "daily", r => r.IsDailyCoinsReady },
-    };
-
-    static readonly Dictionary<string, Action<UserRewardManager>> RewardTake = new Dictionary<string, Action<UserRewardManager>>
-    {
-        { "level", r => r.FinishLevelReward() }, { "20", r => r.FinishTimeReward20() }, { "30", r => r.FinishTimeReward30() },
-        { "60", r => r.FinishTimeReward60() }, { "daily", r => r.UpdateDailyCoinsTime() },
+        { "level", (r => r.IsRewardLevelReadyToday(), r => r.FinishLevelReward()) },
+        { "20", (r => r.IsRewardTimeReadyToday(20), r => r.FinishTimeReward20()) },
+        { "30", (r => r.IsRewardTimeReadyToday(30), r => r.FinishTimeReward30()) },
+        { "60", (r => r.IsRewardTimeReadyToday(60), r => r.FinishTimeReward60()) },
+        { "daily", (r => r.IsDailyCoinsReady, r => r.UpdateDailyCoinsTime()) },
     };
 
     // The commands that play on the board; the victory or lose window covers it once the stage is over.
@@ -266,15 +264,15 @@ public class Program
                 if (words.Length == 1)
                 {
                     var ready = new List<string>();
-                    foreach (var reward in RewardReady) if (reward.Value(rewards)) ready.Add(reward.Key);
+                    foreach (var reward in Rewards) if (reward.Value.Ready(rewards)) ready.Add(reward.Key);
                     Output.WriteLine("levels finished today " + rewards.GetFinishedLevelToday() + "  seconds played today " + rewards.GetPlayedSecondsToday()
                         + "  ready: " + (ready.Count == 0 ? "none" : string.Join(", ", ready)) + "  daily coins in " + rewards.GetDailyCoinsLeftTime());
                     return true;
                 }
-                Func<UserRewardManager, bool> isReady;
-                if (words.Length != 2 || !RewardReady.TryGetValue(words[1].ToLowerInvariant(), out isReady)) { Output.WriteLine("usage: reward [level|20|30|60|daily]"); return true; }
-                if (!isReady(rewards)) { Output.WriteLine("error: reward " + words[1] + " is not ready"); return true; }
-                RewardTake[words[1].ToLowerInvariant()](rewards);
+                (Func<UserRewardManager, bool> Ready, Action<UserRewardManager> Take) chosen;
+                if (words.Length != 2 || !Rewards.TryGetValue(words[1].ToLowerInvariant(), out chosen)) { Output.WriteLine("usage: reward [level|20|30|60|daily]"); return true; }
+                if (!chosen.Ready(rewards)) { Output.WriteLine("error: reward " + words[1] + " is not ready"); return true; }
+                chosen.Take(rewards);
                 break;
             default:
                 Output.WriteLine("error: unknown command '" + words[0] + "'");

@@ -395,14 +395,6 @@ public partial class GameCube : MonoBehaviour
 	private float destroyingShakeFactor = 1.0f;
 	private bool _pendingDiamondGather;
 	private int _pendingDiamondFrameIndex;
-
-	/// <summary>
-	/// A diamond at the bottom waits its frames before it leaves for the goal.
-	/// </summary>
-	public bool IsDiamondGatherPending()
-	{
-		return _pendingDiamondGather;
-	}
 	private int _liveLives;
 
 	// Powers.

@@ -492,6 +492,14 @@ public partial class GameCube : MonoBehaviour
 		return _typeGJ == CUBE_LOCK;
 	}
 
+	/// <summary>
+	/// A diamond at the bottom waits its frames before it leaves for the goal.
+	/// </summary>
+	public bool IsDiamondGatherPending()
+	{
+		return _pendingDiamondGather;
+	}
+
 	public bool IsBlackHole()
 	{
 		return _blackHole;

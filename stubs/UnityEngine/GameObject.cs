@@ -132,8 +132,8 @@ namespace UnityEngine
 
         void SendMessage(string methodName, object value, bool hasValue)
         {
-            bool received = false;
             if (!activeInHierarchy) return;
+            bool received = false;
             foreach (Component c in _components.ToArray())
             {
                 if (!(c is MonoBehaviour) || c._destroyed) continue;
