@@ -750,9 +750,9 @@ public partial class GameCube : MonoBehaviour
         }
         BackupSniffPos();
         _sniff = 7;
-        sniffStageJumpDirection = true;
-        sniffStageJumpWScaleAmt = 1f;
-        sniffStageJumpScaleTimes = 1;
+        sniffDestroyScaleDirection = true;
+        sniffDestroyScaleAmt = 1f;
+        sniffDestroyScaleTimes = 1;
     }
     
     public void SniffStageJump()

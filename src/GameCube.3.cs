@@ -77,7 +77,7 @@ public partial class GameCube : MonoBehaviour
 				}
 				else
 				{
-					switch (sniffFallJumpScaleTimes)
+					switch (sniffDestroyScaleTimes)
 					{
 					case 1:
 						sniffDestroyScaleAmt -= 1.16f * Time.deltaTime;
@@ -94,8 +94,8 @@ public partial class GameCube : MonoBehaviour
 					}
 				}
 				// The vertical offset is tileHeight * (1 - amount). With tileHeight 80 and an
-				// amount of 1.08, the tile moves down 6.4; with 0.88 it moves up 9.6.
-				num = GameEngine.GetInstance().tileHeight * (1f - sniffFallJumpWScaleAmt);
+				// amount of 1.2, the tile moves down 16; with 1.1 it moves down 8.
+				num = GameEngine.GetInstance().tileHeight * (1f - sniffDestroyScaleAmt);
 				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + num, _sniffOriPosition.z);
 				break;
 			// This fall bounce rises to 1.08 and drops back to 1, then stops and leaves the stage
@@ -376,6 +376,7 @@ public partial class GameCube : MonoBehaviour
 		if (_sniff == 8)
 		{
 			base.transform.localScale = new Vector3(1f, 1f, 1f);
+			_sniff = 0;
 			return;
 		}
 		// Position and rotation are restored only once a pose was backed up. The scale always ends

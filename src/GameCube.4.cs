@@ -51,6 +51,7 @@ public partial class GameCube : MonoBehaviour{
 	}
 	
 	public void SetOrignalPosition(Vector3 v){
+		transform.localPosition = v;
 		_moving = true;
 		_speedFactor = SPEED_FACTOR_STEP;
 	}

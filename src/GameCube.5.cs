@@ -1109,10 +1109,9 @@ public partial class GameCube : MonoBehaviour
 		{
 			// For example, with 80 by 80 tiles the sprite is scaled to 160 by 160.
 			sp.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth*2,GameEngine.GetInstance().tileHeight*2,1);
-			// Moves the sprite half a tile along x and y, for example 40 units each way with
-			// 80-unit tiles. The move adds to the current position, so every call shifts the
-			// sprite again.
-			sp.transform.localPosition = new Vector3(sp.transform.localPosition.x+GameEngine.GetInstance().tileWidth/2,sp.transform.localPosition.y+GameEngine.GetInstance().tileHeight/2,sp.transform.localPosition.z);
+			// Places the sprite half a tile along x and y from the cell, for example 40 units each
+			// way with 80-unit tiles, so a later call leaves it where it is.
+			sp.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth/2,GameEngine.GetInstance().tileHeight/2,sp.transform.localPosition.z);
 		}
 	}
 

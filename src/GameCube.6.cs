@@ -210,13 +210,14 @@ public partial class GameCube : MonoBehaviour
 		// muskType, and it destroys any child still named MuskSprite under this cube.
 		DisableMusk();
 		Vector3 targetPosition = targetCube.transform.localPosition;
+		// The direction is the target's, as the target runs the move.
 		if(Mathf.Abs(targetPosition.x - transform.localPosition.x) > WINDMILL_ROTATE_MIN_SPEED)
 		{
-			_muskMoveDirection = 1;
+			targetCube._muskMoveDirection = 1;
 		}
 		else
 		{
-			_muskMoveDirection = 2;
+			targetCube._muskMoveDirection = 2;
 		}
 		targetCube.StartMuskMove();
 		GameEngine.GetInstance().NotifyCubeNMusked(gridX, gridY, this);
@@ -464,7 +465,8 @@ public partial class GameCube : MonoBehaviour
 		}
 		
 		
-		// The target is the fraction of life lost. Max 10 with 4 life left gives 0.6.
+		// SpiderLife counts the hits taken, so the target is the fraction of life left. Max 10
+		// after 4 hits gives 0.6.
 		float lifebar = (SpiderMaxLive - SpiderLife) * 1.0f / SpiderMaxLive;
 		if(_spiderLifeBarFg.fillAmount > lifebar)
 		{

@@ -120,9 +120,8 @@ public partial class GameCube: MonoBehaviour
 		
 
 			// Max life grows by one per hundred stages through integer division, so stage 250
-			// gives 5 + 2 = 7. It and the life bar are set only when no "Chain" child exists.
-			// Unity's Destroy takes effect at the end of the frame, so a Chain that DisableChain
-			// just queued is still found here in the same frame.
+			// gives 5 + 2 = 7. It and the life bar are set only when no "Chain" child exists,
+			// which DisableChain above has just made so.
 			SpiderMaxLive = 5+UserManager.GetInstance().Stage/100;
 			SpiderLife = currentLife;
 
@@ -297,6 +296,9 @@ public partial class GameCube: MonoBehaviour
 		if (transform.Find ("Chain") == null) {	
 		} else {
 			go = transform.Find ("Chain").gameObject;
+			// Taken off the cube at once, so a cover applied in the same frame makes its own
+			// Chain instead of reusing this one, which Destroy removes at the end of the frame.
+			go.transform.parent = null;
 			Destroy (go);
 
 		}
@@ -307,8 +309,8 @@ public partial class GameCube: MonoBehaviour
 			Destroy (go);
 
 		}
-		// chainType drops to 0 at once, while the Chain and Chain2 objects stay in the hierarchy
-		// until the end of the frame.
+		// chainType drops to 0 at once, while the Chain2 object stays in the hierarchy until the
+		// end of the frame.
 		chainType = 0;
 		// topbanner
 		GameTopBannerView.GetInstance().UpdateTargetObj();

@@ -1108,12 +1108,12 @@ public partial class GameEngine : MonoBehaviour
                         return true;
                     }
                 }
-                // Same sideways rule for the right-hand side. This path stores the hint without
-                // setting _hintValid.
+                // Same sideways rule for the right-hand side.
                 if (j < colum - 1 && _dataGJ[i, j + 1] == 0 && !StageManager.GetInstance().BackgroundBlockWall(i, j + 1))
                 {
                     _dataGJ[i, j] = temp;
                     StoreHint(i, j, 2);
+                    _hintValid = true;
                     return true;
                 }
                 _dataGJ[i, j] = temp;

@@ -421,7 +421,7 @@ public partial class GameEngine : MonoBehaviour
 			// reached; a stage of any other mode is won only by its goal.
 			int mode = StageManager.GetInstance().StageMode;
 			int target = StageManager.GetInstance().TargetScore;
-			if (!_losePending && mode == 1 && target > 0 && _score >= target)
+			if (mode == 1 && target > 0 && _score >= target)
 			{
 				_gameState = GAME_STATE_VICTORY;
 				ClearSelection();

@@ -483,6 +483,9 @@ public partial class GameEngine : MonoBehaviour
 				if(temp.IsNonMudTargetCube()){
 					continue;
 				}
+				if(StageManager.GetInstance().BackgroundMudAll(temp.GetCOX(),temp.GetCOY())||StageManager.GetInstance().BackgroundWallSingle(temp.GetCOX(),temp.GetCOY())){
+					continue;
+				}
 				xCo = temp.GetCOX();
 				yCo = temp.GetCOY();
 				return this._backgroundBlockObjsGJ[xCo, yCo];
@@ -674,6 +677,7 @@ public partial class GameEngine : MonoBehaviour
 				}
 				xCo = temp.GetCOX();
 				yCo = temp.GetCOY();
+				targetCube = temp;
 				return go;
 			}
 			return null;

@@ -62,7 +62,7 @@ public partial class GameEngine : MonoBehaviour {
     /// once instead of sliding.
     /// </summary>
     public void MoveViewWindowTo( int startIndex = -1 ) {
-        if( startIndex == _currentWindowStartRow ) {
+        if( (startIndex < 0 ? row - 10 : startIndex) == _currentWindowStartRow ) {
             return;
         }
         if( row > 10 ) {

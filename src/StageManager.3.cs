@@ -213,7 +213,8 @@ public partial class StageManager
         {
             Debug.Log("CheckLose       _stageMoves>0");
         }
-        return false;
+        // As in CheckLoseDo, the moves used up is a loss once the board is idle.
+        return this._stageMoves <= 0;
     }
 
     /// <summary>

@@ -104,8 +104,10 @@ public class UserManager {
     public void Flush() {
         byte[] recordBuffer = new byte[RECORD_LEN];
 
-        // Only _name.Length bytes are copied. The unused bytes of the name field stay zero.
-        BufferTool.CopyMemory(recordBuffer, 0, System.Text.Encoding.Default.GetBytes(_name), 0, _name.Length);
+        // The bytes of the name are copied, at most NAME_LEN of them. The unused bytes of the
+        // name field stay zero.
+        byte[] nameBytes = System.Text.Encoding.Default.GetBytes(_name);
+        BufferTool.CopyMemory(recordBuffer, 0, nameBytes, 0, Math.Min(nameBytes.Length, NAME_LEN));
         BufferTool.CopyMemory(recordBuffer, 10, BitConverter.GetBytes(_highScore), 0, 4);
         BufferTool.CopyMemory(recordBuffer, 14, BitConverter.GetBytes(_stage), 0, 4);
         BufferTool.CopyMemory(recordBuffer, 18, BitConverter.GetBytes(_corns), 0, 4);
@@ -119,13 +121,16 @@ public class UserManager {
     public void SetUserName(String name) {
         if (name.Equals(String.Empty)) {
             _name = "HIGH SCORE";
-        }
-
-        // Names longer than NAME_LEN are cut to fit the 10-byte name field of the record.
-        if (name.Length > NAME_LEN) {
+        } else if (name.Length > NAME_LEN) {
+            // Names longer than NAME_LEN are cut to fit the 10-byte name field of the record.
             _name = name.Substring(0, NAME_LEN);
         } else {
             _name = name;
+        }
+        // A name of characters that take more than one byte is cut further, a whole character at
+        // a time, so that its bytes fit the field.
+        while (System.Text.Encoding.Default.GetByteCount(_name) > NAME_LEN) {
+            _name = _name.Substring(0, _name.Length - 1);
         }
 
         Flush();
@@ -193,8 +198,8 @@ public class UserManager {
                 this._corns = 0;
             }
 
-            if (this._corns > 999999) {
-                this._corns = 999999;
+            if (this._corns > 9999999) {
+                this._corns = 9999999;
             }
 
             Flush();

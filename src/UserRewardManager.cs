@@ -101,7 +101,7 @@ public class UserRewardManager : MonoBehaviour
         rewardPlayedTimeSeconds = (int)nowDateTime.Subtract(thisRoundStartTime).TotalSeconds + rewardPlayTimeValue;
 
         // The daily bonus is unavailable while the last claim falls on today's calendar date. The
-        // countdown then shows time until midnight, for example 23:00:00 gives 00:59:60.
+        // countdown then shows time until midnight, for example 23:00:00 gives 00:59:59.
         if(nowDateTime.Year == dailyCoinsTime.Year
                 && nowDateTime.Month == dailyCoinsTime.Month
                 && nowDateTime.Day == dailyCoinsTime.Day)
@@ -110,7 +110,7 @@ public class UserRewardManager : MonoBehaviour
 
             nextTimeH = 23 - nowDateTime.Hour;
             nextTimeM = 59 - nowDateTime.Minute;
-            nextTimeS = 60 - nowDateTime.Second;
+            nextTimeS = 59 - nowDateTime.Second;
         }
         else
         {
@@ -135,7 +135,7 @@ public class UserRewardManager : MonoBehaviour
 
         //update
         dailyCoinsTime = nowDateTime;
-        PlayerPrefs.SetString(REWARD_DAILY_COINS_TIME_PREFIX,dailyCoinsTime.ToString());
+        PlayerPrefs.SetString(REWARD_DAILY_COINS_TIME_PREFIX,dailyCoinsTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
         PlayerPrefs.Save();
 
         //update time view
@@ -152,7 +152,7 @@ public class UserRewardManager : MonoBehaviour
 
             nextTimeH = 23 - nowDateTime.Hour;
             nextTimeM = 59 - nowDateTime.Minute;
-            nextTimeS = 60 - nowDateTime.Second;
+            nextTimeS = 59 - nowDateTime.Second;
 
         }
     }
@@ -194,7 +194,7 @@ public class UserRewardManager : MonoBehaviour
             //之前没有记录，设置时间为今天
             rewardPlayTimeDateM = nowDateTime.Month;
             rewardPlayTimeDateD = nowDateTime.Day;
-            PlayerPrefs.SetString(REWARD_PLAY_TIME_DATE,nowDateTime.ToString());
+            PlayerPrefs.SetString(REWARD_PLAY_TIME_DATE,nowDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt(REWARD_PLAY_TIME_VALUE,0);
             PlayerPrefs.SetInt(REWARD_PLAY_TIME_FLAG + "20",0);
             PlayerPrefs.SetInt(REWARD_PLAY_TIME_FLAG + "30",0);
@@ -210,11 +210,10 @@ public class UserRewardManager : MonoBehaviour
         else
         {
             //判断之前的记录是否是今天，不是，则清除所有状态
-            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr);
+            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
 
-            // Only month and day are compared, so the same date in another year also counts as
-            // today.
-            if(lastTimeRecord.Month == nowDateTime.Month
+            if(lastTimeRecord.Year == nowDateTime.Year
+                    && lastTimeRecord.Month == nowDateTime.Month
                     && lastTimeRecord.Day == nowDateTime.Day)
             {
                 //如果是今天，读取记录
@@ -230,7 +229,7 @@ public class UserRewardManager : MonoBehaviour
             {
                 rewardPlayTimeDateM = nowDateTime.Month;
                 rewardPlayTimeDateD = nowDateTime.Day;
-                PlayerPrefs.SetString(REWARD_PLAY_TIME_DATE,nowDateTime.ToString());
+                PlayerPrefs.SetString(REWARD_PLAY_TIME_DATE,nowDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 PlayerPrefs.SetInt(REWARD_PLAY_TIME_VALUE,0);
                 PlayerPrefs.SetInt(REWARD_PLAY_TIME_FLAG + "20",0);
                 PlayerPrefs.SetInt(REWARD_PLAY_TIME_FLAG + "30",0);
@@ -254,7 +253,7 @@ public class UserRewardManager : MonoBehaviour
 
             rewardPlayLevelDateM = nowDateTime.Month;
             rewardPlayLevelDateD = nowDateTime.Day;
-            PlayerPrefs.SetString(REWARD_PLAY_LEVEL_DATE,nowDateTime.ToString());
+            PlayerPrefs.SetString(REWARD_PLAY_LEVEL_DATE,nowDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt(REWARD_PLAY_LEVEL_VALUE,0);
             PlayerPrefs.SetInt(REWARD_PLAY_LEVEL_FLAG,0);
             PlayerPrefs.Save();
@@ -269,8 +268,9 @@ public class UserRewardManager : MonoBehaviour
 
             //如果是以前记录，且不是今天，则清除所有状态
 
-            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr);
-            if(lastTimeRecord.Month == nowDateTime.Month
+            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
+            if(lastTimeRecord.Year == nowDateTime.Year
+                    && lastTimeRecord.Month == nowDateTime.Month
                     && lastTimeRecord.Day == nowDateTime.Day)
             {
                 //如果是今天，读取记录
@@ -287,7 +287,7 @@ public class UserRewardManager : MonoBehaviour
 
                 rewardPlayLevelDateM = nowDateTime.Month;
                 rewardPlayLevelDateD = nowDateTime.Day;
-                PlayerPrefs.SetString(REWARD_PLAY_LEVEL_DATE,nowDateTime.ToString());
+                PlayerPrefs.SetString(REWARD_PLAY_LEVEL_DATE,nowDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 PlayerPrefs.SetInt(REWARD_PLAY_LEVEL_VALUE,0);
                 PlayerPrefs.SetInt(REWARD_PLAY_LEVEL_FLAG,0);
                 PlayerPrefs.Save();
@@ -308,7 +308,7 @@ public class UserRewardManager : MonoBehaviour
         }
         else
         {
-            dailyCoinsTime = System.DateTime.Parse(storeStr);
+            dailyCoinsTime = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -321,10 +321,11 @@ public class UserRewardManager : MonoBehaviour
 
         System.DateTime nowDateTime = System.DateTime.Now;
         storeStr = PlayerPrefs.GetString(REWARD_PLAY_LEVEL_DATE,string.Empty);
-        System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr);
+        System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
 
         //如果是以前记录，且不是今天，则记录置1
-        if(lastTimeRecord.Month == nowDateTime.Month
+        if(lastTimeRecord.Year == nowDateTime.Year
+                && lastTimeRecord.Month == nowDateTime.Month
                 && lastTimeRecord.Day == nowDateTime.Day)
         {
             //如果是今天，读取记录
@@ -344,7 +345,7 @@ public class UserRewardManager : MonoBehaviour
             rewardPlayLevelDateD = nowDateTime.Day;
 
             rewardPlayLevelValue = 1;
-            PlayerPrefs.SetString(REWARD_PLAY_LEVEL_DATE,nowDateTime.ToString());
+            PlayerPrefs.SetString(REWARD_PLAY_LEVEL_DATE,nowDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt(REWARD_PLAY_LEVEL_VALUE,rewardPlayLevelValue);
             PlayerPrefs.SetInt(REWARD_PLAY_LEVEL_FLAG,0);
             PlayerPrefs.Save();
@@ -369,10 +370,11 @@ public class UserRewardManager : MonoBehaviour
 
         //记录本次玩的时间
         {
-            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr);
+            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
 
             //如果是以前记录，且不是今天，则记录置1
-            if(lastTimeRecord.Month == nowDateTime.Month
+            if(lastTimeRecord.Year == nowDateTime.Year
+                    && lastTimeRecord.Month == nowDateTime.Month
                     && lastTimeRecord.Day == nowDateTime.Day)
             {
                 //如果是今天，读取记录
@@ -393,7 +395,7 @@ public class UserRewardManager : MonoBehaviour
                 rewardPlayTimeDateD = nowDateTime.Day;
 
                 rewardPlayTimeValue = s;
-                PlayerPrefs.SetString(REWARD_PLAY_TIME_DATE,nowDateTime.ToString());
+                PlayerPrefs.SetString(REWARD_PLAY_TIME_DATE,nowDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 PlayerPrefs.SetInt(REWARD_PLAY_TIME_VALUE,rewardPlayTimeValue);
                 PlayerPrefs.SetInt(REWARD_PLAY_TIME_FLAG + "20",0);
                 PlayerPrefs.SetInt(REWARD_PLAY_TIME_FLAG + "30",0);
@@ -620,7 +622,8 @@ public class UserRewardManager : MonoBehaviour
 
     /// <summary>
     /// Going to the background banks the seconds since the round started and restarts the clock.
-    /// Coming back only restarts it, so time spent in the background is never counted.
+    /// Coming back reads the records again, as it may be a later day, and restarts the clock, so
+    /// time spent in the background is never counted.
     /// </summary>
     void OnApplicationPause(bool pause)
     {
@@ -648,6 +651,7 @@ public class UserRewardManager : MonoBehaviour
         else
         {
             //从后台进入到前台
+            ReadRewardPlayRecords();
             thisRoundStartTime = System.DateTime.Now;
         }
 

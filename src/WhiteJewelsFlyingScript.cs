@@ -16,7 +16,8 @@ public class WhiteJewelsFlyingScript : MonoBehaviour {
 		_sprite = GetComponent<UISprite>();
 		_sprite.transform.localScale = new Vector3 (60, 60, 1);
 
-		iTween.MoveTo(gameObject, iTween.Hash("position", targetCube.transform.localPosition, "time", FLY_TIME, "islocal", true, "easetype", iTween.EaseType.linear,
+		// Without a cube reference the jewel flies to the cell itself.
+		iTween.MoveTo(gameObject, iTween.Hash("position", targetCube != null ? targetCube.transform.localPosition : GameEngine.GetInstance().GetCubePosition(_xCo, _yCo), "time", FLY_TIME, "islocal", true, "easetype", iTween.EaseType.linear,
 		                                      "onComplete" , "FLyTweenCompleteHandle", "onCompleteTarget", gameObject));
 	}
 

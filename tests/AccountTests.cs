@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Prime31;
 using UnityEngine;
@@ -83,6 +84,11 @@ public class AccountTests
         Assert.Equal(4, user.Stage);
         Assert.Equal(9999999, user.Corns);
 
+        // A name of two-byte and three-byte characters is kept whole, cut at a character.
+        user.SetUserName("éé张三李四");
+        Start.NewRun();
+        Assert.Equal("éé张三", UserManager.GetInstance().GetUserName());
+
         File.WriteAllBytes(Path.Combine(dir, "UserRecord"), new byte[7]);
         Start.NewRun();
         Assert.Equal(2000, UserManager.GetInstance().Corns);
@@ -109,6 +115,34 @@ public class AccountTests
         Assert.Contains("daily coins taken", game.Run("reward daily"));
         Assert.Equal(0, tips.alpha);
         Assert.Contains("coins 2600", game.Run("status"));
+    }
+
+    [Fact]
+    public void RewardRecordsFollowTheDayWhateverTheDateFormat()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Start.Game();
+            UserRewardManager.GetInstance().FinishALevel();
+
+            // The device's date format changes between runs: today's records are still today's.
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+            Start.Game(Environment.GetEnvironmentVariable("GAME_DATA_DIR"));
+            UserRewardManager reward = UserRewardManager.GetInstance();
+            Assert.Equal(1, reward.GetFinishedLevelToday());
+
+            // Back from the background on a later day than the records: the day starts afresh.
+            PlayerPrefs.SetString("RewardPlayLevelDate", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
+            Engine.ApplicationPause(true);
+            Engine.ApplicationPause(false);
+            Assert.Equal(0, reward.GetFinishedLevelToday());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -84,6 +84,18 @@ public class ObstacleFamilyTests
     }
 
     [Fact]
+    public void ASpiderPutOnACoveredCubeTakesTheCoverWithItsLifeBar()
+    {
+        Program game = Start.Game(stage: 17);
+        GameCube net = game.Scene.Engine.cubesScriptReflection[2, 6];
+        net.EnableChainSpider(0);
+        game.RunFrames(1);
+        Assert.True(net.IsChainSpider() && net.SpiderMaxLive == 5);
+        Assert.Equal("CubeSpider1", net.transform.Find("Chain").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(net.transform.Find("SpiderChainF"));
+    }
+
+    [Fact]
     public void SandUnderALineThinsThenGoes()
     {
         Program game = Start.Game(stage: 17);
@@ -102,6 +114,11 @@ public class ObstacleFamilyTests
         GameCube[] pan = { cubes[2, 7], cubes[2, 8], cubes[3, 7], cubes[3, 8] };
         Assert.Equal(new[] { 769, 771, 770, 772 }, pan.Select(c => c.GetCubeType()));
         Assert.True(pan[0].IsFixedCube() && pan[3].PanBaseCube == pan[0]);
+        // Drawn again, the pan's picture stays over its four cells.
+        Transform picture = pan[0].transform.Find("Background");
+        Vector3 placed = picture.localPosition;
+        pan[0].SetCubeType(769);
+        Assert.Equal(placed, picture.localPosition);
         StageModeTests.PlayUntil(game, () => pan[0] == null);
         Assert.True(pan.All(c => c == null));
     }
