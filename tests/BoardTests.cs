@@ -119,8 +119,7 @@ public class StageEndTests
         stage.SetToStage(3);
         Assert.Contains("goal:   [0/3]", game.Run("stage 4"));
         stage.AddMoves(1 - stage.StageMoves);
-        typeof(GameEngine).GetMethod("AddScore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(game.Scene.Engine, new object[] { stage.TargetScore });
+        game.AddScore(stage.TargetScore);
 
         string output = game.Run("swap " + game.FindSwap());
         Assert.Contains("LOST", output);

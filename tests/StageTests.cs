@@ -51,8 +51,7 @@ public class StageTests
 
         // A goal counted with the moves used up calls the stage lost, but a score stage with its
         // target reached is still won.
-        typeof(GameEngine).GetMethod("AddScore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(game.Scene.Engine, new object[] { StageManager.GetInstance().TargetScore });
+        game.AddScore(StageManager.GetInstance().TargetScore);
         StageManager.GetInstance().AddGatherTypeN(1, 1);
         game.Settle();
         Assert.Contains("VICTORY", game.Run("board"));

@@ -38,6 +38,12 @@ public static class Start
         return StageModeTests.PlainSwap(game);
     }
 
+    /// <summary>Adds to the score as the engine does for a cleared cube (GameEngine.AddScore).</summary>
+    public static void AddScore(this Program game, int score)
+    {
+        typeof(GameEngine).GetMethod("AddScore", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game.Scene.Engine, new object[] { score });
+    }
+
     public static string Run(this Program game, string command)
     {
         var output = new StringWriter();
