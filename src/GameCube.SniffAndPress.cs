@@ -15,7 +15,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		if (_sniff > 0)
 		{
-			float num;
+			float offsetY;
 			switch (_sniff)
 			{
 			case 8:
@@ -95,8 +95,8 @@ public partial class GameCube : MonoBehaviour
 				}
 				// The vertical offset is tileHeight * (1 - amount). With tileHeight 80 and an
 				// amount of 1.2, the tile moves down 16; with 1.1 it moves down 8.
-				num = GameEngine.GetInstance().tileHeight * (1f - sniffDestroyScaleAmt);
-				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + num, _sniffOriPosition.z);
+				offsetY = GameEngine.GetInstance().tileHeight * (1f - sniffDestroyScaleAmt);
+				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + offsetY, _sniffOriPosition.z);
 				break;
 			// This fall bounce rises to 1.08 and drops back to 1, then stops and leaves the stage
 			// set to 2. The next time this mode starts, it plays a smaller bounce up to 1.01 and
@@ -157,8 +157,8 @@ public partial class GameCube : MonoBehaviour
 						break;
 					}
 				}
-				num = GameEngine.GetInstance().tileHeight * (1f - sniffFallJumpWScaleAmt);
-				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + num, _sniffOriPosition.z);
+				offsetY = GameEngine.GetInstance().tileHeight * (1f - sniffFallJumpWScaleAmt);
+				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + offsetY, _sniffOriPosition.z);
 				break;
 			// The select jump lifts the tile to 0.88 (up 0.12 tiles), dips to 1.06 and settles at
 			// 1. Each stage flips the direction flag, so the stage number and the flag must change
@@ -214,8 +214,8 @@ public partial class GameCube : MonoBehaviour
 						break;
 					}
 				}
-				num = GameEngine.GetInstance().tileHeight * (1f - sniffSelectJumpWScaleAmt);
-				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + num, _sniffOriPosition.z);
+				offsetY = GameEngine.GetInstance().tileHeight * (1f - sniffSelectJumpWScaleAmt);
+				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + offsetY, _sniffOriPosition.z);
 				break;
 			// These steps are fixed per frame, not scaled by Time.deltaTime, so the jump runs
 			// faster at higher frame rates.
@@ -269,8 +269,8 @@ public partial class GameCube : MonoBehaviour
 						break;
 					}
 				}
-				num = GameEngine.GetInstance().tileHeight * (1f - sniffStageJumpWScaleAmt);
-				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + num, _sniffOriPosition.z);
+				offsetY = GameEngine.GetInstance().tileHeight * (1f - sniffStageJumpWScaleAmt);
+				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + offsetY, _sniffOriPosition.z);
 				break;
 			}
 			// The swipe turns 2 degrees per frame. It turns one way while growing and the other
@@ -326,8 +326,8 @@ public partial class GameCube : MonoBehaviour
 					}
 					base.transform.Rotate(new Vector3(0f, 0f, 1f), ((!sniffDragSwipMagicFlag) ? 1 : (-1)) * 2);
 				}
-				num = GameEngine.GetInstance().tileHeight * (1f - sniffDragSwipeWScaleAmt);
-				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + num, _sniffOriPosition.z);
+				offsetY = GameEngine.GetInstance().tileHeight * (1f - sniffDragSwipeWScaleAmt);
+				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + offsetY, _sniffOriPosition.z);
 				break;
 			case 5:
 				break;
@@ -508,11 +508,11 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().chuiPropBulletPrefab);
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localScale = new Vector3(90f, 90f, 1f);
-				gameObject.transform.localPosition = new Vector3(-60f, -40f, -2f);
-				ChuiPropBulletScript chuiPropBulletScript = gameObject.GetComponent(typeof(ChuiPropBulletScript)) as ChuiPropBulletScript;
+				GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().chuiPropBulletPrefab);
+				bullet.transform.parent = base.transform;
+				bullet.transform.localScale = new Vector3(90f, 90f, 1f);
+				bullet.transform.localPosition = new Vector3(-60f, -40f, -2f);
+				ChuiPropBulletScript chuiPropBulletScript = bullet.GetComponent(typeof(ChuiPropBulletScript)) as ChuiPropBulletScript;
 				chuiPropBulletScript.SetTargetCube(this);
 				GameBottomBannerView.GetInstance().NotifyPropUsed(1);
 			}
@@ -521,11 +521,11 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().zuanPropBulletPrefab);
+				GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().zuanPropBulletPrefab);
 				// This bullet sits on the power panel at x 0 and takes this tile's row height.
-				gameObject2.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
-				gameObject2.transform.localScale = new Vector3(100f, 100f, 1f);
-				gameObject2.transform.localPosition = new Vector3(0f, base.transform.localPosition.y, base.transform.localPosition.z);
+				bullet.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
+				bullet.transform.localScale = new Vector3(100f, 100f, 1f);
+				bullet.transform.localPosition = new Vector3(0f, base.transform.localPosition.y, base.transform.localPosition.z);
 				GameBottomBannerView.GetInstance().NotifyPropUsed(2);
 			}
 		}
@@ -533,13 +533,13 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().bombPropBulletPrefab);
-				gameObject3.transform.parent = GameBottomBannerView.GetInstance().transform.parent;
-				gameObject3.transform.localScale = new Vector3(100f, 100f, 1f);
+				GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().bombPropBulletPrefab);
+				bullet.transform.parent = GameBottomBannerView.GetInstance().transform.parent;
+				bullet.transform.localScale = new Vector3(100f, 100f, 1f);
 				// The bomb starts at the third prop button and sits 0.1 in front of it so it draws
 				// on top.
-				gameObject3.transform.position = new Vector3(GameBottomBannerView.GetInstance().prop3Script.transform.position.x, GameBottomBannerView.GetInstance().prop3Script.transform.position.y, GameBottomBannerView.GetInstance().prop3Script.transform.position.z - 0.1f);
-				BombPropBulletScript bombPropBulletScript = gameObject3.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
+				bullet.transform.position = new Vector3(GameBottomBannerView.GetInstance().prop3Script.transform.position.x, GameBottomBannerView.GetInstance().prop3Script.transform.position.y, GameBottomBannerView.GetInstance().prop3Script.transform.position.z - 0.1f);
+				BombPropBulletScript bombPropBulletScript = bullet.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
 				bombPropBulletScript.SetTargetCube(this);
 				GameBottomBannerView.GetInstance().NotifyPropUsed(3);
 			}
@@ -579,15 +579,15 @@ public partial class GameCube : MonoBehaviour
 					{
 						// This compares against the touch position stored on press; the touch at
 						// release is read from the first finger.
-						int num = CheckDirection(_touchStartPosition, Input.GetTouch(0).position);
+						int direction = CheckDirection(_touchStartPosition, Input.GetTouch(0).position);
 						// A tile already pending destroy reports no release or drag.
 						if (!_pendingDestroy)
 						{
 							GameEngine.GetInstance().NotifyCubeRelease(gridX, gridY);
-							GameEngine.GetInstance().NotifyCubeDragged(gridX, gridY, num, base.gameObject);
+							GameEngine.GetInstance().NotifyCubeDragged(gridX, gridY, direction, base.gameObject);
 						}
 						// A movement under 16 counts as a tap and is sent as a second click.
-						if (num <= 0)
+						if (direction <= 0)
 						{
 							GameEngine.GetInstance().NotifyClickCube(gridX, gridY, base.gameObject);
 						}
@@ -645,47 +645,47 @@ public partial class GameCube : MonoBehaviour
 		// effect. Type 65 gets no effect at all.
 		if (typeGJ == 3)
 		{
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(coinsLightPrefab);
-			gameObject.transform.parent = base.transform.parent;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(coinsBulletPrefab);
-			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
+			GameObject coinEffect = (GameObject)UnityEngine.Object.Instantiate(coinsLightPrefab);
+			coinEffect.transform.parent = base.transform.parent;
+			coinEffect.transform.localScale = new Vector3(1f, 1f, 1f);
+			coinEffect.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+			coinEffect = (GameObject)UnityEngine.Object.Instantiate(coinsBulletPrefab);
+			coinEffect.transform.parent = GameTopBannerView.GetInstance().transform;
 			// The coin bullet is scaled to one tile, and its world position is set after parenting
 			// so it appears where the tile was.
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			coinEffect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			coinEffect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		}
-		else if (_typeGJ != 65)
+		else if (_typeGJ != CUBE_PIG)
 		{
 			InvokeDestroyEffect();
 		}
 		// These types and power kills report with the last argument false. Only a plain tile
 		// destroyed without a power reports true.
-		if (typeGJ == 24 || HaveDestroyedByPower || typeGJ == 747 || typeGJ == 745 || typeGJ == 27 || typeGJ == 65 || typeGJ == 949 || typeGJ == 950 || typeGJ == 960)
+		if (typeGJ == CUBE_ENEMY_1 || HaveDestroyedByPower || typeGJ == CUBE_PIGGY_1 || typeGJ == CUBE_BALL || typeGJ == CUBE_BUG || typeGJ == CUBE_PIG || typeGJ == CUBE_SAILBOAT || typeGJ == CUBE_DODGE_DARTS || typeGJ == CUBE_DRIFTING_BOTTLE)
 		{
-			if (typeGJ == 27)
+			if (typeGJ == CUBE_BUG)
 			{
 				GameEngine.GetInstance().BugDestroyed = true;
 				GameEngine.GetInstance().NotifyBugDestroyed(gridX, gridY, base.gameObject, _lastCOX, _lastCOY);
 			}
-			else if (typeGJ == 65)
+			else if (typeGJ == CUBE_PIG)
 			{
 				GameEngine.GetInstance().NotifyEnemyDestroyed(gridX, gridY, base.gameObject, _lastCOX, _lastCOY);
 			}
-			else if (typeGJ == 24)
+			else if (typeGJ == CUBE_ENEMY_1)
 			{
 				GameEngine.GetInstance().NotifyEnemyDestroyed(gridX, gridY, base.gameObject, _lastCOX, _lastCOY);
 			}
-			else if (typeGJ == 949 || typeGJ == 950 || typeGJ == 960)
+			else if (typeGJ == CUBE_SAILBOAT || typeGJ == CUBE_DODGE_DARTS || typeGJ == CUBE_DRIFTING_BOTTLE)
 			{
 				GameEngine.GetInstance().NotifyEnemyDestroyed(gridX, gridY, base.gameObject, _lastCOX, _lastCOY);
 			}
-			else if (typeGJ == 747)
+			else if (typeGJ == CUBE_PIGGY_1)
 			{
 				GameEngine.GetInstance().NotifyEnemyDestroyed(gridX, gridY, base.gameObject, _lastCOX, _lastCOY);
 			}
-			else if (typeGJ == 745)
+			else if (typeGJ == CUBE_BALL)
 			{
 				GameEngine.GetInstance().NotifyBallDestroyed(gridX, gridY, base.gameObject, _lastCOX, _lastCOY);
 			}
@@ -721,11 +721,11 @@ public partial class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(typeGJ);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(fruitTrappedBulletPrefab);
-			gameObject2.transform.parent = base.transform.parent;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject2.transform.localPosition = base.transform.localPosition;
-			FruitTrappedBulletScript fruitTrappedBulletScript = gameObject2.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
+			GameObject trappedBullet = (GameObject)UnityEngine.Object.Instantiate(fruitTrappedBulletPrefab);
+			trappedBullet.transform.parent = base.transform.parent;
+			trappedBullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			trappedBullet.transform.localPosition = base.transform.localPosition;
+			FruitTrappedBulletScript fruitTrappedBulletScript = trappedBullet.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
 			fruitTrappedBulletScript.FlyToFruit(randomTrappedTarget);
 		}
 		return true;
@@ -752,37 +752,37 @@ public partial class GameCube : MonoBehaviour
 		}
 		// The diamond count drops and the flying gather count rises before the bullet lands.
 		GameEngine.GetInstance().CurrentDiamondNum--;
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
-		gameObject.transform.parent = base.transform.parent.parent;
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
+		bullet.transform.parent = base.transform.parent.parent;
+		bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		bullet.transform.localScale = new Vector3(1f, 1f, 1f);
 		GameEngine.GetInstance().FlyingGatherBulletNum++;
-		UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-		uISprite.spriteName = "CubeDiamondGather";
-		uISprite.depth = 50;
+		UISprite sprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+		sprite.spriteName = "CubeDiamondGather";
+		sprite.depth = 50;
 		// The first of the four gather slots that collects type 64 becomes the target. If none
 		// does, the bullet gets no target.
 		if (StageManager.GetInstance().GetGatherType(1) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 			gatherBullet.cubeType = _typeGJ;
 		}
 		else if (StageManager.GetInstance().GetGatherType(2) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 			gatherBullet.cubeType = _typeGJ;
 		}
 		else if (StageManager.GetInstance().GetGatherType(3) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 			gatherBullet.cubeType = _typeGJ;
 		}
 		else if (StageManager.GetInstance().GetGatherType(4) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 			gatherBullet.cubeType = _typeGJ;
 		}
@@ -803,7 +803,7 @@ public partial class GameCube : MonoBehaviour
 	/// </summary>
 	private bool InvokeDestroyEffect(bool destroying = false)
 	{
-		GameObject gameObject = null;
+		GameObject effect = null;
 		if (destroying)
 		{
 			return false;
@@ -812,21 +812,21 @@ public partial class GameCube : MonoBehaviour
 		{
 			return false;
 		}
-		gameObject = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectSand);
-		gameObject.transform.parent = base.transform.parent.parent;
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		effect = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectSand);
+		effect.transform.parent = base.transform.parent.parent;
+		effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		// The sand effect is scaled to one tile and set 0.1 in front so it covers the tile.
-		gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+		effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		InvokeCubeAttack();
-		GameEngine.GetInstance().NotifyDestroying(gridX, gridY, gameObject);
+		GameEngine.GetInstance().NotifyDestroying(gridX, gridY, effect);
 		return false;
 	}
 
 	public void DisplaySuperPowerLightAnim()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(superPowerLightPrefab);
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.localPosition = base.transform.localPosition;
+		GameObject lightEffect = (GameObject)UnityEngine.Object.Instantiate(superPowerLightPrefab);
+		lightEffect.transform.parent = base.transform.parent;
+		lightEffect.transform.localPosition = base.transform.localPosition;
 	}
 
 	/// <summary>
@@ -835,33 +835,33 @@ public partial class GameCube : MonoBehaviour
 	/// </summary>
 	private void DisplayCubeDisappearAnim()
 	{
-		GameObject gameObject = null;
+		GameObject effect = null;
 		switch (_typeGJ)
 		{
 		case 1:
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube1);
+			effect = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube1);
 			break;
 		case 2:
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube2);
+			effect = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube2);
 			break;
 		case 3:
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube3);
+			effect = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube3);
 			break;
 		case 4:
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube4);
+			effect = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube4);
 			break;
 		case 5:
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube5);
+			effect = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube5);
 			break;
 		case 6:
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube6);
+			effect = (GameObject)UnityEngine.Object.Instantiate(DestroyEffectCube6);
 			break;
 		}
-		if (null == gameObject)
+		if (null == effect)
 		{
 			return;
 		}
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		effect.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 }
