@@ -11,13 +11,13 @@ public partial class GameCube : MonoBehaviour{
 	void InvokeCubeAttack(){
 		GameObject skull = null;
 		if(_powerFlag)return;
-		if(_typeGJ == 65){
+		if(_typeGJ == CUBE_PIG){
 			Debug.Log("InvokeCubeAttack   a pig???");
 		}
 		// In stage mode 12 or gather-pig stages, a type-65 cube not yet flagged by pigDestroyFlag
 		// flies to the top banner's fruit counter instead of attacking.
 		if(StageManager.GetInstance().StageMode == 12 || StageManager.GetInstance().IsGatherPig()){
-			if(_typeGJ == 65 && !pigDestroyFlag){
+			if(_typeGJ == CUBE_PIG && !pigDestroyFlag){
 				skull = GameObject.Instantiate(GatherBulletPrefab) as GameObject;
 				skull.transform.parent = transform.parent.parent;
 				// The bullet is placed 0.1 world units nearer on z, and the skull 10 local units
@@ -28,10 +28,10 @@ public partial class GameCube : MonoBehaviour{
 				sprite.spriteName = "CubePig";
 				sprite.depth=50;
 				
-				GatherBullet script = skull.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+				GatherBullet gatherBullet = skull.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 				
-				script.cubeType = _typeGJ;
+				gatherBullet.cubeType = _typeGJ;
 
 				skull = GameObject.Instantiate(skullDeathPrefab) as GameObject;
 				skull.transform.parent = transform.parent;
