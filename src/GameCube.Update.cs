@@ -337,8 +337,8 @@ public partial class GameCube : MonoBehaviour
             // shrinks to zero. At index 0 it moves 1/30 of the gap plus 30 * 0.4 = 12 units along
             // the fly direction; at index 29 it divides by 1 and lands. The divisor never reaches
             // zero because the flight ends at 30.
-            Vector3 vec = (GameEngine.GetInstance().GetCubePosition(gridX, gridY) - this.transform.localPosition)/(30-_reinitFlyFrameIndex);
-            transform.localPosition = this.transform.localPosition + vec;
+            Vector3 step = (GameEngine.GetInstance().GetCubePosition(gridX, gridY) - this.transform.localPosition)/(30-_reinitFlyFrameIndex);
+            transform.localPosition = this.transform.localPosition + step;
             transform.localPosition += new Vector3(_reinitFlyDirectionX * (30 - _reinitFlyFrameIndex) * 0.4f, 
                                                         _reinitFlyDirectionY * (30 - _reinitFlyFrameIndex) * 0.4f, 0);
             _reinitFlyFrameIndex++;
@@ -646,12 +646,12 @@ public partial class GameCube : MonoBehaviour
     private void CheckTrappedShakeSniff()
     {
         // An 80-frame cycle: for the first BALL_SPOT_SCALE_5 frames the sprite is widened and
-        // flattened, then narrowed and stretched. Width and height factors always sum to 2, and m
-        // = 20 gives scale 1.
-        int mSniff = (shakeSniffIndex % 80);
-        if (mSniff < BALL_SPOT_SCALE_5)
+        // flattened, then narrowed and stretched. Width and height factors always sum to 2, and a
+        // cycleFrame of 20 gives scale 1.
+        int cycleFrame = (shakeSniffIndex % 80);
+        if (cycleFrame < BALL_SPOT_SCALE_5)
         {
-            float scale = 1.0f - (20 - mSniff) * SNIFF_SHAKE_SCALE_STEP;
+            float scale = 1.0f - (20 - cycleFrame) * SNIFF_SHAKE_SCALE_STEP;
             // Returning here skips the increment, so the shake counter stalls while the sprite is
             // missing.
             if(_trappedFillSprite == null)
@@ -663,8 +663,8 @@ public partial class GameCube : MonoBehaviour
         }
         else
         {
-            mSniff -= BALL_SPOT_SCALE_5;
-            float scale = 1.0f - (20 - mSniff) * SNIFF_SHAKE_SCALE_STEP;
+            cycleFrame -= BALL_SPOT_SCALE_5;
+            float scale = 1.0f - (20 - cycleFrame) * SNIFF_SHAKE_SCALE_STEP;
             if(_trappedFillSprite == null)
             {
                 return;
@@ -681,24 +681,24 @@ public partial class GameCube : MonoBehaviour
     {
         // shakeSniffIndex is shared with the trapped shake, so a tile running both advances it
         // twice per frame.
-        int mSniff = (shakeSniffIndex % 80);
+        int cycleFrame = (shakeSniffIndex % 80);
         // No Chain child means no shake and no counter step.
         if(transform.Find("Chain") == null)
         {
             return;
         }
-        UISprite BallSpritComponent = (UISprite)transform.Find("Chain").GetComponent(typeof(UISprite));
-        if (mSniff < BALL_SPOT_SCALE_5)
+        UISprite chainSprite = (UISprite)transform.Find("Chain").GetComponent(typeof(UISprite));
+        if (cycleFrame < BALL_SPOT_SCALE_5)
         {
-            float scale = 1.0f - (20 - mSniff) * SNIFF_SHAKE_SCALE_STEP;
-            BallSpritComponent.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * (2f - scale),
+            float scale = 1.0f - (20 - cycleFrame) * SNIFF_SHAKE_SCALE_STEP;
+            chainSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * (2f - scale),
                 GameEngine.GetInstance().tileHeight * scale, 1f);
         }
         else
         {
-            mSniff -= BALL_SPOT_SCALE_5;
-            float scale = 1.0f - (20 - mSniff) * SNIFF_SHAKE_SCALE_STEP;
-            BallSpritComponent.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * scale,
+            cycleFrame -= BALL_SPOT_SCALE_5;
+            float scale = 1.0f - (20 - cycleFrame) * SNIFF_SHAKE_SCALE_STEP;
+            chainSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * scale,
                 GameEngine.GetInstance().tileHeight * (2f - scale), 1f);
         }
 
