@@ -939,7 +939,7 @@ public partial class GameCube : MonoBehaviour
 	/// </summary>
 	public void EnableWhiteMine1()
 	{
-		SetCubeType(931,false);
+		SetCubeType(CUBE_MINE1,false);
 		// The null check stops repeated calls from stacking particles on one cell.
 		if(_mineParticle==null)
 		{
@@ -953,12 +953,12 @@ public partial class GameCube : MonoBehaviour
 	}
 	public void EnableWhiteMine2()
 	{
-		SetCubeType(932,false);
+		SetCubeType(CUBE_MINE2,false);
 
 	}
 	public void EnableWhiteMine3()
 	{
-		SetCubeType(933,false);
+		SetCubeType(CUBE_MINE3,false);
 	}
 	/// <summary>
 	/// A black hole uses code 868 and _holeType -1. The numbered holes use 800, 811, 822, 833, 844
@@ -969,15 +969,15 @@ public partial class GameCube : MonoBehaviour
 		_blackHole = true;
 		_blackHoleSize = sSize;
 		_holeType = -1;
-		SetCubeType(868,false);
+		SetCubeType(CUBE_BLACK_HOLE,false);
 		// The label is created once per cell and reused by every hole kind. A z of -1 keeps it in
 		// front of the cell sprite at depth 72.
 		if(_blackHoleNumLabel == null)
 		{
-			GameObject ga = (GameObject)Instantiate(blackHoleNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
-			_blackHoleNumLabel = ga.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject labelObject = (GameObject)Instantiate(blackHoleNumPrefab);
+			labelObject.transform.parent = transform;
+			labelObject.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
+			_blackHoleNumLabel = labelObject.GetComponent(typeof(UILabel)) as UILabel;
 			_blackHoleNumLabel.transform.localScale = new Vector3(25.0f, 25.0f, 1.0f*10.0f);
 			_blackHoleNumLabel.depth = 72;
 		}
@@ -988,13 +988,13 @@ public partial class GameCube : MonoBehaviour
 		_blackHole = true;
 		_blackHoleSize = sSize;
 		_holeType = 1;
-		SetCubeType(800,false);
+		SetCubeType(CUBE_BLACK_HOLE_1,false);
 		if(_blackHoleNumLabel == null)
 		{
-			GameObject ga = (GameObject)Instantiate(blackHoleNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
-			_blackHoleNumLabel = ga.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject labelObject = (GameObject)Instantiate(blackHoleNumPrefab);
+			labelObject.transform.parent = transform;
+			labelObject.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
+			_blackHoleNumLabel = labelObject.GetComponent(typeof(UILabel)) as UILabel;
 			_blackHoleNumLabel.transform.localScale = new Vector3(25.0f, 25.0f, 1.0f*10.0f);
 			_blackHoleNumLabel.depth = 72;
 		}
@@ -1005,13 +1005,13 @@ public partial class GameCube : MonoBehaviour
 		_blackHole = true;
 		_blackHoleSize = sSize;
 		_holeType = 2;
-		SetCubeType(811,false);
+		SetCubeType(CUBE_BLACK_HOLE_2,false);
 		if(_blackHoleNumLabel == null)
 		{
-			GameObject ga = (GameObject)Instantiate(blackHoleNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
-			_blackHoleNumLabel = ga.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject labelObject = (GameObject)Instantiate(blackHoleNumPrefab);
+			labelObject.transform.parent = transform;
+			labelObject.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
+			_blackHoleNumLabel = labelObject.GetComponent(typeof(UILabel)) as UILabel;
 			_blackHoleNumLabel.transform.localScale = new Vector3(25.0f, 25.0f, 1.0f*10.0f);
 			_blackHoleNumLabel.depth = 72;
 		}
@@ -1022,13 +1022,13 @@ public partial class GameCube : MonoBehaviour
 		_blackHole = true;
 		_blackHoleSize = sSize;
 		_holeType = 3;
-		SetCubeType(822,false);
+		SetCubeType(CUBE_BLACK_HOLE_3,false);
 		if(_blackHoleNumLabel == null)
 		{
-			GameObject ga = (GameObject)Instantiate(blackHoleNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
-			_blackHoleNumLabel = ga.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject labelObject = (GameObject)Instantiate(blackHoleNumPrefab);
+			labelObject.transform.parent = transform;
+			labelObject.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
+			_blackHoleNumLabel = labelObject.GetComponent(typeof(UILabel)) as UILabel;
 			_blackHoleNumLabel.transform.localScale = new Vector3(25.0f, 25.0f, 1.0f*10.0f);
 			_blackHoleNumLabel.depth = 72;
 		}
@@ -1039,13 +1039,13 @@ public partial class GameCube : MonoBehaviour
 		_blackHole = true;
 		_blackHoleSize = sSize;
 		_holeType = 4;
-		SetCubeType(833,false);
+		SetCubeType(CUBE_BLACK_HOLE_4,false);
 		if(_blackHoleNumLabel == null)
 		{
-			GameObject ga = (GameObject)Instantiate(blackHoleNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
-			_blackHoleNumLabel = ga.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject labelObject = (GameObject)Instantiate(blackHoleNumPrefab);
+			labelObject.transform.parent = transform;
+			labelObject.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
+			_blackHoleNumLabel = labelObject.GetComponent(typeof(UILabel)) as UILabel;
 			_blackHoleNumLabel.transform.localScale = new Vector3(25.0f, 25.0f, 1.0f*10.0f);
 			_blackHoleNumLabel.depth = 72;
 		}
@@ -1056,13 +1056,13 @@ public partial class GameCube : MonoBehaviour
 		_blackHole = true;
 		_blackHoleSize = sSize;
 		_holeType = 5;
-		SetCubeType(844,false);
+		SetCubeType(CUBE_BLACK_HOLE_5,false);
 		if(_blackHoleNumLabel == null)
 		{
-			GameObject ga = (GameObject)Instantiate(blackHoleNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
-			_blackHoleNumLabel = ga.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject labelObject = (GameObject)Instantiate(blackHoleNumPrefab);
+			labelObject.transform.parent = transform;
+			labelObject.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
+			_blackHoleNumLabel = labelObject.GetComponent(typeof(UILabel)) as UILabel;
 			_blackHoleNumLabel.transform.localScale = new Vector3(25.0f, 25.0f, 1.0f*10.0f);
 			_blackHoleNumLabel.depth = 72;
 		}
@@ -1073,13 +1073,13 @@ public partial class GameCube : MonoBehaviour
 		_blackHole = true;
 		_blackHoleSize = sSize;
 		_holeType = 6;
-		SetCubeType(855,false);
+		SetCubeType(CUBE_BLACK_HOLE_6,false);
 		if(_blackHoleNumLabel == null)
 		{
-			GameObject ga = (GameObject)Instantiate(blackHoleNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
-			_blackHoleNumLabel = ga.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject labelObject = (GameObject)Instantiate(blackHoleNumPrefab);
+			labelObject.transform.parent = transform;
+			labelObject.transform.localPosition = new Vector3(0.0f, 00.0f, -1.0f);
+			_blackHoleNumLabel = labelObject.GetComponent(typeof(UILabel)) as UILabel;
 			_blackHoleNumLabel.transform.localScale = new Vector3(25.0f, 25.0f, 1.0f*10.0f);
 			_blackHoleNumLabel.depth = 72;
 		}
@@ -1093,11 +1093,11 @@ public partial class GameCube : MonoBehaviour
 	/// </summary>
 	public void BlackHoleJewelMoveInStart(float xD,float yD,int bulletType)
 	{
-		GameObject gb = (GameObject)Instantiate(caseNumPrefab);
-		gb.transform.parent = transform;
-		gb.transform.localPosition = new Vector3(xD, yD,0);
+		GameObject jewel = (GameObject)Instantiate(caseNumPrefab);
+		jewel.transform.parent = transform;
+		jewel.transform.localPosition = new Vector3(xD, yD,0);
 
-		_caseBulletSprite = gb.GetComponent(typeof(UISprite)) as UISprite;
+		_caseBulletSprite = jewel.GetComponent(typeof(UISprite)) as UISprite;
 		_caseBulletSprite.MakePixelPerfect();
 		_caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,
 		                                                     GameEngine.GetInstance().tileHeight,
@@ -1105,11 +1105,11 @@ public partial class GameCube : MonoBehaviour
 		_caseBulletSprite.depth = 72;
 		// Codes 32 and 33 have their own egg sprites. Any other code uses "Cube{n}Gather", so 5
 		// gives "Cube5Gather", and the atlas needs a sprite of that name.
-		if( bulletType == 32 )
+		if( bulletType == CUBE_EGG_1 )
 		{
 			_caseBulletSprite.spriteName = "cubeEgg1";
 		}
-		else if( bulletType == 33 )
+		else if( bulletType == CUBE_EGG_2 )
 		{
 			_caseBulletSprite.spriteName = "cubeEgg2";
             
@@ -1120,7 +1120,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		
 		iTween.MoveTo(_caseBulletSprite.gameObject,iTween.Hash("position",new Vector3(0,0,0),"time",0.3f,"easetype",iTween.EaseType.linear,"islocal",true,
-		                                                       "onComplete","BlackHoleJewelsMoveComplete","onCompleteTarget",gameObject,"onCompleteParams",gb));
+		                                                       "onComplete","BlackHoleJewelsMoveComplete","onCompleteTarget",gameObject,"onCompleteParams",jewel));
 		
 		MusicManager.GetInstance().PlaySE(39, 100, 3 );
 	}
@@ -1159,28 +1159,28 @@ public partial class GameCube : MonoBehaviour
 			{
 			case 1:
 
-				SetCubeType(801,false);
+				SetCubeType(CUBE_BLACK_HOLE_CLOSE_1,false);
 				break;
 			case 2:
 
-				SetCubeType(812,false);
+				SetCubeType(CUBE_BLACK_HOLE_CLOSE_2,false);
 				break;
 			case 3:
-				SetCubeType(823,false);
+				SetCubeType(CUBE_BLACK_HOLE_CLOSE_3,false);
 				break;
 			case 4:
 
-				SetCubeType(834,false);
+				SetCubeType(CUBE_BLACK_HOLE_CLOSE_4,false);
 				break;
 			case 5:
 
-				SetCubeType(845,false);
+				SetCubeType(CUBE_BLACK_HOLE_CLOSE_5,false);
 				break;
 			case 6:
-				SetCubeType(856,false);
+				SetCubeType(CUBE_BLACK_HOLE_CLOSE_6,false);
 				break;
 			default:
-				SetCubeType(869,false);
+				SetCubeType(CUBE_BLACK_HOLE_CLOSE,false);
 				break;				
 			}
 			// Banner targets are refreshed only once the hole has filled, not on every arrival.
@@ -1199,10 +1199,10 @@ public partial class GameCube : MonoBehaviour
 		SetCubeType(caseType,false);
 		if(_caseNumSprite == null)
 		{
-			GameObject ga = (GameObject)Instantiate(caseNumPrefab);
-			ga.transform.parent = transform;
-			ga.transform.localPosition = new Vector3(0.0f, -20.0f, 0.0f);
-			_caseNumSprite = ga.GetComponent(typeof(UISprite)) as UISprite;
+			GameObject counterObject = (GameObject)Instantiate(caseNumPrefab);
+			counterObject.transform.parent = transform;
+			counterObject.transform.localPosition = new Vector3(0.0f, -20.0f, 0.0f);
+			_caseNumSprite = counterObject.GetComponent(typeof(UISprite)) as UISprite;
 			_caseNumSprite.MakePixelPerfect();
 			_caseNumSprite.depth = 72;
 		}
@@ -1214,11 +1214,11 @@ public partial class GameCube : MonoBehaviour
 
 	public void LockKeyMoveInStart(float xD,float yD)
 	{
-		GameObject gb = (GameObject)Instantiate(caseNumPrefab);
-		gb.transform.parent = transform;
-		gb.transform.localPosition = new Vector3(xD, yD,0);
+		GameObject key = (GameObject)Instantiate(caseNumPrefab);
+		key.transform.parent = transform;
+		key.transform.localPosition = new Vector3(xD, yD,0);
 		
-		_caseBulletSprite = gb.GetComponent(typeof(UISprite)) as UISprite;
+		_caseBulletSprite = key.GetComponent(typeof(UISprite)) as UISprite;
 		_caseBulletSprite.MakePixelPerfect();
 		_caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,
 		                                                     GameEngine.GetInstance().tileHeight,
@@ -1249,11 +1249,11 @@ public partial class GameCube : MonoBehaviour
 		_caseBulletSprite = null;
 		
 		
-		GameObject effectGa= (GameObject)Instantiate(DestroyRockEffectPrefab);
-		effectGa.transform.parent = transform;
+		GameObject effect= (GameObject)Instantiate(DestroyRockEffectPrefab);
+		effect.transform.parent = transform;
 		// A z of -100 draws the effect in front of the cell.
-		effectGa.transform.localPosition = new Vector3(0,0,-100.0f);
-		effectGa.transform.localScale = new Vector3(1,1,1);
+		effect.transform.localPosition = new Vector3(0,0,-100.0f);
+		effect.transform.localScale = new Vector3(1,1,1);
 		
 		DisableChain();
 		StageManager.GetInstance().SetBackgroundBlank(gridX,gridY);
@@ -1271,11 +1271,11 @@ public partial class GameCube : MonoBehaviour
 	}
 	public void CaseJewelMoveInStart(float xD,float yD)
 	{
-		GameObject gb = (GameObject)Instantiate(caseNumPrefab);
-		gb.transform.parent = transform;
-		gb.transform.localPosition = new Vector3(xD, yD,0);
+		GameObject jewel = (GameObject)Instantiate(caseNumPrefab);
+		jewel.transform.parent = transform;
+		jewel.transform.localPosition = new Vector3(xD, yD,0);
 		
-		_caseBulletSprite = gb.GetComponent(typeof(UISprite)) as UISprite;
+		_caseBulletSprite = jewel.GetComponent(typeof(UISprite)) as UISprite;
 		_caseBulletSprite.MakePixelPerfect();
 		_caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,
 		                                                     GameEngine.GetInstance().tileHeight,
@@ -1284,27 +1284,27 @@ public partial class GameCube : MonoBehaviour
 
 		// Only codes 881, 891, 901, 911 and 921 pick a sprite, giving Cube1, 2, 4, 5 and 6
 		// respectively. Any other code keeps whatever sprite the prefab has.
-		if( _typeGJ == 881)
+		if( _typeGJ == CUBE_CASE_JEWEL_1)
 		{
 			_caseBulletSprite.spriteName = "Cube1Gather";
 		}
 
-		if( _typeGJ == 891)
+		if( _typeGJ == CUBE_CASE_JEWEL_2)
 		{
 			_caseBulletSprite.spriteName = "Cube2Gather";
 		}
 
-		if( _typeGJ == 901)
+		if( _typeGJ == CUBE_CASE_JEWEL_4)
 		{
 			_caseBulletSprite.spriteName = "Cube4Gather";
 		}
 
-		if( _typeGJ == 911)
+		if( _typeGJ == CUBE_CASE_JEWEL_5)
 		{
 			_caseBulletSprite.spriteName = "Cube5Gather";
 		}
 
-		if( _typeGJ == 921)
+		if( _typeGJ == CUBE_CASE_JEWEL_6)
 		{
 			_caseBulletSprite.spriteName = "Cube6Gather";
 		}
