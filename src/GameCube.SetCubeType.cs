@@ -41,9 +41,9 @@ public partial class GameCube : MonoBehaviour
 			sp.spriteName = "CubePowerColum";
 			sp.depth = 15;
 			// Same even-odds flip as the row power-up.
-			var _randSpin = Random.Range(1,3);
+			var randSpin = Random.Range(1,3);
 			
-			if (_randSpin == 1)
+			if (randSpin == 1)
 			{
 				sp.transform.Rotate(new Vector3(0,0,1), 180);
 			}
