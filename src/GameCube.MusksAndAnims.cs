@@ -10,14 +10,14 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 		
-		ChangeCubeType(8);
+		ChangeCubeType(CUBE_MUSHROOM_1);
 		GameEngine.GetInstance().NotifyCubeChangeToMushroom(gridX, gridY, this.gameObject);
 		OutputNum = 1;
 	}
 	
 	public void ChangeToCloudWall()
 	{
-		ChangeCubeType(96);
+		ChangeCubeType(CUBE_CLOUD_WALL_1);
 		// Skips the IsNonCanChangeToMushroom check and reports through the mushroom notification.
 		GameEngine.GetInstance().NotifyCubeChangeToMushroom(gridX, gridY, this.gameObject);
 		OutputNum = 1;
@@ -63,12 +63,12 @@ public partial class GameCube : MonoBehaviour
 	{
 		if(_spreadIceSprite == null)
 		{
-			GameObject sprite = GameObject.Instantiate(FruitChainPrefab) as GameObject;
-			sprite.transform.parent = transform;
-			sprite.transform.localPosition = new Vector3(0, 0, 0);
-			sprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1);
-			sprite.name = "MuskSprite";
-			_spreadIceSprite = sprite.GetComponent(typeof(UISprite)) as UISprite;
+			GameObject obj = GameObject.Instantiate(FruitChainPrefab) as GameObject;
+			obj.transform.parent = transform;
+			obj.transform.localPosition = new Vector3(0, 0, 0);
+			obj.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1);
+			obj.name = "MuskSprite";
+			_spreadIceSprite = obj.GetComponent(typeof(UISprite)) as UISprite;
 		}
 		_spreadIceSprite.spriteName = "CubeSpreadIce";
 		// Starts transparent so UpdateSpreadIceAnim fades it in.
@@ -168,8 +168,7 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 		
-		GameObject obj = transform.Find("MuskSprite").gameObject;
-		GameObject.Destroy(obj);
+		GameObject.Destroy(transform.Find("MuskSprite").gameObject);
 	}
 	
 	public void MoveMuskToCube(GameCube targetCube)
@@ -237,8 +236,8 @@ public partial class GameCube : MonoBehaviour
 		
 		// Only the source is checked for a piggy. This cube is destroyed only when a new piggy was
 		// placed; otherwise it stays as it is.
-		bool ret = GameEngine.GetInstance().BirthPiggyRandom(gridX, gridY);
-		if(ret == true)
+		bool piggyPlaced = GameEngine.GetInstance().BirthPiggyRandom(gridX, gridY);
+		if(piggyPlaced == true)
 		{
 			GameEngine.GetInstance().NotifyCubeDestroyed(gridX, gridY, this.gameObject, _lastCOX, _lastCOY, false);
 			GameObject.Destroy(this.gameObject);
@@ -278,8 +277,7 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 	
-		GameObject obj = transform.Find("MuskSprite").gameObject;
-		_muskSprite = obj.GetComponent(typeof(UISprite)) as UISprite;
+		_muskSprite = transform.Find("MuskSprite").GetComponent(typeof(UISprite)) as UISprite;
 		_muskMoveType = 1;
 		_muskMoveFrameIndex = 0;
 		_muskOrigRotation = _muskSprite.transform.localRotation;
@@ -295,8 +293,7 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 		
-		GameObject obj = transform.Find("MuskSprite").gameObject;
-		_muskSprite = obj.GetComponent(typeof(UISprite)) as UISprite;
+		_muskSprite = transform.Find("MuskSprite").GetComponent(typeof(UISprite)) as UISprite;
 		_muskMoveType = 2;
 		_muskMoveFrameIndex = 0;
 		GameEngine.GetInstance().MoveMuskNum += 1;
@@ -334,10 +331,10 @@ public partial class GameCube : MonoBehaviour
 			else
 			{
 			
-				Quaternion local = _cubeBackgroundSprite.transform.localRotation;
+				Quaternion rotation = _cubeBackgroundSprite.transform.localRotation;
 				// Within one step of the start, snap to it exactly and stop, so the sprite does
 				// not oscillate around origRotation.
-				if(Mathf.Abs(local.z - origRotation.z) * 180 / 3.1415926f <= FLOWER_ROATE_STEP * Time.deltaTime)
+				if(Mathf.Abs(rotation.z - origRotation.z) * 180 / 3.1415926f <= FLOWER_ROATE_STEP * Time.deltaTime)
 				{
 					_cubeBackgroundSprite.transform.localRotation = origRotation;
 					_flowerRotating = false;
@@ -359,7 +356,7 @@ public partial class GameCube : MonoBehaviour
 	
 	public void UpdateWasherAnim()
 	{
-		if(_typeGJ != 714)
+		if(_typeGJ != CUBE_WASHER)
 		{
 			return;
 		}
@@ -387,7 +384,7 @@ public partial class GameCube : MonoBehaviour
 	// GJ type:773 (bear)
 	public void UpdateBearAnim()
 	{
-		if(_typeGJ != 773)
+		if(_typeGJ != CUBE_BEAR_1)
 		{
 			return;
 		}
@@ -478,7 +475,7 @@ public partial class GameCube : MonoBehaviour
 	// GJ type:769 (pan)
 	public void UpdatePanAnim()
 	{	
-		if(_typeGJ != 769)
+		if(_typeGJ != CUBE_PAN_1)
 		{
 			return;
 		}
@@ -579,7 +576,7 @@ public partial class GameCube : MonoBehaviour
 	// GJ type:759 type 790 (windmil)
 	public void UpdateWindmillAnim()
 	{
-		if(_typeGJ != 759 && _typeGJ != 790)
+		if(_typeGJ != CUBE_WINDMILL && _typeGJ != 790)
 		{
 			return;
 		}
@@ -599,7 +596,7 @@ public partial class GameCube : MonoBehaviour
 	// GJ type:751 (UFO2)
 	public void UpdateUFO2Anim()
 	{
-		if(_typeGJ != 751)
+		if(_typeGJ != CUBE_UFO_2)
 		{
 			return;
 		}
@@ -619,7 +616,7 @@ public partial class GameCube : MonoBehaviour
 	// GJ type:746 (ball spot)
 	public void UpdateBallSpotAnim()
 	{
-		if(_typeGJ != 746)
+		if(_typeGJ != CUBE_BALL_SPOT)
 		{
 			return;
 		}
@@ -646,14 +643,14 @@ public partial class GameCube : MonoBehaviour
 	// GJ type:747 (piggy), type:748(piggy broken), type:749 (turnplate)
 	public void UpdatePiggyAnim()
 	{
-		if(_typeGJ == 749)
+		if(_typeGJ == CUBE_PIGGY_3)
 		{
 			// A negative Z axis turns the sprite clockwise, at 90 degrees per second.
 			_piggySprite.transform.Rotate(new Vector3(0, 0, -1), 90 * Time.deltaTime);
 			return;
 		}
 		
-		if(_typeGJ == 747 || _typeGJ == 748)
+		if(_typeGJ == CUBE_PIGGY_1 || _typeGJ == CUBE_PIGGY_2)
 		{
 			if(_piggySprite != null)
 			{
@@ -749,17 +746,17 @@ public partial class GameCube : MonoBehaviour
 				
 				// Adds a lift of (50 - frame) units that shrinks to 0. At frame 10 the sprite sits
 				// 40 units above the slid position.
-				float len = 1.0f * (50 - _muskMoveFrameIndex);
-				float cubeLen = GameEngine.GetInstance().tileHeight * (GameEngine.GetInstance().row - 1);
+				float lift = 1.0f * (50 - _muskMoveFrameIndex);
+				float boardTop = GameEngine.GetInstance().tileHeight * (GameEngine.GetInstance().row - 1);
 				// Caps the absolute y (sprite plus parent) at the top row, tileHeight * (row - 1),
 				// so the lift never draws above the board.
-				if(_muskSprite.transform.localPosition.y + len + _muskSprite.transform.parent.localPosition.y > cubeLen)
+				if(_muskSprite.transform.localPosition.y + lift + _muskSprite.transform.parent.localPosition.y > boardTop)
 				{
-					_muskSprite.transform.localPosition = new Vector3(_muskSprite.transform.localPosition.x,  cubeLen - _muskSprite.transform.parent.localPosition.y, _muskSprite.transform.localPosition.z);
+					_muskSprite.transform.localPosition = new Vector3(_muskSprite.transform.localPosition.x,  boardTop - _muskSprite.transform.parent.localPosition.y, _muskSprite.transform.localPosition.z);
 				}
 				else
 				{
-				_muskSprite.transform.localPosition = new Vector3(_muskSprite.transform.localPosition.x, _muskSprite.transform.localPosition.y + len, _muskSprite.transform.localPosition.z);
+				_muskSprite.transform.localPosition = new Vector3(_muskSprite.transform.localPosition.x, _muskSprite.transform.localPosition.y + lift, _muskSprite.transform.localPosition.z);
 				}
 			}
 		}
