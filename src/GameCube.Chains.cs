@@ -76,15 +76,11 @@ public partial class GameCube: MonoBehaviour
 		// The spider's life bar children are removed, but the Chain sprite is reused. The tile
 		// becomes a net with the same code, 12, that EnableChainSpiderNet uses.
 		if (transform.Find ("SpiderChainF") != null) {	
-			GameObject go;
-			go = transform.Find ("SpiderChainF").gameObject;
-			Destroy (go);
+			Destroy (transform.Find ("SpiderChainF").gameObject);
 		}
 
 		if (transform.Find ("SpiderChainB") != null) {	
-			GameObject go;
-			go = transform.Find ("SpiderChainB").gameObject;
-			Destroy (go);
+			Destroy (transform.Find ("SpiderChainB").gameObject);
 		}
 
 		if (transform.Find ("Chain") == null) {	
@@ -127,8 +123,8 @@ public partial class GameCube: MonoBehaviour
 
 			//init bar
 			int yOffset = 30;
-			int w = 60;
-			int h = 6;
+			int barWidth = 60;
+			int barHeight = 6;
 			go = Instantiate(FruitChainPrefab) as GameObject;	
 			go.transform.parent = this.transform;
 			go.name = "SpiderChainB";
@@ -138,7 +134,7 @@ public partial class GameCube: MonoBehaviour
 			_spiderLifeBarBg.type = UISprite.Type.Filled;
 			_spiderLifeBarBg.spriteName = "CubeBear_Bg";
 			_spiderLifeBarBg.depth = 16;
-			_spiderLifeBarBg.transform.localScale = new Vector3(w, h, 1);
+			_spiderLifeBarBg.transform.localScale = new Vector3(barWidth, barHeight, 1);
 			_spiderLifeBarBg.transform.localPosition = new Vector3(0, yOffset, 0);
 
 			go = Instantiate (SliderSpritePrefab) as GameObject;	
@@ -149,7 +145,7 @@ public partial class GameCube: MonoBehaviour
 			// The foreground's depth sits one above the background's, so it always draws on top of
 			// it.
 			_spiderLifeBarFg.depth = 17;
-			_spiderLifeBarFg.transform.localScale = new Vector3(w, h, 1);
+			_spiderLifeBarFg.transform.localScale = new Vector3(barWidth, barHeight, 1);
 			_spiderLifeBarFg.transform.localPosition = new Vector3(0, yOffset, 0);
 			_spiderLifeBarFg.fillAmount = 1.0f;
 		} else {
@@ -464,7 +460,7 @@ public partial class GameCube: MonoBehaviour
 		return _bombCounter;
 	}
 
-	public void SetBombCounter(int c)
+	public void SetBombCounter(int count)
 	{
 		// An existing label is reused as is, so its colour is set only when it is first created.
 		// Types other than the four listed keep the prefab's colour.
@@ -484,31 +480,29 @@ public partial class GameCube: MonoBehaviour
 
 			switch(_typeGJ)
 			{
-				case 111:
+				case CUBE_BOMB:
 					_bombCounterLabel.color = new Color(0, 1f, 0);
 					break;
-				case 136:
+				case CUBE_BOMB_2:
 					_bombCounterLabel.color = new Color(1f, 1f, 1f);
 					break;
-				case 161:
+				case CUBE_BOMB_3:
 					_bombCounterLabel.color = new Color(1f, 1f, 0);
 					break;
-				case 186:
+				case CUBE_BOMB_5:
 					_bombCounterLabel.color = new Color(1f, 0.5f, 0);
 					break;
 			}
 		}
 
-		_bombCounter = c;
-		_bombCounterLabel.text = c.ToString ();
+		_bombCounter = count;
+		_bombCounterLabel.text = count.ToString ();
 	}
 
 	public void DisableBomb()
 	{
 		if (transform.Find ("bombCounter") != null) {	
-			GameObject go;
-			go = transform.Find ("bombCounter").gameObject;
-			Destroy (go);
+			Destroy (transform.Find ("bombCounter").gameObject);
 		}
 		_bombCounterLabel = null;
 	}
@@ -813,7 +807,7 @@ public partial class GameCube: MonoBehaviour
 
 		// Only type 65 is actually destroyed here. Other pig types just get pigDestroyFlag set.
 		// When CheckChainDestroy returns true, the method returns before the flag is set.
-		if (_typeGJ == 65) {
+		if (_typeGJ == CUBE_PIG) {
 			DestroyMeNoDelay ();
 			if (gatherFlag) {
 				GameEngine.GetInstance ().BirthPigBulletRandom (gridX, gridY, this.transform.position, 1, _typeGJ);
