@@ -280,27 +280,27 @@ public partial class GameCube : MonoBehaviour
 			// chain honey. If no slot matches, the target and cube type stay unset.
 			if (StageManager.GetInstance().GetGatherType(1) == GameDefine.TYPE_GJ_CHAIN_HONEY)
 			{
-				GatherBullet gb = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gb.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-				gb.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
+				GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+				gatherBullet.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
 			}
 			else if (StageManager.GetInstance().GetGatherType(2) == GameDefine.TYPE_GJ_CHAIN_HONEY)
 			{
-				GatherBullet gb = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gb.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-				gb.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
+				GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+				gatherBullet.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
 			}
 			else if (StageManager.GetInstance().GetGatherType(3) == GameDefine.TYPE_GJ_CHAIN_HONEY)
 			{
-				GatherBullet gb = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gb.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-				gb.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
+				GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+				gatherBullet.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
 			}
 			else if (StageManager.GetInstance().GetGatherType(4) == GameDefine.TYPE_GJ_CHAIN_HONEY)
 			{
-				GatherBullet gb = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gb.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-				gb.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
+				GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+				gatherBullet.cubeType = GameDefine.TYPE_GJ_CHAIN_HONEY;
 			}
 			
 			
@@ -403,12 +403,10 @@ public partial class GameCube : MonoBehaviour
 			if(SpiderLife >= SpiderMaxLive){
 				DisableChain();
 				if(transform.Find("SpiderChainF") != null){
-					GameObject go = transform.Find("SpiderChainF").gameObject;
-					Destroy(go);
+					Destroy(transform.Find("SpiderChainF").gameObject);
 				}
 				if(transform.Find("SpiderChainB") != null){
-					GameObject go = transform.Find("SpiderChainB").gameObject;
-					Destroy(go);
+					Destroy(transform.Find("SpiderChainB").gameObject);
 				}
 				SetSelectedType(CubeSelectedType.NULL);
 				Selected = false;
@@ -640,10 +638,10 @@ public partial class GameCube : MonoBehaviour
 	
 	private void PlayMuskDestroyEffect()
 	{
-		GameObject bombEffectObj = Instantiate(muskDestroyPrefab) as GameObject;
-		bombEffectObj.transform.parent = transform;
-		bombEffectObj.transform.localPosition = new Vector3(0, 0, -10);
-		bombEffectObj.transform.localScale = new Vector3(1, 1, 1);
+		GameObject destroyObj = Instantiate(muskDestroyPrefab) as GameObject;
+		destroyObj.transform.parent = transform;
+		destroyObj.transform.localPosition = new Vector3(0, 0, -10);
+		destroyObj.transform.localScale = new Vector3(1, 1, 1);
 	}
 
 	/// <summary>
@@ -662,7 +660,7 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 
-		int temIndex;
+		int level;
 		if (_typeGJ == GameDefine.TYPE_GJ_BOMB)
 		{
 			// The board is told about the blast before the bomb is disabled and the cell turns
@@ -679,8 +677,8 @@ public partial class GameCube : MonoBehaviour
 			GameEngine.GetInstance().NotifyBombAt(gridX, gridY, _typeGJ, this);
 			DisableBomb();
 			SetCubeType(GameDefine.TYPE_GJ_EMPTY);
-			temIndex = Random.Range(1, 2);
-			switch (temIndex)
+			level = Random.Range(1, 2);
+			switch (level)
 			{
 				case 1:	EnableChain1();	break;
 				case 2:	EnableChain2();	break;
@@ -695,8 +693,8 @@ public partial class GameCube : MonoBehaviour
 			GameEngine.GetInstance().NotifyBombAt(gridX, gridY, _typeGJ, this);
 			DisableBomb();
 			SetCubeType(GameDefine.TYPE_GJ_EMPTY);
-			temIndex = Random.Range(1, 2);
-			switch (temIndex)
+			level = Random.Range(1, 2);
+			switch (level)
 			{
 				case 1:	EnableChainCloud1();	break;
 				case 2:	EnableChainCloud2();	break;
@@ -704,13 +702,13 @@ public partial class GameCube : MonoBehaviour
 			}
 			GameEngine.GetInstance().NotifyCubeTypeChangedNoCheck(gridX, gridY, _typeGJ, this);
 		}
-		else if (_typeGJ == 186)
+		else if (_typeGJ == CUBE_BOMB_5)
 		{
 			PlayBombEffect();
 			GameEngine.GetInstance().NotifyBombAt(gridX, gridY, _typeGJ, this);
 			DisableBomb();
-			temIndex = Random.Range(1, 2);
-			switch (temIndex)
+			level = Random.Range(1, 2);
+			switch (level)
 			{
 				case 1:	SetCubeType(GameDefine.TYPE_GJ_MUSHROOM1);		OutputNum = 1;	break;
 				case 2:	SetCubeType(GameDefine.TYPE_GJ_MUSHROOM2);		OutputNum = 1;	break;
@@ -1049,11 +1047,11 @@ public partial class GameCube : MonoBehaviour
 		}
 		// The cloud effect is moved to the parent, so it outlives the wall when level 1 is
 		// removed.
-		GameObject bombEffectObj = Instantiate(cloudDestroyPrefab) as GameObject;
-		bombEffectObj.transform.parent = transform;
-		bombEffectObj.transform.localPosition = new Vector3(0, 0, -30);
-		bombEffectObj.transform.localScale = new Vector3(1, 1, 1);
-		bombEffectObj.transform.parent = transform.parent;
+		GameObject destroyObj = Instantiate(cloudDestroyPrefab) as GameObject;
+		destroyObj.transform.parent = transform;
+		destroyObj.transform.localPosition = new Vector3(0, 0, -30);
+		destroyObj.transform.localScale = new Vector3(1, 1, 1);
+		destroyObj.transform.parent = transform.parent;
 		
 		MusicManager.GetInstance().PlaySE(45 , 100, 4);
 
