@@ -57,13 +57,13 @@ public partial class GameCube : MonoBehaviour
             // notification therefore reports the new stage, not 32.
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
             MusicManager.GetInstance().PlaySE(21, 100, 2);
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.rockDestroyEffectPrefab);
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.rockDestroyEffectPrefab);
             // The effect is placed in the cube's local space and then moved up to the cube's
             // parent. It keeps the cube's position but outlives the cube if the cube is destroyed.
-            gameObject.transform.parent = base.transform;
-            gameObject.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject.transform.parent = base.transform.parent;
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             return;
         }
         else if (this._typeGJ == 33)
@@ -82,11 +82,11 @@ public partial class GameCube : MonoBehaviour
             GameEngine.GetInstance().NotifyEggGrowedAt(this.gridX, this.gridY, base.gameObject, this._lastCOX, this._lastCOY);
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
             MusicManager.GetInstance().PlaySE(21, 100, 2);
-            GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.rockDestroyEffectPrefab);
-            gameObject2.transform.parent = base.transform;
-            gameObject2.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject2.transform.parent = base.transform.parent;
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.rockDestroyEffectPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             return;
         }
         else
@@ -99,72 +99,72 @@ public partial class GameCube : MonoBehaviour
                 // to the bullet below is therefore 35, matching the goal slot that is searched
                 // for.
                 this.SetCubeType(35, false);
-                GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.GatherBulletPrefab);
+                GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.GatherBulletPrefab);
                 // The bullet hangs two levels up, outside the board cell, so it survives this
                 // cube's Destroy at the end of the branch.
-                gameObject3.transform.parent = base.transform.parent.parent;
+                bullet.transform.parent = base.transform.parent.parent;
                 // The bullet is pulled slightly toward the camera so that it draws over the cube
                 // it starts from.
-                gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-                gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
+                bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
+                bullet.transform.localScale = new Vector3(1f, 1f, 1f);
                 // The engine counts bullets in flight. Every bullet created here adds one to that
                 // count.
                 GameEngine.GetInstance().FlyingGatherBulletNum++;
-                UISprite uisprite = gameObject3.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-                uisprite.spriteName = "cubeEgg4";
-                uisprite.depth = 50;
+                UISprite sprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+                sprite.spriteName = "cubeEgg4";
+                sprite.depth = 50;
                 // Both arms search goal slots 1 to 4 for type 35 and aim at the first match. If no
                 // slot holds 35, the bullet keeps its default target.
                 if (StageManager.GetInstance().IsGatherBird())
                 {
                     if (StageManager.GetInstance().GetGatherType(1) == 35)
                     {
-                        GatherBullet gatherBullet = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                        GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
                         gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
                         gatherBullet.cubeType = this._typeGJ;
                     }
                     else if (StageManager.GetInstance().GetGatherType(2) == 35)
                     {
-                        GatherBullet gatherBullet2 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                        gatherBullet2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-                        gatherBullet2.cubeType = this._typeGJ;
+                        GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                        gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+                        gatherBullet.cubeType = this._typeGJ;
                     }
                     else if (StageManager.GetInstance().GetGatherType(3) == 35)
                     {
-                        GatherBullet gatherBullet3 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                        gatherBullet3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-                        gatherBullet3.cubeType = this._typeGJ;
+                        GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                        gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+                        gatherBullet.cubeType = this._typeGJ;
                     }
                     else if (StageManager.GetInstance().GetGatherType(4) == 35)
                     {
-                        GatherBullet gatherBullet4 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                        gatherBullet4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-                        gatherBullet4.cubeType = this._typeGJ;
+                        GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                        gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+                        gatherBullet.cubeType = this._typeGJ;
                     }
                 }
                 else if (StageManager.GetInstance().GetGatherType(1) == 35)
                 {
-                    GatherBullet gatherBullet5 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                    gatherBullet5.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-                    gatherBullet5.cubeType = this._typeGJ;
+                    GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                    gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+                    gatherBullet.cubeType = this._typeGJ;
                 }
                 else if (StageManager.GetInstance().GetGatherType(2) == 35)
                 {
-                    GatherBullet gatherBullet6 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                    gatherBullet6.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-                    gatherBullet6.cubeType = this._typeGJ;
+                    GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                    gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+                    gatherBullet.cubeType = this._typeGJ;
                 }
                 else if (StageManager.GetInstance().GetGatherType(3) == 35)
                 {
-                    GatherBullet gatherBullet7 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                    gatherBullet7.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-                    gatherBullet7.cubeType = this._typeGJ;
+                    GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                    gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+                    gatherBullet.cubeType = this._typeGJ;
                 }
                 else if (StageManager.GetInstance().GetGatherType(4) == 35)
                 {
-                    GatherBullet gatherBullet8 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                    gatherBullet8.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-                    gatherBullet8.cubeType = this._typeGJ;
+                    GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                    gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+                    gatherBullet.cubeType = this._typeGJ;
                 }
                 // The engine is notified while the GameObject is still alive. The Destroy call
                 // follows, so the grid entry is cleared before the object goes away.
@@ -197,11 +197,11 @@ public partial class GameCube : MonoBehaviour
         if (this.IsChain5())
         {
             this.EnableChain4();
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
-            gameObject.transform.parent = base.transform;
-            gameObject.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject.transform.parent = base.transform.parent;
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             MusicManager.GetInstance().PlaySE(16, 100, 2);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
@@ -210,11 +210,11 @@ public partial class GameCube : MonoBehaviour
         if (this.IsChain4())
         {
             this.EnableChain3();
-            GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
-            gameObject2.transform.parent = base.transform;
-            gameObject2.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject2.transform.parent = base.transform.parent;
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             MusicManager.GetInstance().PlaySE(16, 100, 2);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
@@ -223,11 +223,11 @@ public partial class GameCube : MonoBehaviour
         if (this.IsChain3())
         {
             this.EnableChain2();
-            GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
-            gameObject3.transform.parent = base.transform;
-            gameObject3.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject3.transform.parent = base.transform.parent;
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             MusicManager.GetInstance().PlaySE(16, 100, 2);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
@@ -236,11 +236,11 @@ public partial class GameCube : MonoBehaviour
         if (this.IsChain2())
         {
             this.EnableChain1();
-            GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
-            gameObject4.transform.parent = base.transform;
-            gameObject4.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject4.transform.parent = base.transform.parent;
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             MusicManager.GetInstance().PlaySE(16, 100, 2);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
@@ -252,11 +252,11 @@ public partial class GameCube : MonoBehaviour
         {
             this.HaveDestroyed = true;
             this.DisableChain();
-            GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
-            gameObject5.transform.parent = base.transform;
-            gameObject5.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject5.transform.parent = base.transform.parent;
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.chainDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             MusicManager.GetInstance().PlaySE(16, 100, 2);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
@@ -272,41 +272,41 @@ public partial class GameCube : MonoBehaviour
             this.Selected = false;
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
             MusicManager.GetInstance().PlaySE(45, 100, 4);
-            GameObject gameObject6 = UnityEngine.Object.Instantiate<GameObject>(this.GatherBulletPrefab);
-            gameObject6.transform.parent = base.transform.parent.parent;
+            GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.GatherBulletPrefab);
+            bullet.transform.parent = base.transform.parent.parent;
             // This offset is larger than the egg bullet's 0.01 z offset. It pulls the honey bullet
             // further toward the camera.
-            gameObject6.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-            gameObject6.name = "HoneyBullet";
-            gameObject6.transform.localScale = new Vector3(1f, 1f, 1f);
+            bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+            bullet.name = "HoneyBullet";
+            bullet.transform.localScale = new Vector3(1f, 1f, 1f);
             // This adds to the same in-flight bullet count that the egg bullet uses.
             GameEngine.GetInstance().FlyingGatherBulletNum++;
-            UISprite uisprite = gameObject6.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-            uisprite.spriteName = "CubeHoneyGather";
-            uisprite.depth = 50;
+            UISprite sprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+            sprite.spriteName = "CubeHoneyGather";
+            sprite.depth = 50;
             if (StageManager.GetInstance().GetGatherType(1) == 86)
             {
-                GatherBullet gatherBullet = gameObject6.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
                 gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
                 gatherBullet.cubeType = 86;
             }
             else if (StageManager.GetInstance().GetGatherType(2) == 86)
             {
-                GatherBullet gatherBullet2 = gameObject6.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                gatherBullet2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-                gatherBullet2.cubeType = 86;
+                GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+                gatherBullet.cubeType = 86;
             }
             else if (StageManager.GetInstance().GetGatherType(3) == 86)
             {
-                GatherBullet gatherBullet3 = gameObject6.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                gatherBullet3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-                gatherBullet3.cubeType = 86;
+                GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+                gatherBullet.cubeType = 86;
             }
             else if (StageManager.GetInstance().GetGatherType(4) == 86)
             {
-                GatherBullet gatherBullet4 = gameObject6.GetComponent(typeof(GatherBullet)) as GatherBullet;
-                gatherBullet4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-                gatherBullet4.cubeType = 86;
+                GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+                gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+                gatherBullet.cubeType = 86;
             }
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
@@ -319,11 +319,11 @@ public partial class GameCube : MonoBehaviour
             this.SetSelectedType(0);
             this.Selected = false;
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
-            GameObject gameObject7 = UnityEngine.Object.Instantiate<GameObject>(this.spiderNetDestroyPrefab);
-            gameObject7.transform.parent = base.transform;
-            gameObject7.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject7.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject7.transform.parent = base.transform.parent;
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.spiderNetDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
+            effect.transform.parent = base.transform.parent;
             // A power piece trapped in the web is moved onto the engine's power panel and sent
             // flying. The reference is then cleared so the piece is not released twice.
             if (this._cubePowerObj != null)
@@ -354,28 +354,28 @@ public partial class GameCube : MonoBehaviour
                 // be absent.
                 if (base.transform.Find("SpiderChainF") != null)
                 {
-                    GameObject gameObject8 = base.transform.Find("SpiderChainF").gameObject;
-                    UnityEngine.Object.Destroy(gameObject8);
+                    GameObject spiderChain = base.transform.Find("SpiderChainF").gameObject;
+                    UnityEngine.Object.Destroy(spiderChain);
                 }
                 if (base.transform.Find("SpiderChainB") != null)
                 {
-                    GameObject gameObject9 = base.transform.Find("SpiderChainB").gameObject;
-                    UnityEngine.Object.Destroy(gameObject9);
+                    GameObject spiderChain = base.transform.Find("SpiderChainB").gameObject;
+                    UnityEngine.Object.Destroy(spiderChain);
                 }
                 this.SetSelectedType(0);
                 this.Selected = false;
                 GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
-                GameObject gameObject10 = UnityEngine.Object.Instantiate<GameObject>(this.spiderDestroyPrefab);
-                gameObject10.transform.parent = base.transform;
-                gameObject10.transform.localPosition = new Vector3(0f, 0f, -30f);
-                gameObject10.transform.localScale = new Vector3(1f, 1f, 1f);
-                gameObject10.transform.parent = base.transform.parent;
+                GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.spiderDestroyPrefab);
+                effect.transform.parent = base.transform;
+                effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+                effect.transform.localScale = new Vector3(1f, 1f, 1f);
+                effect.transform.parent = base.transform.parent;
                 if (this._cubePowerObj != null)
                 {
                     this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
                     this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-                    CubePowerScript cubePowerScript2 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-                    cubePowerScript2.FlyToRandomFruit();
+                    CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+                    cubePowerScript.FlyToRandomFruit();
                     this._cubePowerObj = null;
                 }
                 this.MatchRowFlag = false;
@@ -398,10 +398,10 @@ public partial class GameCube : MonoBehaviour
             this.Selected = false;
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
             MusicManager.GetInstance().PlaySE(45, 100, 4);
-            GameObject gameObject11 = UnityEngine.Object.Instantiate<GameObject>(this.cloudDestroyPrefab);
-            gameObject11.transform.parent = base.transform;
-            gameObject11.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject11.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.cloudDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
             return true;
@@ -412,10 +412,10 @@ public partial class GameCube : MonoBehaviour
             this.SetSelectedType(0);
             this.Selected = false;
             MusicManager.GetInstance().PlaySE(45, 100, 4);
-            GameObject gameObject12 = UnityEngine.Object.Instantiate<GameObject>(this.cloudDestroyPrefab);
-            gameObject12.transform.parent = base.transform;
-            gameObject12.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject12.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.cloudDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
             return true;
@@ -426,10 +426,10 @@ public partial class GameCube : MonoBehaviour
             this.SetSelectedType(0);
             this.Selected = false;
             MusicManager.GetInstance().PlaySE(45, 100, 4);
-            GameObject gameObject13 = UnityEngine.Object.Instantiate<GameObject>(this.cloudDestroyPrefab);
-            gameObject13.transform.parent = base.transform;
-            gameObject13.transform.localPosition = new Vector3(0f, 0f, -30f);
-            gameObject13.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.cloudDestroyPrefab);
+            effect.transform.parent = base.transform;
+            effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+            effect.transform.localScale = new Vector3(1f, 1f, 1f);
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
             return true;
@@ -676,11 +676,11 @@ public partial class GameCube : MonoBehaviour
         }
         // The effect is placed at the cube and then moved to the parent before the destroy calls
         // below, so it remains after the cube is gone.
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.rockDestroyEffectPrefab);
-        gameObject.transform.parent = base.transform;
-        gameObject.transform.localPosition = new Vector3(0f, 0f, -30f);
-        gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-        gameObject.transform.parent = base.transform.parent;
+        GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.rockDestroyEffectPrefab);
+        effect.transform.parent = base.transform;
+        effect.transform.localPosition = new Vector3(0f, 0f, -30f);
+        effect.transform.localScale = new Vector3(1f, 1f, 1f);
+        effect.transform.parent = base.transform.parent;
         MusicManager.GetInstance().PlaySE(21, 100, 2);
         this.InvokeDestroyEffect(true);
         this.NotifyDestroyed(false);
