@@ -154,8 +154,8 @@ public partial class GameCube : MonoBehaviour {
                 if(_cubePowerObj!=null){
                     _cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
                     _cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-                    CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-                    tcs.FlyToRandomFruit();
+                    CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+                    powerScript.FlyToRandomFruit();
                     _cubePowerObj=null;
                 }
             }
@@ -190,26 +190,26 @@ public partial class GameCube : MonoBehaviour {
             // bullet spawned.
             GameEngine.GetInstance().FlyingGatherBulletNum += 1;
             
-            UISprite tSprite=((UISprite)(gatherBullet.transform.Find("s")).GetComponent(typeof(UISprite)));
-            tSprite.spriteName="CubeHoneyGather";
-            tSprite.depth=50;
+            UISprite sprite=((UISprite)(gatherBullet.transform.Find("s")).GetComponent(typeof(UISprite)));
+            sprite.spriteName="CubeHoneyGather";
+            sprite.depth=50;
 
             if (StageManager.GetInstance().GetGatherType(1) == (int)BlockStyle.CUBE_HONEY) {
-                GatherBullet gTargetTranScript = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
-                gTargetTranScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-                gTargetTranScript.cubeType = (int)BlockStyle.CUBE_HONEY;
+                GatherBullet gather = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
+                gather.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+                gather.cubeType = (int)BlockStyle.CUBE_HONEY;
             } else if (StageManager.GetInstance().GetGatherType(2) == (int)BlockStyle.CUBE_HONEY) {
-                GatherBullet gTargetTranScript = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
-                gTargetTranScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-                gTargetTranScript.cubeType = (int)BlockStyle.CUBE_HONEY;
+                GatherBullet gather = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
+                gather.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+                gather.cubeType = (int)BlockStyle.CUBE_HONEY;
             } else if (StageManager.GetInstance().GetGatherType(3) == (int)BlockStyle.CUBE_HONEY) {
-                GatherBullet gTargetTranScript = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
-                gTargetTranScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-                gTargetTranScript.cubeType = (int)BlockStyle.CUBE_HONEY;
+                GatherBullet gather = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
+                gather.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+                gather.cubeType = (int)BlockStyle.CUBE_HONEY;
             } else if (StageManager.GetInstance().GetGatherType(4) == (int)BlockStyle.CUBE_HONEY) {
-                GatherBullet gTargetTranScript = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
-                gTargetTranScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-                gTargetTranScript.cubeType = (int)BlockStyle.CUBE_HONEY;
+                GatherBullet gather = (GatherBullet)gatherBullet.GetComponent(typeof(GatherBullet));
+                gather.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+                gather.cubeType = (int)BlockStyle.CUBE_HONEY;
             }
 
 
@@ -326,8 +326,8 @@ public partial class GameCube : MonoBehaviour {
             if(_cubePowerObj!=null){
                 _cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
                 _cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-                CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-                tcs.FlyToRandomFruit();
+                CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+                powerScript.FlyToRandomFruit();
                 _cubePowerObj=null;
             }
 
@@ -350,13 +350,13 @@ public partial class GameCube : MonoBehaviour {
                 DisableChain ();
                 
                 if(transform.Find("SpiderChainF") != null){
-                    GameObject tpp=transform.Find("SpiderChainF").gameObject;
-                    Object.Destroy(tpp);
+                    GameObject spiderChain=transform.Find("SpiderChainF").gameObject;
+                    Object.Destroy(spiderChain);
                 }
                 
                 if(transform.Find("SpiderChainB") != null){
-                    GameObject tpp=transform.Find("SpiderChainB").gameObject;
-                    Object.Destroy(tpp);
+                    GameObject spiderChain=transform.Find("SpiderChainB").gameObject;
+                    Object.Destroy(spiderChain);
                 }
                 
                 
@@ -366,20 +366,20 @@ public partial class GameCube : MonoBehaviour {
                 
                 GameEngine.GetInstance().NotifyCubeNChained(gridX, gridY, _typeGJ, gameObject);
                 
-                GameObject spiderNetDestroyObj = (GameObject)GameObject.Instantiate (spiderDestroyPrefab);
-                    spiderNetDestroyObj.transform.parent = transform;
+                GameObject spiderDestroyObj = (GameObject)GameObject.Instantiate (spiderDestroyPrefab);
+                    spiderDestroyObj.transform.parent = transform;
                 
                 
-                spiderNetDestroyObj.transform.localPosition = new Vector3(0f, 0f, -30f);
-                spiderNetDestroyObj.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+                spiderDestroyObj.transform.localPosition = new Vector3(0f, 0f, -30f);
+                spiderDestroyObj.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
                 
-                spiderNetDestroyObj.transform.parent = gameObject.transform.parent;
+                spiderDestroyObj.transform.parent = gameObject.transform.parent;
                 
                 if(_cubePowerObj!=null){
                     _cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
                     _cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-                    CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-                    tcs.FlyToRandomFruit();
+                    CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+                    powerScript.FlyToRandomFruit();
                     _cubePowerObj=null;
                 }
 
@@ -422,8 +422,8 @@ public partial class GameCube : MonoBehaviour {
 			if(_cubePowerObj!=null){
 				_cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
 				_cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-				CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-				tcs.FlyToRandomFruit();
+				CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+				powerScript.FlyToRandomFruit();
 				_cubePowerObj=null;
 			}
 
@@ -455,8 +455,8 @@ public partial class GameCube : MonoBehaviour {
             if(_cubePowerObj!=null){
                 _cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
                 _cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-                CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-                tcs.FlyToRandomFruit();
+                CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+                powerScript.FlyToRandomFruit();
                 _cubePowerObj=null;
             }
 
@@ -488,8 +488,8 @@ public partial class GameCube : MonoBehaviour {
             if(_cubePowerObj!=null){
                 _cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
                 _cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-                CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-                tcs.FlyToRandomFruit();
+                CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+                powerScript.FlyToRandomFruit();
                 _cubePowerObj=null;
             }
 
@@ -521,8 +521,8 @@ public partial class GameCube : MonoBehaviour {
             if(_cubePowerObj!=null){
                 _cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
                 _cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-                CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-                tcs.FlyToRandomFruit();
+                CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+                powerScript.FlyToRandomFruit();
                 _cubePowerObj=null;
             }
 
@@ -554,8 +554,8 @@ public partial class GameCube : MonoBehaviour {
             if(_cubePowerObj!=null){
                 _cubePowerObj.transform.parent=GameEngine.GetInstance()._powerPanel.transform;
                 _cubePowerObj.transform.localPosition=new Vector3(_cubePowerObj.transform.localPosition.x, _cubePowerObj.transform.localPosition.y, 0.0f);
-                CubePowerScript tcs=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
-                tcs.FlyToRandomFruit();
+                CubePowerScript powerScript=(CubePowerScript)_cubePowerObj.GetComponent(typeof(CubePowerScript));
+                powerScript.FlyToRandomFruit();
                 _cubePowerObj=null;
             }
 
@@ -689,18 +689,18 @@ public partial class GameCube : MonoBehaviour {
 
 	public void DisplayCubeStarsEffect()
 	{
-		GameObject gatherBullet = (GameObject)GameObject.Instantiate (eggGrowStarPrefab);
+		GameObject effect = GameObject.Instantiate (eggGrowStarPrefab);
 
-		gatherBullet.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
+		effect.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
 
-		gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+		effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
 	}
 	
 	public void PlayIceStormEffect(){
-		GameObject gatherBullet = (GameObject)GameObject.Instantiate (iceStormPrefab);
-		gatherBullet.transform.parent = gameObject.transform;
-		gatherBullet.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
-		gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+		GameObject effect = GameObject.Instantiate (iceStormPrefab);
+		effect.transform.parent = gameObject.transform;
+		effect.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
+		effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
 	}
     
     /// <summary>
@@ -711,18 +711,18 @@ public partial class GameCube : MonoBehaviour {
         GameEngine.GetInstance().InvokePowerGemEx(_lastCOX, _lastCOY, 1, this, -1);
         
         //添加爆炸聚集星
-        GameObject gatherBullet = (GameObject)GameObject.Instantiate (bombPowerStarBurstPrefab);
-        gatherBullet.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
-        gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+        GameObject effect = GameObject.Instantiate (bombPowerStarBurstPrefab);
+        effect.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
+        effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
 
         //添加水花效果
-        gatherBullet = (GameObject)GameObject.Instantiate (bombSplashPrefab);
-        gatherBullet.transform.parent = gameObject.transform.parent;
-        gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
-        gatherBullet.name = "powerTag";
-        gatherBullet.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+        effect = GameObject.Instantiate (bombSplashPrefab);
+        effect.transform.parent = gameObject.transform.parent;
+        effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+        effect.name = "powerTag";
+        effect.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 
-        BombPowerScript bpScript = (BombPowerScript)gatherBullet.GetComponent(typeof(BombPowerScript));
+        BombPowerScript bpScript = (BombPowerScript)effect.GetComponent(typeof(BombPowerScript));
         // TargetMatrix gives the splash size, 3 for a normal bomb and 5 for the larger one.
         bpScript.TargetMatrix = 3;
 
@@ -742,19 +742,19 @@ public partial class GameCube : MonoBehaviour {
             GameEngine.GetInstance().InvokePowerGemEx(_lastCOX, _lastCOY, 1, this, -1);
             
             //添加爆炸聚集星
-            GameObject gatherBullet = (GameObject)GameObject.Instantiate (bombPowerStarBurstPrefab);
-            gatherBullet.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
-            gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+            GameObject effect = GameObject.Instantiate (bombPowerStarBurstPrefab);
+            effect.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
+            effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
 
             //添加水花效果
-            gatherBullet = (GameObject)GameObject.Instantiate (bombSplashPrefab);
-            gatherBullet.transform.parent = gameObject.transform.parent;
-            gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
-            gatherBullet.name = "powerTag";
-            gatherBullet.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+            effect = GameObject.Instantiate (bombSplashPrefab);
+            effect.transform.parent = gameObject.transform.parent;
+            effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+            effect.name = "powerTag";
+            effect.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
             
 
-            BombPowerScript bpScript = (BombPowerScript)gatherBullet.GetComponent(typeof(BombPowerScript));
+            BombPowerScript bpScript = (BombPowerScript)effect.GetComponent(typeof(BombPowerScript));
             bpScript.TargetMatrix = 3;
 
         }
@@ -771,19 +771,19 @@ public partial class GameCube : MonoBehaviour {
 		Debug.Log("++++++++++++++++++++++++++++++++++");
 
 
-		GameObject gatherBullet = (GameObject)GameObject.Instantiate (bombPowerStarBurstPrefab);
-		gatherBullet.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
-		gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+		GameObject effect = GameObject.Instantiate (bombPowerStarBurstPrefab);
+		effect.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z-0.1f);
+		effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
 
 		//添加水花效果
-		gatherBullet = (GameObject)GameObject.Instantiate (bombSplashPrefab);
-		gatherBullet.transform.parent = gameObject.transform.parent;
-		gatherBullet.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
-		gatherBullet.name = "powerTag";
-		gatherBullet.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+		effect = GameObject.Instantiate (bombSplashPrefab);
+		effect.transform.parent = gameObject.transform.parent;
+		effect.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+		effect.name = "powerTag";
+		effect.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 
 
-		BombPowerScript bpScript = (BombPowerScript)gatherBullet.GetComponent(typeof(BombPowerScript));
+		BombPowerScript bpScript = (BombPowerScript)effect.GetComponent(typeof(BombPowerScript));
 		bpScript.TargetMatrix = 5;
 	}
 	
