@@ -159,8 +159,8 @@ public partial class GameCube : MonoBehaviour {
 	}
 	
 	public void DestroyMeIceHeart(){
-		bool isD = false;
-		if(isD){
+		bool dbg = false;
+		if(dbg){
 			Debug.Log("DestroyMeIceHeart  enter");
 		}
 		if(!IsIceHeartCube()){
@@ -173,7 +173,7 @@ public partial class GameCube : MonoBehaviour {
 		
 		// Stops a second hit from acting on a tile that is already being removed.
 		if(_destroying){
-			if (isD) {
+			if (dbg) {
 				Debug.Log ("DestroyMeIceHeart  _destroying");
 			}
 			return;
@@ -795,8 +795,7 @@ public partial class GameCube : MonoBehaviour {
 			return;
 		}
 		
-		bool chainDestroy = CheckChainDestroy();
-		if(chainDestroy)
+		if(CheckChainDestroy())
 		{
 			return;
 		}

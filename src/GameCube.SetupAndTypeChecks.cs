@@ -450,8 +450,8 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 		_dragHighlightFrameIndex++;
-		int m = _dragHighlightFrameIndex % (DRAG_HIGHLIGHT_HALF_FRAMES * 2);
-		int steps = m < DRAG_HIGHLIGHT_HALF_FRAMES ? m : DRAG_HIGHLIGHT_HALF_FRAMES * 2 - m;
+		int phase = _dragHighlightFrameIndex % (DRAG_HIGHLIGHT_HALF_FRAMES * 2);
+		int steps = phase < DRAG_HIGHLIGHT_HALF_FRAMES ? phase : DRAG_HIGHLIGHT_HALF_FRAMES * 2 - phase;
 		float scale = 1.0f + steps * DRAG_HIGHLIGHT_SCALE_STEP;
 		_cubeBackgroundSprite.transform.localScale = new Vector3(_selectedOrigScale.x * scale, _selectedOrigScale.y * scale, _selectedOrigScale.z);
 	}
