@@ -37,7 +37,7 @@ public partial class GameCube : MonoBehaviour
         }
         // Eggs go through stages 32, 33, 34 and then leave the board. Each hit advances them one
         // stage.
-        if (this._typeGJ == 32)
+        if (this._typeGJ == CUBE_EGG_1)
         {
             this._eggGrowFlag = false;
             this.MatchRowFlag = false;
@@ -47,10 +47,10 @@ public partial class GameCube : MonoBehaviour
             this.HaveDestroyed = false;
             // The engine is notified before the local type changes. The grid record and the cube
             // both end up at 33.
-            GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, 33, this);
+            GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, CUBE_EGG_2, this);
             this.SetSelectedType(0);
             this._selected = false;
-            this.SetCubeType(33, false);
+            this.SetCubeType(CUBE_EGG_2, false);
             this.DisplayCubeStarsEffect();
             GameEngine.GetInstance().NotifyEggGrowedAt(this.gridX, this.gridY, base.gameObject, this._lastCOX, this._lastCOY);
             // _typeGJ is already 33 at this point, because SetCubeType ran above. The chained
@@ -66,7 +66,7 @@ public partial class GameCube : MonoBehaviour
             effect.transform.parent = base.transform.parent;
             return;
         }
-        else if (this._typeGJ == 33)
+        else if (this._typeGJ == CUBE_EGG_2)
         {
             // This mirrors the 32 branch one stage later. The grid and the cube end at 34, and the
             // egg stays on the board.
@@ -74,10 +74,10 @@ public partial class GameCube : MonoBehaviour
             this.MatchRowFlag = false;
             this.MatchColumFlag = false;
             this.HaveDestroyed = false;
-            GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, 34, this);
+            GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, CUBE_EGG_3, this);
             this.SetSelectedType(0);
             this._selected = false;
-            this.SetCubeType(34, false);
+            this.SetCubeType(CUBE_EGG_3, false);
             this.DisplayCubeStarsEffect();
             GameEngine.GetInstance().NotifyEggGrowedAt(this.gridX, this.gridY, base.gameObject, this._lastCOX, this._lastCOY);
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
@@ -93,12 +93,12 @@ public partial class GameCube : MonoBehaviour
         {
             // Only stage 34 breaks out. Any other egg type falls through to return with
             // HaveDestroyed left true.
-            if (this._typeGJ == 34)
+            if (this._typeGJ == CUBE_EGG_3)
             {
                 // The type is set to 35 before the gather bullet is configured. The cubeType given
                 // to the bullet below is therefore 35, matching the goal slot that is searched
                 // for.
-                this.SetCubeType(35, false);
+                this.SetCubeType(CUBE_EGG_4, false);
                 GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.GatherBulletPrefab);
                 // The bullet hangs two levels up, outside the board cell, so it survives this
                 // cube's Destroy at the end of the branch.
@@ -451,21 +451,21 @@ public partial class GameCube : MonoBehaviour
             return;
         }
         // Enemy pieces weaken 26, 25, 24. At 24 the piece breaks and spreads fire.
-        if (this._typeGJ == 26)
+        if (this._typeGJ == CUBE_ENEMY_3)
         {
-            this.ChangeCubeType(25);
+            this.ChangeCubeType(CUBE_ENEMY_2);
             GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, this._typeGJ, this);
             GameEngine.GetInstance().PlayEnemyDowngradeEffect(base.transform.position);
             return;
         }
-        if (this._typeGJ == 25)
+        if (this._typeGJ == CUBE_ENEMY_2)
         {
-            this.ChangeCubeType(24);
+            this.ChangeCubeType(CUBE_ENEMY_1);
             GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, this._typeGJ, this);
             GameEngine.GetInstance().PlayEnemyDowngradeEffect(base.transform.position);
             return;
         }
-        if (this._typeGJ == 24)
+        if (this._typeGJ == CUBE_ENEMY_1)
         {
             GameEngine.GetInstance().PlayEnemyDowngradeEffect(base.transform.position);
             this.DestroyMeNoDelay();
@@ -488,23 +488,23 @@ public partial class GameCube : MonoBehaviour
         }
         // Piggies step down 749, 748, 747. The effect level argument is 1 and then 2, and 747
         // breaks into a piggy bullet.
-        if (this._typeGJ == 749)
+        if (this._typeGJ == CUBE_PIGGY_3)
         {
-            this.ChangeCubeType(748);
+            this.ChangeCubeType(CUBE_PIGGY_2);
             GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, this._typeGJ, this);
             GameEngine.GetInstance().PlayPiggyDowngradeEffect(base.transform.position, 1);
             this.SniffSelectJump();
             return;
         }
-        if (this._typeGJ == 748)
+        if (this._typeGJ == CUBE_PIGGY_2)
         {
-            this.ChangeCubeType(747);
+            this.ChangeCubeType(CUBE_PIGGY_1);
             GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, this._typeGJ, this);
             GameEngine.GetInstance().PlayPiggyDowngradeEffect(base.transform.position, 2);
             this.SniffSelectJump();
             return;
         }
-        if (this._typeGJ == 747)
+        if (this._typeGJ == CUBE_PIGGY_1)
         {
             this.DestroyMeNoDelay();
             GameEngine.GetInstance().BirthAPiggyBulletRandom(this.gridX, this.gridY, base.transform.position);
@@ -523,21 +523,21 @@ public partial class GameCube : MonoBehaviour
             return;
         }
         // This piece counts upward, 760, 761, 762, unlike the other pieces. It breaks at 762.
-        if (this._typeGJ == 760)
+        if (this._typeGJ == CUBE_EGGY_1)
         {
-            this.ChangeCubeType(761);
+            this.ChangeCubeType(CUBE_EGGY_2);
             GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, this._typeGJ, this);
             GameEngine.GetInstance().PlayEggyDowngradeEffect(base.transform.position);
             return;
         }
-        if (this._typeGJ == 761)
+        if (this._typeGJ == CUBE_EGGY_2)
         {
-            this.ChangeCubeType(762);
+            this.ChangeCubeType(CUBE_EGGY_3);
             GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, this._typeGJ, this);
             GameEngine.GetInstance().PlayEggyDowngradeEffect(base.transform.position);
             return;
         }
-        if (this._typeGJ == 762)
+        if (this._typeGJ == CUBE_EGGY_3)
         {
             this.DestroyMeNoDelay();
             GameEngine.GetInstance().BirthAEggyBulletRandom(this.gridX, this.gridY, base.transform.position);
@@ -573,9 +573,9 @@ public partial class GameCube : MonoBehaviour
         {
             return;
         }
-        if (this._typeGJ == 750)
+        if (this._typeGJ == CUBE_UFO_1)
         {
-            this.ChangeCubeType(751);
+            this.ChangeCubeType(CUBE_UFO_2);
             GameEngine.GetInstance().NotifyCubeTypeChanged(this.gridX, this.gridY, this._typeGJ, this);
             // The first hit turns 750 into 751. It resets the lives counter and marks the piece as
             // hit by power.
@@ -583,7 +583,7 @@ public partial class GameCube : MonoBehaviour
             this.HaveDestroyedByPower = true;
             return;
         }
-        if (this._typeGJ == 751)
+        if (this._typeGJ == CUBE_UFO_2)
         {
             this.DestroyMeNoDelay();
             GameEngine.GetInstance().BirthAUFOBulletRandom(this.gridX, this.gridY, base.transform.position);
@@ -601,7 +601,7 @@ public partial class GameCube : MonoBehaviour
         {
             return;
         }
-        if (this._typeGJ == 745)
+        if (this._typeGJ == CUBE_BALL)
         {
             this.DestroyMeNoDelay();
             GameEngine.GetInstance().BirthBallBulletRandom(this.gridX, this.gridY, base.transform.position, 1, this._typeGJ);
