@@ -377,15 +377,15 @@ public partial class GameCube : MonoBehaviour {
 			return;
 		}
 
-		if(_typeGJ == 36){
-			ChangeCubeType(37);
+		if(_typeGJ == CUBE_FLOWER_1){
+			ChangeCubeType(CUBE_FLOWER_2);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			GameEngine.GetInstance().PlayFlowerDowngradeEffect(transform.position);
-		}else if(_typeGJ == 37){
-			ChangeCubeType(38);
+		}else if(_typeGJ == CUBE_FLOWER_2){
+			ChangeCubeType(CUBE_FLOWER_3);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			GameEngine.GetInstance().PlayFlowerDowngradeEffect(transform.position);
-		}else if(_typeGJ == 38){
+		}else if(_typeGJ == CUBE_FLOWER_3){
             // The gather bullet is parented two levels up so it stays on screen after this tile is
             // destroyed. Its z is nudged 0.01 forward so it draws in front of the board.
             GameObject fly = Instantiate(GatherBulletPrefab) as GameObject;
@@ -444,16 +444,16 @@ public partial class GameCube : MonoBehaviour {
 
 		// The honey pot cycles 87, 88, 89 and back to 87. Honey grows only on the wrap, which is
 		// every third hit.
-		if(_typeGJ == 87){
-			ChangeCubeType(88);
+		if(_typeGJ == CUBE_HONEY_POT_1){
+			ChangeCubeType(CUBE_HONEY_POT_2);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			SniffSelectJump();
-		}else if(_typeGJ == 88){
-			ChangeCubeType(89);
+		}else if(_typeGJ == CUBE_HONEY_POT_2){
+			ChangeCubeType(CUBE_HONEY_POT_3);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			SniffSelectJump();
-		}else if(_typeGJ == 89){
-			ChangeCubeType(87);
+		}else if(_typeGJ == CUBE_HONEY_POT_3){
+			ChangeCubeType(CUBE_HONEY_POT_1);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			SniffSelectJump();
 
@@ -802,23 +802,23 @@ public partial class GameCube : MonoBehaviour {
 
 		// The pumpkin cycles 60 to 63. It grows only on the wrap from 63 back to 60, which is
 		// every fourth hit.
-		if(_typeGJ == 60){
-			ChangeCubeType(61);
+		if(_typeGJ == CUBE_PUMPKIN_1){
+			ChangeCubeType(CUBE_PUMPKIN_2);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			GameEngine.GetInstance().PlaySnowEffect(transform.position);
 			MusicManager.GetInstance().PlaySE(20, 100, 3);
-		}else if(_typeGJ == 61){
-			ChangeCubeType(62);
+		}else if(_typeGJ == CUBE_PUMPKIN_2){
+			ChangeCubeType(CUBE_PUMPKIN_3);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			GameEngine.GetInstance().PlaySnowEffect(transform.position);
 			MusicManager.GetInstance().PlaySE(20, 100, 3);
-		}else if(_typeGJ == 62){
-			ChangeCubeType(63);
+		}else if(_typeGJ == CUBE_PUMPKIN_3){
+			ChangeCubeType(CUBE_PUMPKIN_4);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			GameEngine.GetInstance().PlaySnowEffect(transform.position);
 			MusicManager.GetInstance().PlaySE(20, 100, 3);
-		}else if(_typeGJ == 63){
-			ChangeCubeType(60);
+		}else if(_typeGJ == CUBE_PUMPKIN_4){
+			ChangeCubeType(CUBE_PUMPKIN_1);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 
 			GameEngine.GetInstance().GrowPumpkingRandom(gridX, gridY);
