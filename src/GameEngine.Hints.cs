@@ -308,9 +308,9 @@ public partial class GameEngine : MonoBehaviour
     /// horizontally or vertically. Only the ten rows from _currentWindowStartRow are searched, and
     /// all columns. The cube argument is not read.
     /// </summary>
-    private bool CheckIfCanWitchSingleEx(int xCo, int yCo, int type, GameObject cube)
+    private bool CheckIfCanSwitchSingleEx(int xCo, int yCo, int type, GameObject cube)
     {
-        int nWitch;
+        int runLength;
         int l;
         bool res = false;
 
@@ -328,12 +328,12 @@ public partial class GameEngine : MonoBehaviour
         // The count starts at 1 for the cell itself, and then adds same-type neighbours on each
         // side until the first miss. For example, two matching cells on one side and one on the
         // other give 1 + 2 + 1 = 4, which is a match.
-        nWitch = 1;
+        runLength = 1;
         for (l = xCo - 1; l >= _currentWindowStartRow; l--)
         {
             if (IsCubeOfType(l, yCo, type))
             {
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -347,7 +347,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (IsCubeOfType(l, yCo, type))
             {
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -356,19 +356,19 @@ public partial class GameEngine : MonoBehaviour
         }
 
         //消除  三个除以上
-        if (nWitch >= 3)
+        if (runLength >= 3)
         {
             res = true;
         }
 
         // The vertical run is counted from scratch. Horizontal and vertical runs are never added
         // together, so an L shape of 2 + 2 is not a match.
-        nWitch = 1;
+        runLength = 1;
         for (l = yCo - 1; l >= 0; l--)
         {
             if (IsCubeOfType(xCo, l, type))
             {
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -380,7 +380,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (IsCubeOfType(xCo, l, type))
             {
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -388,7 +388,7 @@ public partial class GameEngine : MonoBehaviour
             }
         }
 
-        if (nWitch >= 3)
+        if (runLength >= 3)
         {
             res = true;
         }
@@ -397,13 +397,13 @@ public partial class GameEngine : MonoBehaviour
     }
 
     /// <summary>
-    /// Same run test as CheckIfCanWitchSingleEx, but it uses IsCubeOfType2. It also rejects an
+    /// Same run test as CheckIfCanSwitchSingleEx, but it uses IsCubeOfType2. It also rejects an
     /// empty cell, a non-draggable cube, a diamond cube and a key cube at (xCo, yCo) before
     /// counting.
     /// </summary>
     private bool CheckIfCanSwitchSingle(int xCo, int yCo, int type)
     {
-        int nWitch;
+        int runLength;
         int l;
         bool res = false;
         bool debug = false;
@@ -484,7 +484,7 @@ public partial class GameEngine : MonoBehaviour
 
         // Same counting rule as above: the cell counts as 1, and each run stops at the first cell
         // of another type.
-        nWitch = 1;
+        runLength = 1;
         for (l = xCo - 1; l >= _currentWindowStartRow; l--)
         {
             if (IsCubeOfType2(l, yCo, type))
@@ -493,7 +493,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     Debug.Log("CheckIfCanSwitchSingle  1  [" + l + "," + yCo + "].type=" + _dataGJ[l, yCo]);
                 }
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -509,7 +509,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     Debug.Log("CheckIfCanSwitchSingle  2  [" + l + "," + yCo + "].type=" + _dataGJ[l, yCo]);
                 }
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -518,12 +518,12 @@ public partial class GameEngine : MonoBehaviour
         }
 
         //消除  三个除以上
-        if (nWitch >= 3)
+        if (runLength >= 3)
         {
             res = true;
         }
 
-        nWitch = 1;
+        runLength = 1;
         for (l = yCo - 1; l >= 0; l--)
         {
             if (IsCubeOfType2(xCo, l, type))
@@ -532,7 +532,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     Debug.Log("CheckIfCanSwitchSingle  3  [" + xCo + "," + l + "].type=" + _dataGJ[xCo, l]);
                 }
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -548,7 +548,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     Debug.Log("CheckIfCanSwitchSingle   4 [" + xCo + "," + l + "].type=" + _dataGJ[xCo, l]);
                 }
-                nWitch++;
+                runLength++;
             }
             else
             {
@@ -556,7 +556,7 @@ public partial class GameEngine : MonoBehaviour
             }
         }
 
-        if (nWitch >= 3)
+        if (runLength >= 3)
         {
             res = true;
         }
@@ -911,7 +911,6 @@ public partial class GameEngine : MonoBehaviour
             return true;
         }
 
-        // adding for view window
         if (IsViewWindowMoving())
         {
             if (debugFlag)
