@@ -157,30 +157,30 @@ public partial class GameEngine : MonoBehaviour
 		if (StageManager.GetInstance().BackgroundFrameBorderBottom1(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom0(xCo, yCo);
-			UISprite uISprite = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			this.PlayBorderDowngradeEffect(uISprite.transform.position);
-			UnityEngine.Object.Destroy(uISprite.gameObject);
+			UISprite borderSprite = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
+			UnityEngine.Object.Destroy(borderSprite.gameObject);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderBottom2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom1(xCo, yCo);
-			UISprite uISprite2 = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite2.spriteName = "CubeBlockBorder1-A";
-			this.PlayBorderDowngradeEffect(uISprite2.transform.position);
+			UISprite borderSprite = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			borderSprite.spriteName = "CubeBlockBorder1-A";
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderBottom3(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom2(xCo, yCo);
-			UISprite uISprite3 = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite3.spriteName = "CubeBlockBorder2-A";
-			this.PlayBorderDowngradeEffect(uISprite3.transform.position);
+			UISprite borderSprite = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			borderSprite.spriteName = "CubeBlockBorder2-A";
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderBottom4(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom3(xCo, yCo);
-			UISprite uISprite4 = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite4.spriteName = "CubeBlockBorder3-A";
-			this.PlayBorderDowngradeEffect(uISprite4.transform.position);
+			UISprite borderSprite = this._backgroundFrameBorderBottomGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			borderSprite.spriteName = "CubeBlockBorder3-A";
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
 		}
 	}
 
@@ -202,30 +202,30 @@ public partial class GameEngine : MonoBehaviour
 		if (StageManager.GetInstance().BackgroundFrameBorderRight1(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight0(xCo, yCo);
-			UISprite uISprite = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			this.PlayBorderDowngradeEffect(uISprite.transform.position);
-			UnityEngine.Object.Destroy(uISprite.gameObject);
+			UISprite borderSprite = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
+			UnityEngine.Object.Destroy(borderSprite.gameObject);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderRight2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight1(xCo, yCo);
-			UISprite uISprite2 = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite2.spriteName = "CubeBlockBorder1";
-			this.PlayBorderDowngradeEffect(uISprite2.transform.position);
+			UISprite borderSprite = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			borderSprite.spriteName = "CubeBlockBorder1";
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderRight3(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight2(xCo, yCo);
-			UISprite uISprite3 = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite3.spriteName = "CubeBlockBorder2";
-			this.PlayBorderDowngradeEffect(uISprite3.transform.position);
+			UISprite borderSprite = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			borderSprite.spriteName = "CubeBlockBorder2";
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderRight4(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight3(xCo, yCo);
-			UISprite uISprite4 = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite4.spriteName = "CubeBlockBorder3";
-			this.PlayBorderDowngradeEffect(uISprite4.transform.position);
+			UISprite borderSprite = this._backgroundFrameBorderRightGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			borderSprite.spriteName = "CubeBlockBorder3";
+			this.PlayBorderDowngradeEffect(borderSprite.transform.position);
 		}
 	}
 
@@ -243,66 +243,66 @@ public partial class GameEngine : MonoBehaviour
 		// tile gold on false.
 		if (StageManager.GetInstance().BackgroundMud1(xCo, yCo))
 		{
-			UISprite uISprite = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite.spriteName = "CubeMud1";
-			uISprite.alpha = 0f;
-			uISprite.MarkAsChanged();
-			GameEngine.GetInstance().GatherWithTypeSprite(uISprite.transform.position, 18);
+			UISprite mudSprite = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			mudSprite.spriteName = "CubeMud1";
+			mudSprite.alpha = 0f;
+			mudSprite.MarkAsChanged();
+			GameEngine.GetInstance().GatherWithTypeSprite(mudSprite.transform.position, 18);
 			StageManager.GetInstance().SetBackgroundBlank(xCo, yCo);
-			UnityEngine.Object.Destroy(uISprite.gameObject);
+			UnityEngine.Object.Destroy(mudSprite.gameObject);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundMud2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
-			UISprite uISprite2 = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite2.spriteName = "CubeMud1";
-			uISprite2.alpha = 1f;
-			uISprite2.MarkAsChanged();
-			uISprite2.transform.localPosition = new Vector3(uISprite2.transform.localPosition.x, uISprite2.transform.localPosition.y, uISprite2.transform.localPosition.z);
-			uISprite2.depth = 11;
-			this.PlayMudowngradeEffect(uISprite2.transform.position);
+			UISprite mudSprite = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			mudSprite.spriteName = "CubeMud1";
+			mudSprite.alpha = 1f;
+			mudSprite.MarkAsChanged();
+			mudSprite.transform.localPosition = new Vector3(mudSprite.transform.localPosition.x, mudSprite.transform.localPosition.y, mudSprite.transform.localPosition.z);
+			mudSprite.depth = 11;
+			this.PlayMudowngradeEffect(mudSprite.transform.position);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundMud3(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundMud2(xCo, yCo);
-			UISprite uISprite3 = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite3.spriteName = "CubeMud2";
-			uISprite3.alpha = 1f;
-			uISprite3.MarkAsChanged();
-			uISprite3.transform.localPosition = new Vector3(uISprite3.transform.localPosition.x, uISprite3.transform.localPosition.y, uISprite3.transform.localPosition.z);
-			uISprite3.depth = 11;
-			this.PlayMudowngradeEffect(uISprite3.transform.position);
+			UISprite mudSprite = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			mudSprite.spriteName = "CubeMud2";
+			mudSprite.alpha = 1f;
+			mudSprite.MarkAsChanged();
+			mudSprite.transform.localPosition = new Vector3(mudSprite.transform.localPosition.x, mudSprite.transform.localPosition.y, mudSprite.transform.localPosition.z);
+			mudSprite.depth = 11;
+			this.PlayMudowngradeEffect(mudSprite.transform.position);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundMud4(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundMud3(xCo, yCo);
-			UISprite uISprite4 = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite4.spriteName = "CubeMud3";
-			uISprite4.alpha = 1f;
-			uISprite4.MarkAsChanged();
-			uISprite4.transform.localPosition = new Vector3(uISprite4.transform.localPosition.x, uISprite4.transform.localPosition.y, uISprite4.transform.localPosition.z);
-			uISprite4.depth = 11;
-			this.PlayMudowngradeEffect(uISprite4.transform.position);
+			UISprite mudSprite = this._backgroundBlockGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			mudSprite.spriteName = "CubeMud3";
+			mudSprite.alpha = 1f;
+			mudSprite.MarkAsChanged();
+			mudSprite.transform.localPosition = new Vector3(mudSprite.transform.localPosition.x, mudSprite.transform.localPosition.y, mudSprite.transform.localPosition.z);
+			mudSprite.depth = 11;
+			this.PlayMudowngradeEffect(mudSprite.transform.position);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundFrameSand2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameSand1(xCo, yCo);
-			UISprite uISprite5 = this._backgroundFrameSandGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			uISprite5.spriteName = "CubeSand1";
-			uISprite5.alpha = 1f;
-			uISprite5.MarkAsChanged();
-			this.PlaySandDowngradeEffect(uISprite5.transform.position);
+			UISprite sandSprite = this._backgroundFrameSandGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			sandSprite.spriteName = "CubeSand1";
+			sandSprite.alpha = 1f;
+			sandSprite.MarkAsChanged();
+			this.PlaySandDowngradeEffect(sandSprite.transform.position);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundFrameSand1(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameSand0(xCo, yCo);
-			UISprite uISprite6 = this._backgroundFrameSandGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
-			this.PlaySandDowngradeEffect(uISprite6.transform.position);
+			UISprite sandSprite = this._backgroundFrameSandGJ[xCo, yCo].GetComponent(typeof(UISprite)) as UISprite;
+			this.PlaySandDowngradeEffect(sandSprite.transform.position);
 			// The sand object is destroyed and its slot set to null, so later lookups see no sand.
 			// The top banner's target display is refreshed only when the sand is fully cleared.
 			UnityEngine.Object.Destroy(this._backgroundFrameSandGJ[xCo, yCo]);
@@ -396,14 +396,14 @@ public partial class GameEngine : MonoBehaviour
 		// The column index drives x and the row index drives y, both scaled by the tile size.
 		gameObject.transform.localPosition = new Vector3((float)yCo * this.tileWidth, (float)xCo * this.tileHeight, 1f);
 		UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
-		// Random.Range with int bounds excludes the upper bound, so num is 1, 2 or 3. Each value
+		// Random.Range with int bounds excludes the upper bound, so mudLevel is 1, 2 or 3. Each value
 		// maps to the mud level of the same number.
-		int num = UnityEngine.Random.Range(1, 4);
-		if (num != 1)
+		int mudLevel = UnityEngine.Random.Range(1, 4);
+		if (mudLevel != 1)
 		{
-			if (num != 2)
+			if (mudLevel != 2)
 			{
-				if (num != 3)
+				if (mudLevel != 3)
 				{
 					uISprite.spriteName = "CubeMud1";
 					StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
@@ -434,10 +434,10 @@ public partial class GameEngine : MonoBehaviour
 		// than three bullets may launch.
 		for (int i = 0; i < 3; i++)
 		{
-			int xCo2;
-			int yCo2;
-			GameObject aRandomBlockForMud = this.GetARandomBlockForMud(out xCo2, out yCo2);
-			if (!(aRandomBlockForMud == null))
+			int targetX;
+			int targetY;
+			GameObject targetBlock = this.GetARandomBlockForMud(out targetX, out targetY);
+			if (!(targetBlock == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mudBulletPrefab);
 				gameObject.transform.parent = this._gamePanel.transform;
@@ -446,8 +446,8 @@ public partial class GameEngine : MonoBehaviour
 				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 				MudBulletScript mudBulletScript = gameObject.GetComponent(typeof(MudBulletScript)) as MudBulletScript;
 				mudBulletScript.SetBulletType(6);
-				mudBulletScript.SetTargetCube(aRandomBlockForMud);
-				mudBulletScript.SetTargetCo(xCo2, yCo2);
+				mudBulletScript.SetTargetCube(targetBlock);
+				mudBulletScript.SetTargetCo(targetX, targetY);
 			}
 		}
 	}
@@ -495,10 +495,10 @@ public partial class GameEngine : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			int xCo2;
-			int yCo2;
-			this.GetARandomFruitForBeans(out xCo2, out yCo2);
-			if (!(this.cubesScriptReflection[xCo2, yCo2] == null))
+			int targetX;
+			int targetY;
+			this.GetARandomFruitForBeans(out targetX, out targetY);
+			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.pumpkinBulletPrefab);
 				gameObject.transform.parent = this._gamePanel.transform;
@@ -506,7 +506,7 @@ public partial class GameEngine : MonoBehaviour
 				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 				PumpkinBulletScript pumpkinBulletScript = gameObject.GetComponent(typeof(PumpkinBulletScript)) as PumpkinBulletScript;
 				pumpkinBulletScript.SetBulletType(6);
-				pumpkinBulletScript.SetTargetCube(this.cubesScriptReflection[xCo2, yCo2]);
+				pumpkinBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				// FlyingBeansNum goes up once for each bullet actually launched, never for a
 				// skipped attempt.
 				GameEngine.GetInstance().FlyingBeansNum++;
@@ -539,10 +539,10 @@ public partial class GameEngine : MonoBehaviour
 	{
 		for (int i = 0; i < count; i++)
 		{
-			int xCo2;
-			int yCo2;
-			this.GetARandomFruitForFire(out xCo2, out yCo2);
-			if (!(this.cubesScriptReflection[xCo2, yCo2] == null))
+			int targetX;
+			int targetY;
+			this.GetARandomFruitForFire(out targetX, out targetY);
+			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.fireBulletPrefab);
 				gameObject.transform.parent = this._gamePanel.transform;
@@ -550,9 +550,9 @@ public partial class GameEngine : MonoBehaviour
 				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
 				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 				FireBulletScript fireBulletScript = gameObject.GetComponent(typeof(FireBulletScript)) as FireBulletScript;
-				fireBulletScript.SetTargetCube(this.cubesScriptReflection[xCo2, yCo2]);
+				fireBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				// The target is marked when the bullet is fired, before it arrives.
-				this.cubesScriptReflection[xCo2, yCo2].FireTargetted = true;
+				this.cubesScriptReflection[targetX, targetY].FireTargetted = true;
 				GameEngine.GetInstance().FlyingBeansNum++;
 			}
 		}
@@ -592,12 +592,12 @@ public partial class GameEngine : MonoBehaviour
 
 	public bool BirthPiggyRandom(int xCo, int yCo)
 	{
-		int xCo2;
-		int yCo2;
-		this.GetARandomFruitForPiggy(out xCo2, out yCo2);
+		int targetX;
+		int targetY;
+		this.GetARandomFruitForPiggy(out targetX, out targetY);
 		// This returns false when no fruit was found or the fruit is already a piggy target, so
 		// one cell never gets two piggy bullets. It returns true only after a launch.
-		if (this.cubesScriptReflection[xCo2, yCo2] == null || this.cubesScriptReflection[xCo2, yCo2].PiggyTarget)
+		if (this.cubesScriptReflection[targetX, targetY] == null || this.cubesScriptReflection[targetX, targetY].PiggyTarget)
 		{
 			return false;
 		}
@@ -607,10 +607,10 @@ public partial class GameEngine : MonoBehaviour
 		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 		PiggyBulletScript piggyBulletScript = gameObject.GetComponent(typeof(PiggyBulletScript)) as PiggyBulletScript;
 		piggyBulletScript.SetBulletType(749);
-		piggyBulletScript.SetTargetCube(this.cubesScriptReflection[xCo2, yCo2]);
+		piggyBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 		// The cell is marked as a piggy target at launch, so the check above rejects it until the
 		// mark is cleared.
-		this.cubesScriptReflection[xCo2, yCo2].PiggyTarget = true;
+		this.cubesScriptReflection[targetX, targetY].PiggyTarget = true;
 		GameEngine.GetInstance().FlyingBeansNum++;
 		return true;
 	}
@@ -619,10 +619,10 @@ public partial class GameEngine : MonoBehaviour
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			int xCo2;
-			int yCo2;
-			this.GetARandomFruitForBall(out xCo2, out yCo2);
-			if (!(this.cubesScriptReflection[xCo2, yCo2] == null))
+			int targetX;
+			int targetY;
+			this.GetARandomFruitForBall(out targetX, out targetY);
+			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.ballBulletPrefab);
 				gameObject.transform.parent = this._gamePanel.transform;
@@ -630,7 +630,7 @@ public partial class GameEngine : MonoBehaviour
 				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 				BallBulletScript ballBulletScript = gameObject.GetComponent(typeof(BallBulletScript)) as BallBulletScript;
 				ballBulletScript.SetBulletType(745);
-				ballBulletScript.SetTargetCube(this.cubesScriptReflection[xCo2, yCo2]);
+				ballBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
 			}
 		}
@@ -641,10 +641,10 @@ public partial class GameEngine : MonoBehaviour
 		// This is a single-attempt version of GrowBallRandom. One bullet at most is launched.
 		for (int i = 0; i < 1; i++)
 		{
-			int xCo2;
-			int yCo2;
-			this.GetARandomFruitForBall(out xCo2, out yCo2);
-			if (!(this.cubesScriptReflection[xCo2, yCo2] == null))
+			int targetX;
+			int targetY;
+			this.GetARandomFruitForBall(out targetX, out targetY);
+			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.ballBulletPrefab);
 				gameObject.transform.parent = this._gamePanel.transform;
@@ -652,7 +652,7 @@ public partial class GameEngine : MonoBehaviour
 				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 				BallBulletScript ballBulletScript = gameObject.GetComponent(typeof(BallBulletScript)) as BallBulletScript;
 				ballBulletScript.SetBulletType(745);
-				ballBulletScript.SetTargetCube(this.cubesScriptReflection[xCo2, yCo2]);
+				ballBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
 			}
 		}
@@ -662,10 +662,10 @@ public partial class GameEngine : MonoBehaviour
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			int xCo2;
-			int yCo2;
-			this.GetARandomFruitForEggy(out xCo2, out yCo2);
-			if (!(this.cubesScriptReflection[xCo2, yCo2] == null))
+			int targetX;
+			int targetY;
+			this.GetARandomFruitForEggy(out targetX, out targetY);
+			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.eggyBulletPrefab);
 				gameObject.transform.parent = this._gamePanel.transform;
@@ -673,7 +673,7 @@ public partial class GameEngine : MonoBehaviour
 				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 				EggyBulletScript eggyBulletScript = gameObject.GetComponent(typeof(EggyBulletScript)) as EggyBulletScript;
 				eggyBulletScript.SetBulletType(760);
-				eggyBulletScript.SetTargetCube(this.cubesScriptReflection[xCo2, yCo2]);
+				eggyBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
 			}
 		}
@@ -684,10 +684,10 @@ public partial class GameEngine : MonoBehaviour
 		// This is a single-attempt version of GrowEggyRandom. One bullet at most is launched.
 		for (int i = 0; i < 1; i++)
 		{
-			int xCo2;
-			int yCo2;
-			this.GetARandomFruitForEggy(out xCo2, out yCo2);
-			if (!(this.cubesScriptReflection[xCo2, yCo2] == null))
+			int targetX;
+			int targetY;
+			this.GetARandomFruitForEggy(out targetX, out targetY);
+			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.eggyBulletPrefab);
 				gameObject.transform.parent = this._gamePanel.transform;
@@ -695,7 +695,7 @@ public partial class GameEngine : MonoBehaviour
 				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
 				EggyBulletScript eggyBulletScript = gameObject.GetComponent(typeof(EggyBulletScript)) as EggyBulletScript;
 				eggyBulletScript.SetBulletType(760);
-				eggyBulletScript.SetTargetCube(this.cubesScriptReflection[xCo2, yCo2]);
+				eggyBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
 			}
 		}
