@@ -120,7 +120,7 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (_shakeFrames <= 0 && _gamePanel != null)
 		{
-			_orignalPosition = _gamePanel.transform.localPosition;
+			_originalPosition = _gamePanel.transform.localPosition;
 		}
 		_shakeAmount = strength;
 		_shakeFrames = strength * 4;
@@ -138,7 +138,7 @@ public partial class GameEngine : MonoBehaviour
 		{
 			off = 0f;
 		}
-		_gamePanel.transform.localPosition = new Vector3(_orignalPosition.x + off, _gamePanel.transform.localPosition.y, _gamePanel.transform.localPosition.z);
+		_gamePanel.transform.localPosition = new Vector3(_originalPosition.x + off, _gamePanel.transform.localPosition.y, _gamePanel.transform.localPosition.z);
 	}
 
 	#endregion

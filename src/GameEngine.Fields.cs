@@ -87,7 +87,7 @@ public partial class GameEngine : MonoBehaviour
 
 	// View window.
 	public int _currentWindowStartRow;
-	private Vector3 _orignalPosition;
+	private Vector3 _originalPosition;
 	private bool _viewWindowSlipping;
 	private float viewWindowSpeed;
 

@@ -49,9 +49,9 @@ public partial class GameEngine : MonoBehaviour {
 
         _currentWindowStartRow = 0;
 
-        // Call this after SetViewWindowByY, because _orignalPosition is captured from the panel's
+        // Call this after SetViewWindowByY, because _originalPosition is captured from the panel's
         // resulting position.
-        _orignalPosition = _gamePanel.transform.localPosition;
+        _originalPosition = _gamePanel.transform.localPosition;
     }
     #endregion
 
@@ -112,7 +112,7 @@ public partial class GameEngine : MonoBehaviour {
                 _backgroundTilePanel.clipRange.z,
                 acturalRow * tileHeight + 10
             );
-            _orignalPosition = _gamePanel.transform.localPosition;
+            _originalPosition = _gamePanel.transform.localPosition;
         } else {
             _gamePanel.transform.localPosition = new Vector3(
                 _gamePanel.transform.localPosition.x,
@@ -160,7 +160,7 @@ public partial class GameEngine : MonoBehaviour {
                 acturalRow * tileHeight + 10
             );
 
-            _orignalPosition = _gamePanel.transform.localPosition;
+            _originalPosition = _gamePanel.transform.localPosition;
         }
     }
     #endregion
