@@ -13,15 +13,14 @@ public partial class GameEngine : MonoBehaviour
     private IEnumerator ShowVictoryDialogCo ()
     {
         _victoryDialogAniming = true;
-		Vector3 tempPowerPanelPos = _powerPanel.transform.localPosition;
-		float magicX = tempPowerPanelPos.x - 320.0f;
-		float magicY = _powerPanel.transform.localPosition.y - 360.0f;
-		MusicManager.GetInstance().PlaySE(15, VIEW_WINDOW_MOVE_INIT_SPEED, 1);
+		float panelOffsetX = _powerPanel.transform.localPosition.x - 320.0f;
+		float panelOffsetY = _powerPanel.transform.localPosition.y - 360.0f;
+		MusicManager.GetInstance().PlaySE(15, 100, 1);
 		GameObject victoryAnimObj = Instantiate(victoryAnimPrefab) as GameObject;
 		victoryAnimObj.transform.parent = _powerPanel.transform;
-		victoryAnimObj.transform.localScale = new Vector3(FRAME_ARROW_ALPHA_STEP, FRAME_ARROW_ALPHA_STEP, 1.0f);
-		victoryAnimObj.transform.localPosition = new Vector3(0.0f - magicX, MAX_DRAG_OFF - magicY, -10.0f);
-		yield return new WaitForSeconds(FRAME_ARROW_ALPHA_MIN);
+		victoryAnimObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+		victoryAnimObj.transform.localPosition = new Vector3(0.0f - panelOffsetX, 60.0f - panelOffsetY, -10.0f);
+		yield return new WaitForSeconds(0.2f);
 		yield return new WaitForSeconds(2.8f);
 		_victoryDialogAniming = false;
 		if(StageManager.HighestStage < UserManager.GetInstance().Stage)
