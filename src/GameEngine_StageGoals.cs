@@ -124,11 +124,11 @@ public partial class GameEngine : MonoBehaviour
 	public int GetMuskNum()
 	{
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach (GameObject go in this.allCubes)
 		{
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if (temp.IsMusk1() || temp.IsMusk2() || temp.IsMusk3() || temp.IsDMusk())
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube.IsMusk1() || cube.IsMusk2() || cube.IsMusk3() || cube.IsDMusk())
 			{
 				total++;
 			}
@@ -139,11 +139,11 @@ public partial class GameEngine : MonoBehaviour
 	public int GetChainedNum()
 	{
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach (GameObject go in this.allCubes)
 		{
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if (temp.IsChainedSingle())
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube.IsChainedSingle())
 			{
 				total++;
 			}
@@ -154,11 +154,11 @@ public partial class GameEngine : MonoBehaviour
 	public int GetMushroomNum()
 	{
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach (GameObject go in this.allCubes)
 		{
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if (temp.IsMushroomCube())
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube.IsMushroomCube())
 			{
 				total++;
 			}
@@ -169,11 +169,11 @@ public partial class GameEngine : MonoBehaviour
 	public int GetFoamNum()
 	{
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach (GameObject go in this.allCubes)
 		{
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if (temp.IsFoamCube())
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube.IsFoamCube())
 			{
 				total++;
 			}
@@ -184,11 +184,11 @@ public partial class GameEngine : MonoBehaviour
 	public int GetFoamFixNum()
 	{
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach (GameObject go in this.allCubes)
 		{
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if (temp.IsFoamCubeFix())
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube.IsFoamCubeFix())
 			{
 				total++;
 			}
@@ -199,11 +199,11 @@ public partial class GameEngine : MonoBehaviour
 	public int GetCloudWallNum()
 	{
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach (GameObject go in this.allCubes)
 		{
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if (temp.IsCloudWallCube())
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube.IsCloudWallCube())
 			{
 				total++;
 			}
@@ -217,11 +217,11 @@ public partial class GameEngine : MonoBehaviour
 	public int CubeSpreadIceNum()
 	{
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach (GameObject go in this.allCubes)
 		{
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if (temp.IsMuskSpreadIce())
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if (cube.IsMuskSpreadIce())
 			{
 				total++;
 			}
