@@ -31,14 +31,14 @@ public partial class GameEngine : MonoBehaviour
                 // (20, 100) the local position is (300, 320). The z of -10 puts it in front of the
                 // board.
                 text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                injectionWarningGameText.SpriteName = "ComboTextBg";
-                injectionWarningGameText.Depth = 34;
+                SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                popup.SpriteName = "ComboTextBg";
+                popup.Depth = 34;
                 // The background barely moves in (offset 1) and lasts 0.4 s. The text rises 80
                 // units and stays 0.55 s, so the text outlives its background.
-                injectionWarningGameText.InYOffsetPos = 1;
-                injectionWarningGameText.InTime = 0.4f;
-                injectionWarningGameText.LastTime = 0.4f;
+                popup.InYOffsetPos = 1;
+                popup.InTime = 0.4f;
+                popup.LastTime = 0.4f;
             }
 
 
@@ -47,12 +47,12 @@ public partial class GameEngine : MonoBehaviour
                 text.transform.parent = _powerPanel.transform;
                 text.transform.localScale = new Vector3(0, 0, 0);
                 text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                LabelUpInDownOut injectionWarningGameText = text.GetComponent(typeof(LabelUpInDownOut)) as LabelUpInDownOut;
-                injectionWarningGameText.LabelText = str;
-                injectionWarningGameText.Depth = 35;
-                injectionWarningGameText.InYOffsetPos = 80;
-                injectionWarningGameText.InTime = 0.4f;
-                injectionWarningGameText.LastTime = 0.55f;
+                LabelUpInDownOut popup = text.GetComponent(typeof(LabelUpInDownOut)) as LabelUpInDownOut;
+                popup.LabelText = str;
+                popup.Depth = 35;
+                popup.InYOffsetPos = 80;
+                popup.InTime = 0.4f;
+                popup.LastTime = 0.55f;
             }
 
         }
@@ -81,12 +81,12 @@ public partial class GameEngine : MonoBehaviour
                 text.transform.parent = _powerPanel.transform;
                 text.transform.localScale = new Vector3(0, 0, 0);
                 text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                injectionWarningGameText.SpriteName = "ComboTextBg";
-                injectionWarningGameText.Depth = 34;
-                injectionWarningGameText.InYOffsetPos = 1;
-                injectionWarningGameText.InTime = 0.4f;
-                injectionWarningGameText.LastTime = 0.4f;
+                SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                popup.SpriteName = "ComboTextBg";
+                popup.Depth = 34;
+                popup.InYOffsetPos = 1;
+                popup.InTime = 0.4f;
+                popup.LastTime = 0.4f;
             }
 
             {
@@ -94,12 +94,12 @@ public partial class GameEngine : MonoBehaviour
                 text.transform.parent = _powerPanel.transform;
                 text.transform.localScale = new Vector3(0, 0, 0);
                 text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                injectionWarningGameText.SpriteName = "ComboTextUnblievable";
-                injectionWarningGameText.Depth = 35;
-                injectionWarningGameText.InYOffsetPos = 80;
-                injectionWarningGameText.InTime = 0.4f;
-                injectionWarningGameText.LastTime = 0.55f;
+                SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                popup.SpriteName = "ComboTextUnblievable";
+                popup.Depth = 35;
+                popup.InYOffsetPos = 80;
+                popup.InTime = 0.4f;
+                popup.LastTime = 0.55f;
             }
             // The reset and the early return keep the switch below from running again for the same
             // combo.
@@ -120,12 +120,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextBg";
-                    injectionWarningGameText.Depth = 34;
-                    injectionWarningGameText.InYOffsetPos = 1;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.4f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextBg";
+                    popup.Depth = 34;
+                    popup.InYOffsetPos = 1;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.4f;
                 }
 
                 {
@@ -133,12 +133,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextGood";
-                    injectionWarningGameText.Depth = 35;
-                    injectionWarningGameText.InYOffsetPos = 80;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.55f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextGood";
+                    popup.Depth = 35;
+                    popup.InYOffsetPos = 80;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.55f;
                 }
                 matchCombo = 0;
                 break;
@@ -150,12 +150,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextBg";
-                    injectionWarningGameText.Depth = 34;
-                    injectionWarningGameText.InYOffsetPos = 1;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.4f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextBg";
+                    popup.Depth = 34;
+                    popup.InYOffsetPos = 1;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.4f;
                 }
 
                 {
@@ -163,12 +163,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextGreat";
-                    injectionWarningGameText.Depth = 35;
-                    injectionWarningGameText.InYOffsetPos = 80;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.55f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextGreat";
+                    popup.Depth = 35;
+                    popup.InYOffsetPos = 80;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.55f;
                 }
                 matchCombo = 0;
                 break;
@@ -180,12 +180,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextBg";
-                    injectionWarningGameText.Depth = 34;
-                    injectionWarningGameText.InYOffsetPos = 1;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.4f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextBg";
+                    popup.Depth = 34;
+                    popup.InYOffsetPos = 1;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.4f;
                 }
 
                 {
@@ -193,12 +193,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextExcellent";
-                    injectionWarningGameText.Depth = 35;
-                    injectionWarningGameText.InYOffsetPos = 80;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.55f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextExcellent";
+                    popup.Depth = 35;
+                    popup.InYOffsetPos = 80;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.55f;
                 }
                 matchCombo = 0;
                 break;
@@ -210,12 +210,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextBg";
-                    injectionWarningGameText.Depth = 34;
-                    injectionWarningGameText.InYOffsetPos = 1;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.4f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextBg";
+                    popup.Depth = 34;
+                    popup.InYOffsetPos = 1;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.4f;
                 }
 
                 {
@@ -223,12 +223,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextAmazing";
-                    injectionWarningGameText.Depth = 35;
-                    injectionWarningGameText.InYOffsetPos = 80;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.55f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextAmazing";
+                    popup.Depth = 35;
+                    popup.InYOffsetPos = 80;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.55f;
                 }
                 matchCombo = 0;
                 break;
@@ -240,12 +240,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextBg";
-                    injectionWarningGameText.Depth = 34;
-                    injectionWarningGameText.InYOffsetPos = 1;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.4f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextBg";
+                    popup.Depth = 34;
+                    popup.InYOffsetPos = 1;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.4f;
                 }
 
                 {
@@ -253,12 +253,12 @@ public partial class GameEngine : MonoBehaviour
                     text.transform.parent = _powerPanel.transform;
                     text.transform.localScale = new Vector3(0, 0, 0);
                     text.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
-                    SpriteUpInDownOut1 injectionWarningGameText = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
-                    injectionWarningGameText.SpriteName = "ComboTextUnblievable";
-                    injectionWarningGameText.Depth = 35;
-                    injectionWarningGameText.InYOffsetPos = 80;
-                    injectionWarningGameText.InTime = 0.4f;
-                    injectionWarningGameText.LastTime = 0.55f;
+                    SpriteUpInDownOut1 popup = text.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+                    popup.SpriteName = "ComboTextUnblievable";
+                    popup.Depth = 35;
+                    popup.InYOffsetPos = 80;
+                    popup.InTime = 0.4f;
+                    popup.LastTime = 0.55f;
                 }
                 matchCombo = 0;
                 break;
