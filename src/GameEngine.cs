@@ -688,10 +688,10 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int GetCurrentChainedNum(){
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach(GameObject go in this.allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsChained()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsChained()){
 				total++;
 			}
 		}
@@ -700,10 +700,10 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int GetCurrentMushroomNum(){
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach(GameObject go in this.allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsMushroomCube()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsMushroomCube()){
 				total++;
 			}
 		}
@@ -712,10 +712,10 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int GetCurrentEnemyNum(){
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach(GameObject go in this.allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsEnemyCube()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsEnemyCube()){
 				total++;
 			}
 		}
@@ -724,10 +724,10 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int GetCurrentFlowerNum(){
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach(GameObject go in this.allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsFlowerCube()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsFlowerCube()){
 				total++;
 			}
 		}
@@ -736,10 +736,10 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int GetCurrentIceHeartNum(){
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach(GameObject go in this.allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsIceHeartCube()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsIceHeartCube()){
 				total++;
 			}
 		}
@@ -748,10 +748,10 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int GetCurrentHoleNum(){
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach(GameObject go in this.allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsBlackHole() && temp.BlackHoleSize>0){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsBlackHole() && cube.BlackHoleSize>0){
 				total++;
 			}
 		}
@@ -760,10 +760,10 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int GetCurrentChainLockNum(){
 		int total = 0;
-		GameCube temp;
+		GameCube cube;
 		foreach(GameObject go in this.allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsChainLock()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsChainLock()){
 				total++;
 			}
 		}
