@@ -18,7 +18,6 @@ public partial class GameEngine : MonoBehaviour {
         // slit is the candidate start row for one goal type. tslivMax is the largest candidate
         // across all types. It starts at 0, so if no goal is found anywhere the target is row 0.
         int slit, slivStart, tslivMax=0;    //最后消除范围起始，开始，最终位置
-        bool has, hasF;
 
         // Any stage mode other than 3 never scrolls from here.
         switch( StageManager.GetInstance().StageMode ) {
