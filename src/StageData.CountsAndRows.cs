@@ -43,18 +43,18 @@ public partial class StageData
 	/// </summary>
 	public int GetStageJewelsNum()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (IsBlockNeedToGolden(i, j))
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -106,13 +106,13 @@ public partial class StageData
 	/// </summary>
 	public int GetToppestRow()
 	{
-		for (int num = GetStageRow() - 1; num >= 0; num--)
+		for (int row = GetStageRow() - 1; row >= 0; row--)
 		{
 			for (int i = 0; i < GetStageColum(); i++)
 			{
-				if (_dataGJ[num, i] != 1 && _dataGJ[num, i] != 59)
+				if (_dataGJ[row, i] != 1 && _dataGJ[row, i] != 59)
 				{
-					return num;
+					return row;
 				}
 			}
 		}

@@ -9,23 +9,23 @@ public partial class StageData
 	/// </summary>
 	public int GetMuskTarget()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_MUSK_1 || _dataGJ[i, j] == BACKGROUND_MUSK_2 || _dataGJ[i, j] == BACKGROUND_MUSK_3 || _dataGJ[i, j] == BACKGROUND_D_MUSK || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_4 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_1 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_2 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_3 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_4)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetChainedTarget()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
@@ -34,25 +34,25 @@ public partial class StageData
 				// codes 3 to 7 and 659 only.
 				if (_dataGJ[i, j] == 3 || _dataGJ[i, j] == 4 || _dataGJ[i, j] == 5 || _dataGJ[i, j] == 6 || _dataGJ[i, j] == 7 || _dataGJ[i, j] == 659 || _dataGJ[i, j] == 659 || _dataGJ[i, j] == 659 || _dataGJ[i, j] == 659 || _dataGJ[i, j] == 659)
 				{
-					num++;
+					count++;
 				}
 				// A chained cell under mud is counted by this range test. These three tests are
 				// separate ifs, so a code that falls in more than one of them adds more than one
 				// to the count.
 				if (_dataGJ[i, j] >= BACKGROUND_CHAIN_1_MUD_1 && _dataGJ[i, j] <= BACKGROUND_CHAIN_5_MUD_4)
 				{
-					num++;
+					count++;
 				}
 				// Range test from BACKGROUND_BUG_CHAIN_1 to BACKGROUND_BOMB_MAX_CHAIN_5. It
 				// depends on every code between those two constants being a chained item, so
 				// inserting a new code between them changes this count.
 				if (_dataGJ[i, j] >= BACKGROUND_BUG_CHAIN_1 && _dataGJ[i, j] <= BACKGROUND_BOMB_MAX_CHAIN_5)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -61,18 +61,18 @@ public partial class StageData
 	/// </summary>
 	public int GetTargetSand()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataSandGJ[i, j] == FRAME_SAND_1 || _dataSandGJ[i, j] == FRAME_SAND_2)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -80,34 +80,34 @@ public partial class StageData
 	/// </summary>
 	public int GetChainLockTarget()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_CHAIN_LOCK)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetBlackHoleTarget()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_BLACK_HOLE)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -116,34 +116,34 @@ public partial class StageData
 	/// </summary>
 	public int GetMushroomTarget()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == 8 || _dataGJ[i, j] == 9 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_4)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetCloudWallTarget()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_CLOUD_WALL_1 || _dataGJ[i, j] == BACKGROUND_CLOUD_WALL_2 || _dataGJ[i, j] == BACKGROUND_CLOUD_WALL_3)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -162,24 +162,24 @@ public partial class StageData
 	/// </summary>
 	public int GetTotalGatherTarget()
 	{
-		int num = 0;
+		int total = 0;
 		if (GetGatherTypeEx(1) >= 0)
 		{
-			num += _dataGJ[GetStageRow(), 4];
+			total += _dataGJ[GetStageRow(), 4];
 		}
 		if (GetGatherTypeEx(2) >= 0)
 		{
-			num += _dataGJ[GetStageRow(), 5];
+			total += _dataGJ[GetStageRow(), 5];
 		}
 		if (GetGatherTypeEx(3) >= 0)
 		{
-			num += _dataGJ[GetStageRow(), 6];
+			total += _dataGJ[GetStageRow(), 6];
 		}
 		if (GetGatherTypeEx(4) >= 0)
 		{
-			num += _dataGJ[GetStageRow(), 7];
+			total += _dataGJ[GetStageRow(), 7];
 		}
-		return num;
+		return total;
 	}
 
 	/// <summary>
@@ -188,8 +188,7 @@ public partial class StageData
 	/// </summary>
 	public bool IsBirthBall()
 	{
-		int num = _dataGJ[GetStageRow() + 1, 8];
-		return num == BACKGROUND_BALL;
+		return _dataGJ[GetStageRow() + 1, 8] == BACKGROUND_BALL;
 	}
 
 	/// <summary>
@@ -199,14 +198,12 @@ public partial class StageData
 	/// </summary>
 	public bool IsBirthSailBoat()
 	{
-		int num = _dataGJ[GetStageRow() + 1, 7];
-		return num > 1;
+		return _dataGJ[GetStageRow() + 1, 7] > 1;
 	}
 
 	public int GetBirthSailBoatRate()
 	{
-		int num = _dataGJ[GetStageRow() + 1, 7];
-		return num;
+		return _dataGJ[GetStageRow() + 1, 7];
 	}
 
 	/// <summary>
@@ -215,24 +212,21 @@ public partial class StageData
 	/// </summary>
 	public bool IsBirthDarts()
 	{
-		int num = _dataGJ[GetStageRow() + 1, 6];
-		return num > 1;
+		return _dataGJ[GetStageRow() + 1, 6] > 1;
 	}
 
 	public int GetBirthDartsRate()
 	{
-		int num = _dataGJ[GetStageRow() + 1, 6];
-		return num;
+		return _dataGJ[GetStageRow() + 1, 6];
 	}
 
 	/// <summary>
-	/// iindex is 1-based. Slot 1 maps to column 4 and slot 4 to column 7. An iindex of 0 reads the
+	/// slot is 1-based. Slot 1 maps to column 4 and slot 4 to column 7. A slot of 0 reads the
 	/// full-score column 3.
 	/// </summary>
-	public int GetGatherTarget(int iindex)
+	public int GetGatherTarget(int slot)
 	{
-		int num = _dataGJ[GetStageRow(), 3 + iindex];
-		return num;
+		return _dataGJ[GetStageRow(), 3 + slot];
 	}
 
 	/// <summary>
@@ -269,18 +263,18 @@ public partial class StageData
 	/// </summary>
 	public int GetStageCandyPotNum()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] >= BACKGROUND_CANDY_POT_1_1 && _dataGJ[i, j] <= BACKGROUND_CANDY_POT_6_4)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -290,18 +284,18 @@ public partial class StageData
 	/// </summary>
 	public int GetStageTargetMud()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUD_4 || _dataGJ[i, j] == 14 || _dataGJ[i, j] == 15 || _dataGJ[i, j] == 16 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_3_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_4_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSHROOM_5_MUD_4 || _dataGJ[i, j] == BACKGROUND_CHAIN_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_CHAIN_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_CHAIN_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_CHAIN_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_CHAIN_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_CHAIN_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_CHAIN_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_CHAIN_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_CHAIN_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_CHAIN_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_CHAIN_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_CHAIN_3_MUD_4 || _dataGJ[i, j] == BACKGROUND_CHAIN_4_MUD_1 || _dataGJ[i, j] == BACKGROUND_CHAIN_4_MUD_2 || _dataGJ[i, j] == BACKGROUND_CHAIN_4_MUD_3 || _dataGJ[i, j] == BACKGROUND_CHAIN_4_MUD_4 || _dataGJ[i, j] == BACKGROUND_CHAIN_5_MUD_1 || _dataGJ[i, j] == BACKGROUND_CHAIN_5_MUD_2 || _dataGJ[i, j] == BACKGROUND_CHAIN_5_MUD_3 || _dataGJ[i, j] == BACKGROUND_CHAIN_5_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSK_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSK_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_MUSK_3_MUD_4 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_1 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_2 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_3 || _dataGJ[i, j] == BACKGROUND_D_MUSK_MUD_4 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_FRUIT_ENEMY_3_MUD_4 || _dataGJ[i, j] == BACKGROUND_BLANK_NO_CUBE_MUD_4 || _dataGJ[i, j] == BACKGROUND_BUG_MUD_1 || _dataGJ[i, j] == BACKGROUND_BUG_MUD_2 || _dataGJ[i, j] == BACKGROUND_BUG_MUD_3 || _dataGJ[i, j] == BACKGROUND_BUG_MUD_4 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_CLOUD_CHAIN_3_MUD_4 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_1_MUD_1 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_1_MUD_2 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_1_MUD_3 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_1_MUD_4 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_2_MUD_1 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_2_MUD_2 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_2_MUD_3 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_2_MUD_4 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_3_MUD_1 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_3_MUD_2 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_3_MUD_3 || _dataGJ[i, j] == BACKGROUND_KEY_CLOUD_CHAIN_3_MUD_4 || _dataMudGJ[i, j] == BACKGROUND_MUD_1 || _dataMudGJ[i, j] == BACKGROUND_MUD_2 || _dataMudGJ[i, j] == BACKGROUND_MUD_3 || _dataMudGJ[i, j] == BACKGROUND_MUD_4)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -426,98 +420,98 @@ public partial class StageData
 	/// </summary>
 	public int GetStageKeyLockNum()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_CHAIN_LOCK)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetStageMineNum()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_WHITE_MINE_1 || _dataGJ[i, j] == BACKGROUND_WHITE_MINE_2 || _dataGJ[i, j] == BACKGROUND_WHITE_MINE_3)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetStageTargetFoam()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_FOAMBLOCK_1_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_1_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_1_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_1_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_1_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_1_6 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_2_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_2_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_2_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_2_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_2_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_2_6 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_3_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_3_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_3_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_3_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_3_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_3_6 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_4_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_4_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_4_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_4_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_4_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_4_6 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_5_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_5_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_5_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_5_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_5_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_5_6 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_6_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_6_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_6_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_6_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_6_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_6_6 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_Normal_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_Normal_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_Normal_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_Normal_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_Normal_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_Normal_6)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetStageTargetTrapped()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_BLANK_TRAPPED_FRUIT)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetStageTargetTrappedInMud()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_BLANK_TRAPPED_INMUD_FRUIT)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetStageTargetUFO()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_UFO_1 || _dataGJ[i, j] == BACKGROUND_UFO_2)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -526,18 +520,18 @@ public partial class StageData
 	/// </summary>
 	public int GetStageTargetFoamFix()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] == BACKGROUND_FOAMBLOCK_FIX_1 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_FIX_2 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_FIX_3 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_FIX_4 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_FIX_5 || _dataGJ[i, j] == BACKGROUND_FOAMBLOCK_FIX_6)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -547,17 +541,17 @@ public partial class StageData
 	/// </summary>
 	public int GetStageFoamColorNum()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < GetStageRow(); i++)
 		{
 			for (int j = 0; j < GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i, j] >= BACKGROUND_FOAMBLOCK_1_1 && _dataGJ[i, j] <= BACKGROUND_FOAMBLOCK_6_6)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 }

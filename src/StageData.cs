@@ -765,19 +765,18 @@ public partial class StageData {
 		return false;
 	}
 	
-	public int GetGatherType(int iindex)
+	public int GetGatherType(int slot)
 	{
-		int t = _dataGJ[GetStageRow()+2, iindex];
+		int type = _dataGJ[GetStageRow()+2, slot];
 		// All four egg stages report as BACKGROUND_EGG_4, so callers see one egg goal.
 		// GetGatherTypeEx gives the raw id.
-		if (t == BACKGROUND_EGG_1 || t == BACKGROUND_EGG_2 || t == BACKGROUND_EGG_3 || t == BACKGROUND_EGG_4) t = BACKGROUND_EGG_4;
-		return t;
+		if (type == BACKGROUND_EGG_1 || type == BACKGROUND_EGG_2 || type == BACKGROUND_EGG_3 || type == BACKGROUND_EGG_4) type = BACKGROUND_EGG_4;
+		return type;
 	}
 	
-	public int GetGatherTypeEx(int iindex)
+	public int GetGatherTypeEx(int slot)
 	{
-		int t = _dataGJ[GetStageRow()+2, iindex];
-		return t;
+		return _dataGJ[GetStageRow()+2, slot];
 	}
 
     /// <summary>
@@ -867,7 +866,7 @@ public partial class StageData {
 	
 	public int GetEnemyTarget ()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i=0; i<GetStageRow(); i++)
 		{
 			// The column bound comes from GameEngine's current column count, not from this stage's
@@ -881,26 +880,26 @@ public partial class StageData {
 					|| _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_2_MUD_1 || _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_2_MUD_2 || _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_2_MUD_3 || _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_2_MUD_4
 					|| _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_3_MUD_1 || _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_3_MUD_2 || _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_3_MUD_3 || _dataGJ[i,j] == BACKGROUND_FRUIT_ENEMY_3_MUD_4)
 				{
-					num ++;
+					count ++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 	
 	public int GetFlowerTarget ()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i=0; i<GetStageRow(); i++)
 		{
 			for (int j=0; j<GameEngine.GetInstance().colum; j++)
 			{
 				if (_dataGJ[i,j] == BACKGROUND_FLOWER_1 || _dataGJ[i,j] == BACKGROUND_FLOWER_2 || _dataGJ[i,j] == BACKGROUND_FLOWER_3)
 				{
-					num ++;
+					count ++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 }
