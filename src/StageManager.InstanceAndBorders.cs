@@ -300,10 +300,10 @@ public partial class StageManager
 	private int _gatherTarget2;
 	private int _gatherTarget3;
 	private int _gatherTarget4;
-	private bool _gatherTarget1Enabel;
-	private bool _gatherTarget2Enabel;
-	private bool _gatherTarget3Enabel;
-	private bool _gatherTarget4Enabel;
+	private bool _gatherTarget1Enabled;
+	private bool _gatherTarget2Enabled;
+	private bool _gatherTarget3Enabled;
+	private bool _gatherTarget4Enabled;
 
 	private int _targetEnemyNum;
 	private int _rescueNum;

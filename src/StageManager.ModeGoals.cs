@@ -34,15 +34,15 @@ public partial class StageManager
 		}
 		if (_stageMode == 1 || _stageMode == STAGE_MODE_BOSS)
 		{
-			_gatherTarget1Enabel = _gatherTarget2Enabel = _gatherTarget3Enabel = _gatherTarget4Enabel = false;
+			_gatherTarget1Enabled = _gatherTarget2Enabled = _gatherTarget3Enabled = _gatherTarget4Enabled = false;
 			return;
 		}
 		_gatherNum1 = _gatherNum2 = _gatherNum3 = _gatherNum4 = 0;
 		StageData.GetInstance().GetStageGatherTarget(out _gatherTarget1, out _gatherTarget2, out _gatherTarget3, out _gatherTarget4);
-		_gatherTarget1Enabel = _stageMode != 9 && _gatherTarget1 > 0 && GetGatherType(1) > 0;
-		_gatherTarget2Enabel = _stageMode != 9 && _gatherTarget2 > 0 && GetGatherType(2) > 0;
-		_gatherTarget3Enabel = _stageMode != 9 && _gatherTarget3 > 0 && GetGatherType(3) > 0;
-		_gatherTarget4Enabel = _stageMode != 9 && _gatherTarget4 > 0 && GetGatherType(4) > 0;
+		_gatherTarget1Enabled = _stageMode != 9 && _gatherTarget1 > 0 && GetGatherType(1) > 0;
+		_gatherTarget2Enabled = _stageMode != 9 && _gatherTarget2 > 0 && GetGatherType(2) > 0;
+		_gatherTarget3Enabled = _stageMode != 9 && _gatherTarget3 > 0 && GetGatherType(3) > 0;
+		_gatherTarget4Enabled = _stageMode != 9 && _gatherTarget4 > 0 && GetGatherType(4) > 0;
 		_rescueNum = 0;
 	}
 
@@ -65,7 +65,7 @@ public partial class StageManager
 		{
 			return _targetRescueNum > 0 && _rescueNum >= _targetRescueNum;
 		}
-		if (!_gatherTarget1Enabel && !_gatherTarget2Enabel && !_gatherTarget3Enabel && !_gatherTarget4Enabel)
+		if (!_gatherTarget1Enabled && !_gatherTarget2Enabled && !_gatherTarget3Enabled && !_gatherTarget4Enabled)
 		{
 			return false;
 		}
@@ -79,10 +79,10 @@ public partial class StageManager
 	{
 		switch (index)
 		{
-		case 1: return _gatherTarget1Enabel;
-		case 2: return _gatherTarget2Enabel;
-		case 3: return _gatherTarget3Enabel;
-		case 4: return _gatherTarget4Enabel;
+		case 1: return _gatherTarget1Enabled;
+		case 2: return _gatherTarget2Enabled;
+		case 3: return _gatherTarget3Enabled;
+		case 4: return _gatherTarget4Enabled;
 		}
 		return false;
 	}

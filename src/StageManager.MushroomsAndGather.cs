@@ -1227,18 +1227,18 @@ public partial class StageManager
 	/// </summary>
 	public int GetCurrentSandNum()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < row; i++)
 		{
 			for (int j = 0; j < colum; j++)
 			{
 				if (_stageAsDataSand[i, j] == 664 || _stageAsDataSand[i, j] == 665)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetCurrentMuskNum()
@@ -1303,7 +1303,7 @@ public partial class StageManager
 		// Type 879 counts cells whose code is 2, the same code BackgroundBlockGold tests.
 		if (GetGatherType(ii) == 879)
 		{
-			int num = 0;
+			int count = 0;
 			// This loop takes its bounds from StageData rows and GameEngine colum rather than from
 			// row and colum. Those bounds must fit inside _stageAsData.
 			for (int i = 0; i < StageData.GetInstance().GetStageRow(); i++)
@@ -1312,11 +1312,11 @@ public partial class StageManager
 				{
 					if (_stageAsData[i, j] == 2)
 					{
-						num++;
+						count++;
 					}
 				}
 			}
-			return num;
+			return count;
 		}
 		if (GetGatherType(ii) == 38)
 		{
@@ -1406,7 +1406,7 @@ public partial class StageManager
 	/// </summary>
 	public int GetMudNum()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < row; i++)
 		{
 			for (int j = 0; j < colum; j++)
@@ -1415,11 +1415,11 @@ public partial class StageManager
                 // cell adds to this count while also reading as a mushroom.
                 if (_stageAsData[i, j] == 18 || _stageAsData[i, j] == 19 || _stageAsData[i, j] == 20 || _stageAsData[i, j] == 21 || _stageAsData[i, j] == 39 || _stageAsData[i, j] == 40 || _stageAsData[i, j] == 41 || _stageAsData[i, j] == 42 || _stageAsData[i, j] == 43 || _stageAsData[i, j] == 44 || _stageAsData[i, j] == 45 || _stageAsData[i, j] == 46 || _stageAsData[i, j] == 47 || _stageAsData[i, j] == 48 || _stageAsData[i, j] == 49 || _stageAsData[i, j] == 50 || _stageAsData[i, j] == 51 || _stageAsData[i, j] == 52 || _stageAsData[i, j] == 53 || _stageAsData[i, j] == 54 || _stageAsData[i, j] == 55 || _stageAsData[i, j] == 56 || _stageAsData[i, j] == 57 || _stageAsData[i, j] == 58 || _stageAsData[i, j] == 66 || _stageAsData[i, j] == 67 || _stageAsData[i, j] == 68 || _stageAsData[i, j] == 69 || _stageAsData[i, j] == 70 || _stageAsData[i, j] == 71 || _stageAsData[i, j] == 72 || _stageAsData[i, j] == 73 || _stageAsData[i, j] == 74 || _stageAsData[i, j] == 75 || _stageAsData[i, j] == 76 || _stageAsData[i, j] == 77 || _stageAsData[i, j] == 78 || _stageAsData[i, j] == 79 || _stageAsData[i, j] == 80 || _stageAsData[i, j] == 81 || _stageAsData[i, j] == 82 || _stageAsData[i, j] == 83 || _stageAsData[i, j] == 84 || _stageAsData[i, j] == 85)
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>

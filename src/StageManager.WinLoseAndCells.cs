@@ -154,10 +154,10 @@ public partial class StageManager
     /// </summary>
     public bool CheckLose()
     {
-        bool a = false;
+        bool debugLog = false;
         if (GameEngine.GetInstance().Splashing)
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLose    Splashing   return");
             }
@@ -165,7 +165,7 @@ public partial class StageManager
         }
         if (GameEngine.GetInstance().HavePowerFlying())
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLose    Splashing   HavePowerFlying");
             }
@@ -173,7 +173,7 @@ public partial class StageManager
         }
         if (GameEngine.GetInstance().HaveMovingCubesExBug())
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLose    Splashing   HaveMovingCubesExBug");
             }
@@ -181,7 +181,7 @@ public partial class StageManager
         }
         if (GameEngine.GetInstance().HaveGatherBulletFlying())
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLose    Splashing   HaveGatherBulletFlying");
             }
@@ -193,7 +193,7 @@ public partial class StageManager
         }
         if (!GameEngine.GetInstance().GameTimePlaying())
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLose    Splashing   GameTimePlaying");
             }
@@ -203,13 +203,13 @@ public partial class StageManager
         // are negative.
         if (this._stageMoves < 0 && this._stageOrigMoves < 0)
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLose    Splashing   _stageOrigMoves<0");
             }
             return false;
         }
-        if (a)
+        if (debugLog)
         {
             Debug.Log("CheckLose       _stageMoves>0");
         }
@@ -223,10 +223,10 @@ public partial class StageManager
     /// </summary>
     public bool CheckLoseDo()
     {
-        bool a = false;
+        bool debugLog = false;
         if (GameEngine.GetInstance().Splashing)
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLoseDo    Splashing");
             }
@@ -234,7 +234,7 @@ public partial class StageManager
         }
         if (GameEngine.GetInstance().HavePowerFlying())
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLoseDo    HavePowerFlying");
             }
@@ -242,7 +242,7 @@ public partial class StageManager
         }
         if (GameEngine.GetInstance().HaveMovingCubes())
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLoseDo    HavePowerFlying");
             }
@@ -250,7 +250,7 @@ public partial class StageManager
         }
         if (!GameEngine.GetInstance().GameTimePlaying())
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLoseDo    HavePowerFlying");
             }
@@ -260,7 +260,7 @@ public partial class StageManager
         // here, so a stage whose move count is negative for any reason reports a loss.
         if (this._stageMoves <= 0)
         {
-            if (a)
+            if (debugLog)
             {
                 Debug.Log("CheckLoseDo    TRUE");
             }
@@ -275,22 +275,22 @@ public partial class StageManager
     /// </summary>
     public bool IsVictory()
     {
-        if (this._gatherTarget1Enabel && this.GetGatherNum(1) < this.GetGatherTarget(1))
+        if (this._gatherTarget1Enabled && this.GetGatherNum(1) < this.GetGatherTarget(1))
         {
             return false;
         }
 
-        if (this._gatherTarget2Enabel && this.GetGatherNum(2) < this.GetGatherTarget(2))
+        if (this._gatherTarget2Enabled && this.GetGatherNum(2) < this.GetGatherTarget(2))
         {
             return false;
         }
 
-        if (this._gatherTarget3Enabel && this.GetGatherNum(3) < this.GetGatherTarget(3))
+        if (this._gatherTarget3Enabled && this.GetGatherNum(3) < this.GetGatherTarget(3))
         {
             return false;
         }
 
-        if (this._gatherTarget4Enabel && this.GetGatherNum(4) < this.GetGatherTarget(4))
+        if (this._gatherTarget4Enabled && this.GetGatherNum(4) < this.GetGatherTarget(4))
         {
             return false;
         }
@@ -314,19 +314,19 @@ public partial class StageManager
             // Mode 3 repeats the IsVictory rule: every enabled gather slot must reach its target.
             // For example, with slot 1 at 7 of 10 and slot 2 at 5 of 5, the stage is not won yet.
             case 3:
-                if (this._gatherTarget1Enabel && this.GetGatherNum(1) < this.GetGatherTarget(1))
+                if (this._gatherTarget1Enabled && this.GetGatherNum(1) < this.GetGatherTarget(1))
                 {
                     return false;
                 }
-                if (this._gatherTarget2Enabel && this.GetGatherNum(2) < this.GetGatherTarget(2))
+                if (this._gatherTarget2Enabled && this.GetGatherNum(2) < this.GetGatherTarget(2))
                 {
                     return false;
                 }
-                if (this._gatherTarget3Enabel && this.GetGatherNum(3) < this.GetGatherTarget(3))
+                if (this._gatherTarget3Enabled && this.GetGatherNum(3) < this.GetGatherTarget(3))
                 {
                     return false;
                 }
-                if (this._gatherTarget4Enabel && this.GetGatherNum(4) < this.GetGatherTarget(4))
+                if (this._gatherTarget4Enabled && this.GetGatherNum(4) < this.GetGatherTarget(4))
                 {
                     return false;
                 }

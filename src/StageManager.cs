@@ -360,10 +360,10 @@ public partial class StageManager {
     }
 
     /// <summary>
-    /// Reloads stage s in the same way as GotoStage, but leaves UserManager's stage unchanged.
+    /// Reloads stage `stage` in the same way as GotoStage, but leaves UserManager's stage unchanged.
     /// </summary>
-    public void ReInitStageData(int s) {
-        _currentStage = s;
+    public void ReInitStageData(int stage) {
+        _currentStage = stage;
         // These copy the engine's current size into the manager before the load. The new stage's
         // size replaces them once GetStageData returns.
         row = GameEngine.GetInstance().row;
@@ -592,28 +592,28 @@ public partial class StageManager {
                 // A slot is active only when its target is positive, so 0 or a negative target
                 // switches it off.
                 if(_gatherTarget1 > 0) {
-                    _gatherTarget1Enabel = true;
+                    _gatherTarget1Enabled = true;
                 }
                 else {
-                    _gatherTarget1Enabel = false;
+                    _gatherTarget1Enabled = false;
                 }
                 if (_gatherTarget2 > 0) {
-                    _gatherTarget2Enabel = true;
+                    _gatherTarget2Enabled = true;
                 }
                 else {
-                    _gatherTarget2Enabel = false;
+                    _gatherTarget2Enabled = false;
                 }
                 if (_gatherTarget3 > 0) {
-                    _gatherTarget3Enabel = true;
+                    _gatherTarget3Enabled = true;
                 }
                 else {
-                    _gatherTarget3Enabel = false;
+                    _gatherTarget3Enabled = false;
                 }
                 if (_gatherTarget4 > 0) {
-                    _gatherTarget4Enabel = true;
+                    _gatherTarget4Enabled = true;
                 }
                 else {
-                    _gatherTarget4Enabel = false;
+                    _gatherTarget4Enabled = false;
                 }
 
                 _targetEnemyNum = StageData.GetInstance().GetEnemyTarget();
@@ -733,11 +733,11 @@ public partial class StageManager {
 
     public string GetBossLifeString() {
         // Life is clamped at 0. A target of 20 with 25 cubes cleared shows "0/20".
-        int l = BossTarget - _bossCubeNum;
-        if (l < 0) {
-            l = 0;
+        int life = BossTarget - _bossCubeNum;
+        if (life < 0) {
+            life = 0;
         }
-        return l.ToString() + "/" + BossTarget;
+        return life.ToString() + "/" + BossTarget;
     }
 
     /// <summary>
@@ -751,13 +751,13 @@ public partial class StageManager {
         if (_bossCubeNum >= BossTarget) {
             return 0;
         }
-        int l = ((BossTarget - _bossCubeNum) * 100) / BossTarget;
+        int life = ((BossTarget - _bossCubeNum) * 100) / BossTarget;
         // Integer division can reach 0 while life remains. Target 300 with 299 cleared gives
         // 100/300 = 0, which is raised to 1, so 0 always means the boss is beaten.
-        if (l <= 0) {
-            l = 1;
+        if (life <= 0) {
+            life = 1;
         }
-        return l;
+        return life;
     }
 
     public int GetBossCubeNum() {
