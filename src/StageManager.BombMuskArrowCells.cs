@@ -1187,7 +1187,7 @@ public partial class StageManager : MonoBehaviour
 	}
 	public bool BackgroundFrameArrowLeftStart(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		// Both out values are zeroed first because C# requires them to be assigned on every return
 		// path, including the out-of-grid ones. Callers get (0,0) whenever this returns false.
 		pX = pY = 0;
@@ -1204,9 +1204,9 @@ public partial class StageManager : MonoBehaviour
 			(_stageAsDataArrow[x,y]/10000 == 1)){
 			// The remainder after removing the direction is the paired cell. Its coordinates are
 			// two decimal digits each, so only 0 to 99 can be encoded.
-			p =  _stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  _stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;
@@ -1214,7 +1214,7 @@ public partial class StageManager : MonoBehaviour
 	}	
 	public bool BackgroundFrameArrowLeftEnd(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		pX = pY = 0;
 		if(x < 0 || x >= row){
 			return false;
@@ -1229,9 +1229,9 @@ public partial class StageManager : MonoBehaviour
 			(-_stageAsDataArrow[x,y]/10000 == 1)){
 			// Negation binds tighter than %, so this takes the remainder of the positive value,
 			// and pX and pY stay non-negative.
-			p =  -_stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  -_stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;
@@ -1250,7 +1250,7 @@ public partial class StageManager : MonoBehaviour
 	}
 	public bool BackgroundFrameArrowRightStart(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		pX = pY = 0;
 		if(x < 0 || x >= row){
 			return false;
@@ -1261,9 +1261,9 @@ public partial class StageManager : MonoBehaviour
 		// Direction code 2 marks a right-arrow start. For example, 20102 gives pair (1,2).
 		if((_stageAsDataArrow[x,y] > 0) &&
 			(_stageAsDataArrow[x,y]/10000 == 2)){
-			p =  _stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  _stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;
@@ -1271,7 +1271,7 @@ public partial class StageManager : MonoBehaviour
 	}	
 	public bool BackgroundFrameArrowRightEnd(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		pX = pY = 0;
 		if(x < 0 || x >= row){
 			return false;
@@ -1282,9 +1282,9 @@ public partial class StageManager : MonoBehaviour
 		// Direction code 2 on a negative value marks a right-arrow end.
 		if((_stageAsDataArrow[x,y] < 0) &&
 			(-_stageAsDataArrow[x,y]/10000 == 2)){
-			p =  -_stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  -_stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;
@@ -1304,7 +1304,7 @@ public partial class StageManager : MonoBehaviour
 	
 	public bool BackgroundFrameArrowUpStart(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		pX = pY = 0;
 		if(x < 0 || x >= row){
 			return false;
@@ -1315,9 +1315,9 @@ public partial class StageManager : MonoBehaviour
 		// Direction code 3 marks an up-arrow start.
 		if((_stageAsDataArrow[x,y] > 0) &&
 			(_stageAsDataArrow[x,y]/10000 == 3)){
-			p =  _stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  _stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;
@@ -1325,7 +1325,7 @@ public partial class StageManager : MonoBehaviour
 	}	
 	public bool BackgroundFrameArrowUpEnd(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		pX = pY = 0;
 		if(x < 0 || x >= row){
 			return false;
@@ -1336,9 +1336,9 @@ public partial class StageManager : MonoBehaviour
 		// Direction code 3 on a negative value marks an up-arrow end.
 		if((_stageAsDataArrow[x,y] < 0) &&
 			(-_stageAsDataArrow[x,y]/10000 == 3)){
-			p =  -_stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  -_stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;
@@ -1359,7 +1359,7 @@ public partial class StageManager : MonoBehaviour
 	
 	public bool BackgroundFrameArrowDownStart(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		pX = pY = 0;
 		if(x < 0 || x >= row){
 			return false;
@@ -1370,9 +1370,9 @@ public partial class StageManager : MonoBehaviour
 		// Direction code 4 marks a down-arrow start.
 		if((_stageAsDataArrow[x,y] > 0) &&
 			(_stageAsDataArrow[x,y]/10000 == 4)){
-			p =  _stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  _stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;
@@ -1380,7 +1380,7 @@ public partial class StageManager : MonoBehaviour
 	}	
 	public bool BackgroundFrameArrowDownEnd(int x,int y,out int pX,out int pY)
 	{
-		int p = 0;
+		int pair = 0;
 		pX = pY = 0;
 		if(x < 0 || x >= row){
 			return false;
@@ -1391,9 +1391,9 @@ public partial class StageManager : MonoBehaviour
 		// Direction code 4 on a negative value marks a down-arrow end.
 		if((_stageAsDataArrow[x,y] < 0) &&
 			(-_stageAsDataArrow[x,y]/10000 == 4)){
-			p =  -_stageAsDataArrow[x,y]%10000;
-			pX = p/100;
-			pY = p%100;
+			pair =  -_stageAsDataArrow[x,y]%10000;
+			pX = pair/100;
+			pY = pair%100;
 			return true;
 		}else{
 			return false;

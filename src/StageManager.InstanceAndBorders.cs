@@ -427,16 +427,16 @@ public partial class StageManager
 	}
 
 	/// <summary>
-	/// Whether t can be a goal type: an empty slot (0 or below), a cube colour 1 to 7, or one of the
+	/// Whether type can be a goal type: an empty slot (0 or below), a cube colour 1 to 7, or one of the
 	/// gather types the goal counters know.
 	/// </summary>
-	public bool IsValidTarget(int t)
+	public bool IsValidTarget(int type)
 	{
-		if (t <= 7)
+		if (type <= 7)
 		{
 			return true;
 		}
-		switch (t)
+		switch (type)
 		{
 		case 8:		// mushroom
 		case 18:	// mud
