@@ -40,10 +40,10 @@ public class CoinsBulletScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 v3 = transform.localScale;
+		Vector3 scale = transform.localScale;
 		// Shrinks by 2 percent per frame down to a floor of 40. For example, a scale of 100
 		// reaches 40 after about 46 frames.
-		if (v3.x <= 40)
+		if (scale.x <= 40)
 		{
 			transform.localScale = new Vector3(40,40,1);
 		}

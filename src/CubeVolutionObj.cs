@@ -33,17 +33,17 @@ public class CubeVolutionObj : MonoBehaviour {
 		// A new circle is made on frame 0 and then every 60 frames after that. Each one goes in or
 		// out according to volutionInFlag as it was when that circle was made.
 		if (_frameIndex % CIRCLE_BIRTH_FRAME_GAP == 0) {
-			GameObject volutionCircleNew = (GameObject) Instantiate(GameEngine.GetInstance().volutionCirclePrefab);
+			GameObject circle = (GameObject) Instantiate(GameEngine.GetInstance().volutionCirclePrefab);
 			// The circle is parented and placed at zero so that it grows from this object's
 			// centre.
-			volutionCircleNew.transform.parent = transform;
-			volutionCircleNew.transform.localPosition = new Vector3(0, 0, 0);
+			circle.transform.parent = transform;
+			circle.transform.localPosition = new Vector3(0, 0, 0);
 
 			if(volutionInFlag) {
-				VolutionInCircleScript volutionCircleScript = volutionCircleNew.AddComponent(typeof(VolutionInCircleScript)) as VolutionInCircleScript;
+				circle.AddComponent(typeof(VolutionInCircleScript));
 
 			} else {
-				VolutionOutCircleScript volutionCircleScript = volutionCircleNew.AddComponent(typeof(VolutionOutCircleScript)) as VolutionOutCircleScript;
+				circle.AddComponent(typeof(VolutionOutCircleScript));
 
 			}
 
