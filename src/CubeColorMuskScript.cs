@@ -17,9 +17,9 @@ public class CubeColorMuskScript : MonoBehaviour {
 	public CubeColorMuskScript() {
 	}
 
-	public void SetXY(int xxx, int yyy) {
-		_xCo = xxx;
-		_yCo = yyy;
+	public void SetXY(int xCo, int yCo) {
+		_xCo = xCo;
+		_yCo = yCo;
 	}
 
 	// Use this for initialization

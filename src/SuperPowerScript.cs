@@ -6,7 +6,7 @@ public class SuperPowerScript : MonoBehaviour {
 	private int		targetX;
 	private int		targetY;
 	private Vector3	targetPos;
-	private int		powerFalg;
+	private int		powerFlag;
 
 	private GameObject cubeObj;
 	private GameCube	cubeBaseScript;
@@ -17,8 +17,8 @@ public class SuperPowerScript : MonoBehaviour {
 	}
 
 	public int PowerFlag {
-		set { this.powerFalg = value; }
-		get { return this.powerFalg; }
+		set { this.powerFlag = value; }
+		get { return this.powerFlag; }
 	}
 
 	public GameObject CubeObj {
@@ -51,7 +51,7 @@ public class SuperPowerScript : MonoBehaviour {
 			baseCube.DisplaySuperPowerLightAnim();
 			// Flags 1 to 3 turn the cube into that power cube. Flag 5 and any unknown flag only
 			// play the light animation and destroy the cube.
-			switch(powerFalg) {
+			switch(powerFlag) {
 			case 3:
 				baseCube.ChangeToPowerCube(3);
 				break;
