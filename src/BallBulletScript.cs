@@ -8,7 +8,7 @@ using UnityEngine;
 public class BallBulletScript : MonoBehaviour
 {
     private UISprite _sprite;
-    protected int _type = 745;
+    protected int _type = GameCube.CUBE_BALL;
     protected string _spriteName = "CubeBall";
 
     protected GameCube targetScript;
@@ -63,9 +63,9 @@ public class BallBulletScript : MonoBehaviour
     {
     }
 
-    public void SetBulletType(int t)
+    public void SetBulletType(int type)
     {
-        _type = t;
+        _type = type;
     }
 
     public void SetTargetCube(GameCube tCube)

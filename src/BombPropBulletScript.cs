@@ -7,13 +7,13 @@ using UnityEngine;
 public class BombPropBulletScript : MonoBehaviour
 {
 
-	private GameCube targetObj;
+	private GameCube targetCube;
 	// Use this for initialization
 	void Start ()
 	{
 		iTween.MoveTo(gameObject,iTween.Hash("position",
-		                                     new Vector3(targetObj.transform.position.x,targetObj.transform.position.y,
-		            targetObj.transform.position.z - 0.2f),
+		                                     new Vector3(targetCube.transform.position.x,targetCube.transform.position.y,
+		            targetCube.transform.position.z - 0.2f),
 		                                     "time", 0.9f,
 		                                     "islocal",false,
 		                                     "onComplete","OnTweenComplete",
@@ -37,13 +37,13 @@ public class BombPropBulletScript : MonoBehaviour
 		GameEngine.GetInstance().Shake(5);
 		
 		//播炸弹爆炸sound
-		GameEngine.GetInstance().InvokeBombSquare(targetObj.GetCOX(),targetObj.GetCOY());
+		GameEngine.GetInstance().InvokeBombSquare(targetCube.GetCOX(),targetCube.GetCOY());
 		
 		MusicManager.GetInstance().PlaySE(42,100,4);
 	}
 
-	public void SetTargetCube(GameCube t)
+	public void SetTargetCube(GameCube cube)
 	{
-		targetObj = t;
+		targetCube = cube;
 	}
 }

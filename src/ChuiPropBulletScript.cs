@@ -3,7 +3,7 @@ using UnityEngine;
 public class ChuiPropBulletScript : MonoBehaviour
 {
 
-	private GameCube targetObj;
+	private GameCube targetCube;
 
 	// Use this for initialization
 	void Start ()
@@ -24,8 +24,8 @@ public class ChuiPropBulletScript : MonoBehaviour
 	{
 		//1.销毁自己
 		//消除CUBE
-		if (targetObj != null)
-			targetObj.DestroyMeByPower(false);
+		if (targetCube != null)
+			targetCube.DestroyMeByPower(false);
 		Destroy(this.gameObject);
 
 		//震动
@@ -33,8 +33,8 @@ public class ChuiPropBulletScript : MonoBehaviour
 
 	}
 
-	public void SetTargetCube(GameCube t)
+	public void SetTargetCube(GameCube cube)
 	{
-		targetObj = t;
+		targetCube = cube;
 	}
 }

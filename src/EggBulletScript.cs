@@ -59,8 +59,8 @@ public class EggBulletScript : MonoBehaviour
 		targetScript = target;
 	}
 
-	public void SetType(int t)
+	public void SetType(int type)
 	{
-		_type = t;
+		_type = type;
 	}
 }

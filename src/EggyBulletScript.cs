@@ -6,7 +6,7 @@ public class EggyBulletScript : BallBulletScript
 {
     public EggyBulletScript()
     {
-        _type = 760;
+        _type = GameCube.CUBE_EGGY_1;
         _spriteName = "CubeEggy1";
     }
 }

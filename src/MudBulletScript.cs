@@ -52,9 +52,9 @@ public class MudBulletScript : MonoBehaviour
 		transform.localPosition += new Vector3(0, (FLAY_FRAMES - _frameIndex) * 0.5f, 0);
 	}
 
-	public void SetBulletType(int t)
+	public void SetBulletType(int type)
 	{
-		_type = t;
+		_type = type;
 	}
 
 	public void SetTargetCube(GameObject tObj)

@@ -6,7 +6,7 @@ public class PiggyBulletScript : BallBulletScript
 {
     public PiggyBulletScript()
     {
-        _type = 749;
+        _type = GameCube.CUBE_PIGGY_3;
         _spriteName = "CubePiggy1";
     }
 

@@ -54,8 +54,8 @@ public class PropBulletScript : MonoBehaviour
         // carry that component or this throws.
         if(_type == 6)
         {
-            RotateMyself rScript = GetComponent(typeof(RotateMyself)) as RotateMyself;
-            rScript.speed = 0;
+            RotateMyself rotator = GetComponent(typeof(RotateMyself)) as RotateMyself;
+            rotator.speed = 0;
         }
     }
 
@@ -108,8 +108,8 @@ public class PropBulletScript : MonoBehaviour
                 	GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(),targetScript.GetCOY(),5,targetScript);
                     break;
                 case 6:
-                    targetScript.ChangeCubeType(7);
-                	GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(),targetScript.GetCOY(),7,targetScript);
+                    targetScript.ChangeCubeType((int)BlockStyle.CUBE_WHITEJEWEL);
+                	GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(),targetScript.GetCOY(),(int)BlockStyle.CUBE_WHITEJEWEL,targetScript);
                     break;
                 default:
 
@@ -140,9 +140,9 @@ public class PropBulletScript : MonoBehaviour
 
     }
 
-    public void SetBulletType(int t)
+    public void SetBulletType(int type)
     {
-        _type = t;
+        _type = type;
     }
 
     public void SetTargetCube(GameCube tCube)

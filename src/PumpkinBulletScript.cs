@@ -44,8 +44,8 @@ public class PumpkinBulletScript : MonoBehaviour
         {
             if(targetScript != null)
             {
-                targetScript.ChangeCubeType(7);
-                GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(),targetScript.GetCOY(),7,targetScript);
+                targetScript.ChangeCubeType((int)BlockStyle.CUBE_WHITEJEWEL);
+                GameEngine.GetInstance().NotifyCubeTypeChanged(targetScript.GetCOX(),targetScript.GetCOY(),(int)BlockStyle.CUBE_WHITEJEWEL,targetScript);
 
             }
 
@@ -55,16 +55,16 @@ public class PumpkinBulletScript : MonoBehaviour
         }
 
         //位置偏移
-        var offsetV3 = (targetScript.transform.localPosition -transform.localPosition) / (FLAY_FRAMES - _frameIndex);
-        transform.localPosition += offsetV3;
+        var offset = (targetScript.transform.localPosition -transform.localPosition) / (FLAY_FRAMES - _frameIndex);
+        transform.localPosition += offset;
         // Upward lift of half the remaining frames, for example 29.5 units at frame 1, which makes
         // the flight arc.
         transform.localPosition += new Vector3(0,(FLAY_FRAMES - _frameIndex) * 0.5f,0);
 
-        Vector3 temp = transform.localPosition;
+        Vector3 position = transform.localPosition;
 
         // Clamps the arc so it never rises above half a tile below the current top row.
-        if(temp.y > GameEngine.GetInstance().tileHeight*GameEngine.GetInstance().CurrentTopRow - GameEngine.GetInstance().tileHeight/2)
+        if(position.y > GameEngine.GetInstance().tileHeight*GameEngine.GetInstance().CurrentTopRow - GameEngine.GetInstance().tileHeight/2)
         {
             transform.localPosition = new Vector3(transform.localPosition.x,GameEngine.GetInstance().tileHeight*GameEngine.GetInstance().CurrentTopRow - GameEngine.GetInstance().tileHeight/2,transform.localPosition.z);
         }
@@ -75,9 +75,9 @@ public class PumpkinBulletScript : MonoBehaviour
     {
     }
 
-    public void SetBulletType(int t)
+    public void SetBulletType(int type)
     {
-        _type = t;
+        _type = type;
     }
 
     public void SetTargetCube(GameCube tCube)
