@@ -166,9 +166,9 @@ public class UserManager {
         get { return this._stage; }
     }
 
-    // 奖励一次@v个币，当前最大值9999999，已经超过9999999，就保持9999999不动
-    public void AddCorns(int v) {
-        this._corns += v;
+    // 奖励一次@coins个币，当前最大值9999999，已经超过9999999，就保持9999999不动
+    public void AddCorns(int coins) {
+        this._corns += coins;
         if (this._corns > 9999999) {
             this._corns = 9999999;
         }
@@ -177,11 +177,11 @@ public class UserManager {
         DataServerManager.GetInstance().UploadUserData();
     }
 
-    // 使用@v个币
-    public void UseCorns(int v) {
+    // 使用@coins个币
+    public void UseCorns(int coins) {
         // The balance is clamped at zero, so a cost larger than the balance is still taken in full
         // and leaves no debt.
-        this._corns -= v;
+        this._corns -= coins;
         if (this._corns < 0) {
             this._corns = 0;
         }

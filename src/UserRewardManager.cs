@@ -13,7 +13,7 @@ public class UserRewardManager : MonoBehaviour
     //facebook
     private const string FACEBOOK_LOGIN_REWARD_RECORD = "FacebookLoginRewardRecord";
     private const string REVIEW_REWARD_RECORD = "ReviewRewardRecord";
-    private const string APP_VERTION_RECORD = "AppVersionRecord";
+    private const string APP_VERSION_RECORD = "AppVersionRecord";
 
 
     //玩的时间
@@ -64,7 +64,7 @@ public class UserRewardManager : MonoBehaviour
     void Start()
     {
         Debug.Log("UserRewardManager   Start  enter");
-        PlayerPrefs.SetString(APP_VERTION_RECORD,"1.0.0");
+        PlayerPrefs.SetString(APP_VERSION_RECORD,"1.0.0");
         PlayerPrefs.Save();
 
 
@@ -179,16 +179,16 @@ public class UserRewardManager : MonoBehaviour
     /// </summary>
     private void ReadRewardPlayRecords()
     {
-        string storeStr;
+        string storedDate;
 
         System.DateTime nowDateTime = System.DateTime.Now;
 
         //------------ TIME REWARD------------------------------
         //日期
-        storeStr = PlayerPrefs.GetString(REWARD_PLAY_TIME_DATE,string.Empty);
+        storedDate = PlayerPrefs.GetString(REWARD_PLAY_TIME_DATE,string.Empty);
         // An empty stored date means first launch. Today's date is written and all time counters
         // and flags are reset.
-        if(storeStr.Equals(string.Empty))
+        if(storedDate.Equals(string.Empty))
         {
 
             //之前没有记录，设置时间为今天
@@ -210,7 +210,7 @@ public class UserRewardManager : MonoBehaviour
         else
         {
             //判断之前的记录是否是今天，不是，则清除所有状态
-            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
+            System.DateTime lastTimeRecord = System.DateTime.Parse(storedDate, System.Globalization.CultureInfo.InvariantCulture);
 
             if(lastTimeRecord.Year == nowDateTime.Year
                     && lastTimeRecord.Month == nowDateTime.Month
@@ -246,8 +246,8 @@ public class UserRewardManager : MonoBehaviour
 
         //------------LEVEL REWARD-------------------------------
         //日期
-        storeStr = PlayerPrefs.GetString(REWARD_PLAY_LEVEL_DATE,string.Empty);
-        if(storeStr.Equals(string.Empty))
+        storedDate = PlayerPrefs.GetString(REWARD_PLAY_LEVEL_DATE,string.Empty);
+        if(storedDate.Equals(string.Empty))
         {
             //如果之前没有记录，就设置为今天
 
@@ -268,7 +268,7 @@ public class UserRewardManager : MonoBehaviour
 
             //如果是以前记录，且不是今天，则清除所有状态
 
-            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
+            System.DateTime lastTimeRecord = System.DateTime.Parse(storedDate, System.Globalization.CultureInfo.InvariantCulture);
             if(lastTimeRecord.Year == nowDateTime.Year
                     && lastTimeRecord.Month == nowDateTime.Month
                     && lastTimeRecord.Day == nowDateTime.Day)
@@ -299,16 +299,16 @@ public class UserRewardManager : MonoBehaviour
         }
 
         //---登录日期
-        storeStr = PlayerPrefs.GetString(REWARD_DAILY_COINS_TIME_PREFIX,string.Empty);
+        storedDate = PlayerPrefs.GetString(REWARD_DAILY_COINS_TIME_PREFIX,string.Empty);
         // With no claim record, the date is set to 2000-01-01 so the bonus is ready right away.
-        if(storeStr.Equals(string.Empty))
+        if(storedDate.Equals(string.Empty))
         {
             //如果之前没有记录，就设置为2000
             dailyCoinsTime = new System.DateTime(2000,1,1);
         }
         else
         {
-            dailyCoinsTime = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
+            dailyCoinsTime = System.DateTime.Parse(storedDate, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -317,11 +317,11 @@ public class UserRewardManager : MonoBehaviour
     /// </summary>
     public void FinishALevel()
     {
-        string storeStr;
+        string storedDate;
 
         System.DateTime nowDateTime = System.DateTime.Now;
-        storeStr = PlayerPrefs.GetString(REWARD_PLAY_LEVEL_DATE,string.Empty);
-        System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
+        storedDate = PlayerPrefs.GetString(REWARD_PLAY_LEVEL_DATE,string.Empty);
+        System.DateTime lastTimeRecord = System.DateTime.Parse(storedDate, System.Globalization.CultureInfo.InvariantCulture);
 
         //如果是以前记录，且不是今天，则记录置1
         if(lastTimeRecord.Year == nowDateTime.Year
@@ -361,16 +361,16 @@ public class UserRewardManager : MonoBehaviour
     /// </summary>
     public void FinishNSeconds(int s)
     {
-        string storeStr;
+        string storedDate;
 
         System.DateTime nowDateTime = System.DateTime.Now;
 
-        storeStr = PlayerPrefs.GetString(REWARD_PLAY_TIME_DATE,string.Empty);
+        storedDate = PlayerPrefs.GetString(REWARD_PLAY_TIME_DATE,string.Empty);
         Debug.Log("FinishNMinutes  enter  s=" + s);
 
         //记录本次玩的时间
         {
-            System.DateTime lastTimeRecord = System.DateTime.Parse(storeStr, System.Globalization.CultureInfo.InvariantCulture);
+            System.DateTime lastTimeRecord = System.DateTime.Parse(storedDate, System.Globalization.CultureInfo.InvariantCulture);
 
             //如果是以前记录，且不是今天，则记录置1
             if(lastTimeRecord.Year == nowDateTime.Year
@@ -640,9 +640,9 @@ public class UserRewardManager : MonoBehaviour
             if(_startInitFlag)
             {
                 // Whole seconds only. The fraction is dropped on every pause.
-                int dtSeconds = (int)nowDateTime.Subtract(thisRoundStartTime).TotalSeconds;
-                PrintDebugMessageOnScreen("OnApplicationPause  finish seconds = " + dtSeconds);
-                FinishNSeconds(dtSeconds);
+                int elapsedSeconds = (int)nowDateTime.Subtract(thisRoundStartTime).TotalSeconds;
+                PrintDebugMessageOnScreen("OnApplicationPause  finish seconds = " + elapsedSeconds);
+                FinishNSeconds(elapsedSeconds);
             }
 
             thisRoundStartTime = System.DateTime.Now;
@@ -663,8 +663,7 @@ public class UserRewardManager : MonoBehaviour
     {
         get
         {
-            int reviewFlag = PlayerPrefs.GetInt(REVIEW_REWARD_RECORD,0);
-            return reviewFlag == 1;
+            return PlayerPrefs.GetInt(REVIEW_REWARD_RECORD,0) == 1;
         }
         set
         {
@@ -678,8 +677,7 @@ public class UserRewardManager : MonoBehaviour
     {
         get
         {
-            int facebookFlag = PlayerPrefs.GetInt(FACEBOOK_LOGIN_REWARD_RECORD,0);
-            return facebookFlag == 1;
+            return PlayerPrefs.GetInt(FACEBOOK_LOGIN_REWARD_RECORD,0) == 1;
         }
         set
         {
