@@ -68,8 +68,8 @@ public class BallBulletScript : MonoBehaviour
         _type = type;
     }
 
-    public void SetTargetCube(GameCube tCube)
+    public void SetTargetCube(GameCube cube)
     {
-        targetScript = tCube;
+        targetScript = cube;
     }
 }

@@ -57,9 +57,9 @@ public class MudBulletScript : MonoBehaviour
 		_type = type;
 	}
 
-	public void SetTargetCube(GameObject tObj)
+	public void SetTargetCube(GameObject block)
 	{
-		targetObj = tObj;
+		targetObj = block;
 	}
 
 	public void SetTargetCo(int xCo, int yCo)

@@ -145,8 +145,8 @@ public class PropBulletScript : MonoBehaviour
         _type = type;
     }
 
-    public void SetTargetCube(GameCube tCube)
+    public void SetTargetCube(GameCube cube)
     {
-        targetScript = tCube;
+        targetScript = cube;
     }
 }

@@ -80,8 +80,8 @@ public class PumpkinBulletScript : MonoBehaviour
         _type = type;
     }
 
-    public void SetTargetCube(GameCube tCube)
+    public void SetTargetCube(GameCube cube)
     {
-        targetScript = tCube;
+        targetScript = cube;
     }
 }

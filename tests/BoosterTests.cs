@@ -30,9 +30,9 @@ public class BoosterTests
     /// </summary>
     static string ArrangeFire(Program game, int r, int c)
     {
-        int t = Engine(game).cubesScriptReflection[r, c].GetCubeType(), o = t % 5 + 1, o2 = o % 5 + 1;
-        Set(game, r, c + 1, t); Set(game, r, c + 2, o); Set(game, r + 1, c + 2, t);
-        Set(game, r + 1, c + 1, o2); Set(game, r + 2, c + 2, o2); Set(game, r, c + 3, o2);
+        int type = Engine(game).cubesScriptReflection[r, c].GetCubeType(), other = type % 5 + 1, third = other % 5 + 1;
+        Set(game, r, c + 1, type); Set(game, r, c + 2, other); Set(game, r + 1, c + 2, type);
+        Set(game, r + 1, c + 1, third); Set(game, r + 2, c + 2, third); Set(game, r, c + 3, third);
         return "swap " + (r + 1) + " " + (c + 2) + " down";
     }
 
