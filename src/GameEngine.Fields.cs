@@ -14,14 +14,16 @@ public partial class GameEngine : MonoBehaviour
 	private const int GAME_STATE_VICTORY = 2;
 	private const int GAME_STATE_LOSE = 3;
 
-	// Lowest alpha of the blinking frame arrow.
+	// Lowest alpha of the blinking frame arrow; the victory sequence also waits this long before
+	// its own 2.8 s.
 	public const float FRAME_ARROW_ALPHA_MIN = 0.2f;
-	// Alpha step of the frame arrow per frame.
+	// Alpha step of the frame arrow per frame; the victory animation is shown at this scale.
 	public const float FRAME_ARROW_ALPHA_STEP = 1.0f;
-	// How far (in panel units) a finger may drag a cube before the drag counts as a swipe.
+	// How far (in panel units) a finger may drag a cube before the drag counts as a swipe; also
+	// the victory animation's height above the board centre.
 	public const float MAX_DRAG_OFF = 60.0f;
 	// Starting speed of the view window slide, in panel units per second (it speeds up as it
-	// goes).
+	// goes); the victory sound is played at this volume.
 	public const int VIEW_WINDOW_MOVE_INIT_SPEED = 100;
 
 	// Frames a pending check waits before it runs, so that cubes reported in the same frame are

@@ -15,12 +15,12 @@ public partial class GameEngine : MonoBehaviour
         _victoryDialogAniming = true;
 		float panelOffsetX = _powerPanel.transform.localPosition.x - 320.0f;
 		float panelOffsetY = _powerPanel.transform.localPosition.y - 360.0f;
-		MusicManager.GetInstance().PlaySE(15, 100, 1);
+		MusicManager.GetInstance().PlaySE(15, VIEW_WINDOW_MOVE_INIT_SPEED, 1);
 		GameObject victoryAnimObj = Instantiate(victoryAnimPrefab) as GameObject;
 		victoryAnimObj.transform.parent = _powerPanel.transform;
-		victoryAnimObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-		victoryAnimObj.transform.localPosition = new Vector3(0.0f - panelOffsetX, 60.0f - panelOffsetY, -10.0f);
-		yield return new WaitForSeconds(0.2f);
+		victoryAnimObj.transform.localScale = new Vector3(FRAME_ARROW_ALPHA_STEP, FRAME_ARROW_ALPHA_STEP, 1.0f);
+		victoryAnimObj.transform.localPosition = new Vector3(0.0f - panelOffsetX, MAX_DRAG_OFF - panelOffsetY, -10.0f);
+		yield return new WaitForSeconds(FRAME_ARROW_ALPHA_MIN);
 		yield return new WaitForSeconds(2.8f);
 		_victoryDialogAniming = false;
 		if(StageManager.HighestStage < UserManager.GetInstance().Stage)
