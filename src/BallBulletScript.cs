@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A ball thrown at a fruit: over FLAY_FRAMES frames it arcs onto the target cube and turns it into
+/// A ball thrown at a fruit: over FLY_FRAMES frames it arcs onto the target cube and turns it into
 /// the bullet type (745, the ball). The spawner raised GameEngine.FlyingBeansNum; every way out
 /// of the flight lowers it again.
 /// </summary>
@@ -12,7 +12,7 @@ public class BallBulletScript : MonoBehaviour
     protected string _spriteName = "CubeBall";
 
     protected GameCube targetScript;
-    public const int FLAY_FRAMES = 40;
+    public const int FLY_FRAMES = 40;
     private int _frameIndex;
 
     void Start()
@@ -40,7 +40,7 @@ public class BallBulletScript : MonoBehaviour
         }
 
         //此处停止飞行
-        if (_frameIndex >= FLAY_FRAMES)
+        if (_frameIndex >= FLY_FRAMES)
         {
             Land();
             targetScript.ChangeCubeType(_type);
@@ -51,9 +51,9 @@ public class BallBulletScript : MonoBehaviour
         }
 
         //位置偏移
-        transform.localPosition += (targetScript.transform.localPosition - transform.localPosition) / (FLAY_FRAMES - _frameIndex);
+        transform.localPosition += (targetScript.transform.localPosition - transform.localPosition) / (FLY_FRAMES - _frameIndex);
         // The lift shrinks to nothing at the last frame, which makes the flight an arc.
-        transform.localPosition += new Vector3(0, (FLAY_FRAMES - _frameIndex) * 0.5f, 0);
+        transform.localPosition += new Vector3(0, (FLY_FRAMES - _frameIndex) * 0.5f, 0);
     }
 
     /// <summary>

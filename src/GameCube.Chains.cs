@@ -118,7 +118,7 @@ public partial class GameCube: MonoBehaviour
 			// Max life grows by one per hundred stages through integer division, so stage 250
 			// gives 5 + 2 = 7. It and the life bar are set only when no "Chain" child exists,
 			// which DisableChain above has just made so.
-			SpiderMaxLive = 5+UserManager.GetInstance().Stage/100;
+			SpiderMaxLife = 5+UserManager.GetInstance().Stage/100;
 			SpiderLife = currentLife;
 
 			//init bar
@@ -635,7 +635,7 @@ public partial class GameCube: MonoBehaviour
 
 		if(IsPigCube())
 		{
-			DestoryMePig(true);
+			DestroyMePig(true);
 			return;
 		}
 
@@ -794,7 +794,7 @@ public partial class GameCube: MonoBehaviour
 		}
 	}
 
-	public void DestoryMePig(bool gatherFlag = true)
+	public void DestroyMePig(bool gatherFlag = true)
 	{
 		if(!IsPigCube())
 			return;

@@ -86,7 +86,7 @@ public partial class GameCube : MonoBehaviour {
         
         if(IsPigCube())
         {
-            DestoryMePig(true);
+            DestroyMePig(true);
             return;
         }
         
@@ -338,7 +338,7 @@ public partial class GameCube : MonoBehaviour {
         }
 
 
-        // The spider takes SpiderMaxLive hits. Each hit adds one to SpiderLife, and the chain and
+        // The spider takes SpiderMaxLife hits. Each hit adds one to SpiderLife, and the chain and
         // its front and back sprites are removed only once the count reaches the maximum. For
         // example, with a maximum of 3 the first two hits only set SpiderDestroyed.
         if(IsChainSpider()){
@@ -346,7 +346,7 @@ public partial class GameCube : MonoBehaviour {
             HaveDestroyed = true;
 
             SpiderLife +=1;
-            if(SpiderLife>=SpiderMaxLive){
+            if(SpiderLife>=SpiderMaxLife){
                 DisableChain ();
                 
                 if(transform.Find("SpiderChainF") != null){

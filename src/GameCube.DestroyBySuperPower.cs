@@ -74,7 +74,7 @@ public partial class GameCube : MonoBehaviour
 		
 		if (IsPigCube())
 		{
-			DestoryMePig(true);
+			DestroyMePig(true);
 			return;
 		}
 		
@@ -397,10 +397,10 @@ public partial class GameCube : MonoBehaviour
 		{
 			HaveDestroyed = true;
 			// Each hit adds one to SpiderLife. The chain and both spider chain children are
-			// removed only once SpiderLife reaches SpiderMaxLive. For example, with a max of 3,
+			// removed only once SpiderLife reaches SpiderMaxLife. For example, with a max of 3,
 			// the first two hits only set SpiderDestroyed.
 			SpiderLife++;
-			if(SpiderLife >= SpiderMaxLive){
+			if(SpiderLife >= SpiderMaxLife){
 				DisableChain();
 				if(transform.Find("SpiderChainF") != null){
 					Destroy(transform.Find("SpiderChainF").gameObject);

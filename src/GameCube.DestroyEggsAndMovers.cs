@@ -52,7 +52,7 @@ public partial class GameCube : MonoBehaviour
             this._selected = false;
             this.SetCubeType(CUBE_EGG_2, false);
             this.DisplayCubeStarsEffect();
-            GameEngine.GetInstance().NotifyEggGrowedAt(this.gridX, this.gridY, base.gameObject, this._lastCOX, this._lastCOY);
+            GameEngine.GetInstance().NotifyEggGrownAt(this.gridX, this.gridY, base.gameObject, this._lastCOX, this._lastCOY);
             // _typeGJ is already 33 at this point, because SetCubeType ran above. The chained
             // notification therefore reports the new stage, not 32.
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
@@ -79,7 +79,7 @@ public partial class GameCube : MonoBehaviour
             this._selected = false;
             this.SetCubeType(CUBE_EGG_3, false);
             this.DisplayCubeStarsEffect();
-            GameEngine.GetInstance().NotifyEggGrowedAt(this.gridX, this.gridY, base.gameObject, this._lastCOX, this._lastCOY);
+            GameEngine.GetInstance().NotifyEggGrownAt(this.gridX, this.gridY, base.gameObject, this._lastCOX, this._lastCOY);
             GameEngine.GetInstance().NotifyCubeNChained(this.gridX, this.gridY, this._typeGJ, base.gameObject);
             MusicManager.GetInstance().PlaySE(21, 100, 2);
             GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.rockDestroyEffectPrefab);
@@ -340,14 +340,14 @@ public partial class GameCube : MonoBehaviour
             this.MatchColumFlag = false;
             return true;
         }
-        // A spider layer takes SpiderMaxLive hits. Each hit counts up SpiderLife, and the layer
+        // A spider layer takes SpiderMaxLife hits. Each hit counts up SpiderLife, and the layer
         // breaks only once SpiderLife reaches the maximum. For example, with a maximum of 3, the
         // first two hits only set SpiderDestroyed, and the third clears it.
         if (this.IsChainSpider())
         {
             this.HaveDestroyed = true;
             this.SpiderLife++;
-            if (this.SpiderLife >= this.SpiderMaxLive)
+            if (this.SpiderLife >= this.SpiderMaxLife)
             {
                 this.DisableChain();
                 // Each chain child is looked up before it is destroyed, because either child may

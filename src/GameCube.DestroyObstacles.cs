@@ -769,13 +769,13 @@ public partial class GameCube : MonoBehaviour {
 			ChangeCubeType(932);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			SniffSelectJump();
-			GameEngine.GetInstance().PlayMudowngradeEffect(transform.position);
+			GameEngine.GetInstance().PlayMudDowngradeEffect(transform.position);
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}else if(IsWhiteMineCube2()){
 			ChangeCubeType(933);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			SniffSelectJump();
-			GameEngine.GetInstance().PlayMudowngradeEffect(transform.position);
+			GameEngine.GetInstance().PlayMudDowngradeEffect(transform.position);
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}else if(IsWhiteMineCube3()){
 			Debug.Log("GameCube  white mine generate white jewels");
@@ -783,7 +783,7 @@ public partial class GameCube : MonoBehaviour {
 			ChangeCubeType(931);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 			SniffSelectJump();
-			GameEngine.GetInstance().PlayMudowngradeEffect(transform.position);
+			GameEngine.GetInstance().PlayMudDowngradeEffect(transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
@@ -821,7 +821,7 @@ public partial class GameCube : MonoBehaviour {
 			ChangeCubeType(CUBE_PUMPKIN_1);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(gridX, gridY, _typeGJ, this);
 
-			GameEngine.GetInstance().GrowPumpkingRandom(gridX, gridY);
+			GameEngine.GetInstance().GrowPumpkinRandom(gridX, gridY);
 			MusicManager.GetInstance().PlaySE(20, 100, 3);
 		}else{
 			GameTopBannerView.GetInstance().UpdateTargetObj();

@@ -244,7 +244,7 @@ public partial class GameCube : MonoBehaviour
 	public const int CUBE_DODGE_DARTS = 950;
 	public const int CUBE_DODGE_CROSSBOW = 951;
 	public const int CUBE_DODGE_CROSSBOW_READY = 952;
-	public const int CUBE_DODGE_CARRAGE = 953;
+	public const int CUBE_DODGE_CARRIAGE = 953;
 	public const int CUBE_DODGE_ICE_SOURCE = 954;
 	public const int CUBE_DODGE_ICE_HEART1 = 956;
 	public const int CUBE_DODGE_ICE_HEART2 = 957;
@@ -270,14 +270,14 @@ public partial class GameCube : MonoBehaviour
 	public const int BALL_SPOT_SCALE_5 = 40;				// half of the 80-frame shake cycle; also 4 bars of 10 bear levels
 	public const int BEAR_SHAKE_FRAME_COUNT = 90;
 	public const int BOWLING_SHAKE_FRAME_COUNT = 90;
-	public const float FLOWER_ROATE_STEP = 300.0f;			// degrees per second
+	public const float FLOWER_ROTATE_STEP = 300.0f;			// degrees per second
 	public const float MUSK_ALPHA_SPEED = 1.0f;				// alpha per second
 	public const int MUSK_MOVE_FRAME_NORMAL = 26;
 	public const float CARRIAGE_BACK_W_ROTATE_SPEED = 120.0f;
 	public const float CARRIAGE_FRONT_W_ROTATE_SPEED = 180.0f;
 	public const float WINDMILL_ROTATE_MAX_SPEED = 720.0f;
 	public const float WINDMILL_ROTATE_MIN_SPEED = 30.0f;
-	public const float WINDMILL_ROTATE_MINUSE_ACC = 360.0f;
+	public const float WINDMILL_ROTATE_MINUS_ACC = 360.0f;
 	private const int BEAR_MAX_LEVEL = 40;
 	private const float SELECTED_SCALE = 1.1f;
 	private const float DRAG_HIGHLIGHT_SCALE_STEP = 0.01f;
@@ -432,7 +432,7 @@ public partial class GameCube : MonoBehaviour
 	private bool sniffDragSwipeDirection;
 	private int sniffDragSwipeScaleTimes;
 	private float sniffDragSwipeWScaleAmt = 1f;
-	private bool sniffDragSwipMagicFlag;
+	private bool sniffDragSwipeLeftFlag;
 	private bool sniffDragSwipLeft;
 	private bool sniffDragSwiping;
 	private bool sniffDestroyScaleDirection;

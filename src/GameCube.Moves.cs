@@ -50,7 +50,7 @@ public partial class GameCube : MonoBehaviour{
 		DisplayCubeDisappearAnim();
 	}
 	
-	public void SetOrignalPosition(Vector3 v){
+	public void SetOriginalPosition(Vector3 v){
 		transform.localPosition = v;
 		_moving = true;
 		_speedFactor = SPEED_FACTOR_STEP;

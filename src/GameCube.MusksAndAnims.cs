@@ -318,7 +318,7 @@ public partial class GameCube : MonoBehaviour
 			// turns toward origRotation.
 			if(_flowerRotateFrameIndex <= 30)
 			{
-				_cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), FLOWER_ROATE_STEP * Time.deltaTime);
+				_cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), FLOWER_ROTATE_STEP * Time.deltaTime);
 			}
 			else if(_flowerRotateFrameIndex <= 45)
 			{
@@ -326,7 +326,7 @@ public partial class GameCube : MonoBehaviour
 			}
 			else if(_flowerRotateFrameIndex <= BOWLING_SHAKE_FRAME_COUNT)
 			{
-				_cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), FLOWER_ROATE_STEP * Time.deltaTime);
+				_cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), FLOWER_ROTATE_STEP * Time.deltaTime);
 			}
 			else
 			{
@@ -334,7 +334,7 @@ public partial class GameCube : MonoBehaviour
 				Quaternion rotation = _cubeBackgroundSprite.transform.localRotation;
 				// Within one step of the start, snap to it exactly and stop, so the sprite does
 				// not oscillate around origRotation.
-				if(Mathf.Abs(rotation.z - origRotation.z) * 180 / 3.1415926f <= FLOWER_ROATE_STEP * Time.deltaTime)
+				if(Mathf.Abs(rotation.z - origRotation.z) * 180 / 3.1415926f <= FLOWER_ROTATE_STEP * Time.deltaTime)
 				{
 					_cubeBackgroundSprite.transform.localRotation = origRotation;
 					_flowerRotating = false;
@@ -347,7 +347,7 @@ public partial class GameCube : MonoBehaviour
 					}
 					else
 					{
-						_cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), FLOWER_ROATE_STEP * Time.deltaTime);
+						_cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), FLOWER_ROTATE_STEP * Time.deltaTime);
 					}
 				}
 			}
@@ -464,7 +464,7 @@ public partial class GameCube : MonoBehaviour
 		
 		// SpiderLife counts the hits taken, so the target is the fraction of life left. Max 10
 		// after 4 hits gives 0.6.
-		float lifebar = (SpiderMaxLive - SpiderLife) * 1.0f / SpiderMaxLive;
+		float lifebar = (SpiderMaxLife - SpiderLife) * 1.0f / SpiderMaxLife;
 		if(_spiderLifeBarFg.fillAmount > lifebar)
 		{
 			_spiderLifeBarFg.fillAmount -= 0.1f * Time.deltaTime;
@@ -581,9 +581,9 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 		
-		// Speed decays by WINDMILL_ROTATE_MINUSE_ACC per second, down to a floor of
+		// Speed decays by WINDMILL_ROTATE_MINUS_ACC per second, down to a floor of
 		// WINDMILL_ROTATE_MIN_SPEED.
-		_windmillRotateSpeed -= WINDMILL_ROTATE_MINUSE_ACC * Time.deltaTime;
+		_windmillRotateSpeed -= WINDMILL_ROTATE_MINUS_ACC * Time.deltaTime;
 		if(_windmillRotateSpeed < WINDMILL_ROTATE_MIN_SPEED)
 		{
 			_windmillRotateSpeed = WINDMILL_ROTATE_MIN_SPEED;

@@ -1040,7 +1040,7 @@ public partial class GameCube : MonoBehaviour
 				sp.spriteName = "CubeCrossBowReady";
 				sp.depth = 15;
 				break;
-			case CUBE_DODGE_CARRAGE:
+			case CUBE_DODGE_CARRIAGE:
 				sp.spriteName = "CubeCarriage";
 				sp.depth = 15;
 				break;

@@ -183,7 +183,7 @@ public partial class GameCube : MonoBehaviour
 		set{ _spiderLife = value; }
 	}
 
-	public int SpiderMaxLive
+	public int SpiderMaxLife
 	{
 		get{ return _spiderMaxLive; }
 		set{ _spiderMaxLive = value; }

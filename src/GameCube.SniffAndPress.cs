@@ -297,7 +297,7 @@ public partial class GameCube : MonoBehaviour
 					case 3:
 						break;
 					}
-					base.transform.Rotate(new Vector3(0f, 0f, 1f), ((sniffDragSwipMagicFlag ? 1 : (-1)) * 2));
+					base.transform.Rotate(new Vector3(0f, 0f, 1f), ((sniffDragSwipeLeftFlag ? 1 : (-1)) * 2));
 				}
 				else
 				{
@@ -324,7 +324,7 @@ public partial class GameCube : MonoBehaviour
 					case 3:
 						break;
 					}
-					base.transform.Rotate(new Vector3(0f, 0f, 1f), ((!sniffDragSwipMagicFlag) ? 1 : (-1)) * 2);
+					base.transform.Rotate(new Vector3(0f, 0f, 1f), ((!sniffDragSwipeLeftFlag) ? 1 : (-1)) * 2);
 				}
 				offsetY = GameEngine.GetInstance().tileHeight * (1f - sniffDragSwipeWScaleAmt);
 				base.transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + offsetY, _sniffOriPosition.z);

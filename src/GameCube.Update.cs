@@ -287,7 +287,7 @@ public partial class GameCube : MonoBehaviour
         }
 
         //提升器中 
-        if (GameEngine.GetInstance().IsElivatorFlying())
+        if (GameEngine.GetInstance().IsElevatorFlying())
         {   
             return;
         }
@@ -728,7 +728,7 @@ public partial class GameCube : MonoBehaviour
         // output increase.
         _sniff = 4;
         sniffDragSwipeDirection = true;
-        sniffDragSwipMagicFlag = dLeft;
+        sniffDragSwipeLeftFlag = dLeft;
         sniffDragSwipeWScaleAmt = 1f;
         sniffDragSwipeScaleTimes = 1;
     }

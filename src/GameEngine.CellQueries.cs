@@ -244,7 +244,7 @@ public partial class GameEngine : MonoBehaviour
 	public bool HaveEggFlying() { return _flyingEggNum > 0; }
 	public bool HaveMuskMoving() { return _moveMuskNum > 0; }
 	public bool HavePropsFlying() { return _flyingPropsNum > 0; }
-	public bool IsElivatorFlying() { return _cubeArrowMovingNum > 0; }
+	public bool IsElevatorFlying() { return _cubeArrowMovingNum > 0; }
 	public bool IsGamePause() { return _gamePause; }
 	public bool IsGameReiniting() { return _gameReiniting; }
 

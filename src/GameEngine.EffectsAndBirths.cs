@@ -51,7 +51,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 
 	public void PlayBorderDowngradeEffect(Vector3 pos) { PlayEffectSprite(pos, "EffectBorderDowngrade", 0.5f); }
-	public void PlayMudowngradeEffect(Vector3 pos) { PlayEffectSprite(pos, "EffectMudDowngrade", 0.5f); }
+	public void PlayMudDowngradeEffect(Vector3 pos) { PlayEffectSprite(pos, "EffectMudDowngrade", 0.5f); }
 	public void PlaySandDowngradeEffect(Vector3 pos) { PlayEffectSprite(pos, "EffectSandDowngrade", 0.5f); }
 	public void PlayBearDropEffect(Vector3 pos) { PlayEffectSprite(pos, "EffectBearDrop", 0.5f); }
 	public void PlayBowlingBallDropEffect(Vector3 pos) { PlayEffectSprite(pos, "EffectBowlingBallDrop", 0.5f); }

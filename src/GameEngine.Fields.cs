@@ -46,7 +46,7 @@ public partial class GameEngine : MonoBehaviour
 	public int _cubeTypeCount = 5;
 
 	// Rows the view window shows (at most 10).
-	public int acturalRow = 10;
+	public int actualRow = 10;
 
 	// Board data, indexed [row, column]; row 0 is the bottom row.
 	// _dataGJ holds the type of the cube that owns each cell (0 = none), _cubeDataGJ its object,

@@ -295,7 +295,7 @@ public partial class GameEngine : MonoBehaviour
     /// True while at least one boss bullet is counted as flying. A count of zero or below means no
     /// attack.
     /// </summary>
-    public bool BossAtttacking
+    public bool BossAttacking
     {
         get
         {

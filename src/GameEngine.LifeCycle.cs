@@ -46,7 +46,7 @@ public partial class GameEngine : MonoBehaviour
 		{
 			_cubeTypeCount = 5;
 		}
-		acturalRow = Mathf.Min(row, 10);
+		actualRow = Mathf.Min(row, 10);
 		_score = 0;
 		matchCombo = 0;
 
@@ -305,7 +305,7 @@ public partial class GameEngine : MonoBehaviour
 		{
 			return true;
 		}
-		if (HavePropsFlying() || HaveBeansFlying() || HaveEggFlying() || HaveMuskMoving() || IsElivatorFlying())
+		if (HavePropsFlying() || HaveBeansFlying() || HaveEggFlying() || HaveMuskMoving() || IsElevatorFlying())
 		{
 			return true;
 		}

@@ -49,7 +49,7 @@ public partial class GameEngine : MonoBehaviour
 		this._pendingCheckFrameIndex = 0;
 	}
 
-	public void NotifyEggGrowedAt(int xCo, int yCo, GameObject cube, int lastX, int lastY)
+	public void NotifyEggGrownAt(int xCo, int yCo, GameObject cube, int lastX, int lastY)
 	{
 		// An out-of-range last position falls back to the cube's own cell. Either check resets
 		// both coordinates, so a half-valid pair is never used. The bounds also accept row and
@@ -261,7 +261,7 @@ public partial class GameEngine : MonoBehaviour
 			mudSprite.MarkAsChanged();
 			mudSprite.transform.localPosition = new Vector3(mudSprite.transform.localPosition.x, mudSprite.transform.localPosition.y, mudSprite.transform.localPosition.z);
 			mudSprite.depth = 11;
-			this.PlayMudowngradeEffect(mudSprite.transform.position);
+			this.PlayMudDowngradeEffect(mudSprite.transform.position);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundMud3(xCo, yCo))
@@ -273,7 +273,7 @@ public partial class GameEngine : MonoBehaviour
 			mudSprite.MarkAsChanged();
 			mudSprite.transform.localPosition = new Vector3(mudSprite.transform.localPosition.x, mudSprite.transform.localPosition.y, mudSprite.transform.localPosition.z);
 			mudSprite.depth = 11;
-			this.PlayMudowngradeEffect(mudSprite.transform.position);
+			this.PlayMudDowngradeEffect(mudSprite.transform.position);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundMud4(xCo, yCo))
@@ -285,7 +285,7 @@ public partial class GameEngine : MonoBehaviour
 			mudSprite.MarkAsChanged();
 			mudSprite.transform.localPosition = new Vector3(mudSprite.transform.localPosition.x, mudSprite.transform.localPosition.y, mudSprite.transform.localPosition.z);
 			mudSprite.depth = 11;
-			this.PlayMudowngradeEffect(mudSprite.transform.position);
+			this.PlayMudDowngradeEffect(mudSprite.transform.position);
 			return true;
 		}
 		if (StageManager.GetInstance().BackgroundFrameSand2(xCo, yCo))
@@ -491,7 +491,7 @@ public partial class GameEngine : MonoBehaviour
 		}
 	}
 
-	public void GrowPumpkingRandom(int xCo, int yCo)
+	public void GrowPumpkinRandom(int xCo, int yCo)
 	{
 		for (int i = 0; i < 4; i++)
 		{

@@ -87,8 +87,8 @@ public partial class GameEngine : MonoBehaviour {
     
     #region SetViewWindowByY
     /// <summary>
-    /// The clip centre is set to -yPos + acturalRow * tileHeight / 2. That keeps the visible area
-    /// fixed on screen while the panels move by yPos. For example, with acturalRow 9, tileHeight 80
+    /// The clip centre is set to -yPos + actualRow * tileHeight / 2. That keeps the visible area
+    /// fixed on screen while the panels move by yPos. For example, with actualRow 9, tileHeight 80
     /// and yPos 0, the centre is 360 and the height is 730; the extra 10 pads the clip edge.
     /// </summary>
     private void SetViewWindowByY( float yPos ){
@@ -96,21 +96,21 @@ public partial class GameEngine : MonoBehaviour {
         if( row <= 10 ) { 
             _gamePanel.clipRange = new Vector4( 
                 _gamePanel.clipRange.x, 
-                acturalRow * tileHeight / 2, 
+                actualRow * tileHeight / 2, 
                 _gamePanel.clipRange.z, 
-                acturalRow * tileHeight + 10
+                actualRow * tileHeight + 10
             );
             _backgroundPanel.clipRange = new Vector4(
                 _backgroundPanel.clipRange.x,
-                acturalRow * tileHeight / 2,
+                actualRow * tileHeight / 2,
                 _backgroundPanel.clipRange.z,
-                acturalRow * tileHeight + 10
+                actualRow * tileHeight + 10
             );
             _backgroundTilePanel.clipRange = new Vector4(
                 _backgroundTilePanel.clipRange.x,
-                acturalRow * tileHeight / 2,
+                actualRow * tileHeight / 2,
                 _backgroundTilePanel.clipRange.z,
-                acturalRow * tileHeight + 10
+                actualRow * tileHeight + 10
             );
             _originalPosition = _gamePanel.transform.localPosition;
         } else {
@@ -129,9 +129,9 @@ public partial class GameEngine : MonoBehaviour {
 
             _gamePanel.clipRange = new Vector4(
                 _gamePanel.clipRange.x,
-                -yPos + acturalRow * tileHeight / 2,
+                -yPos + actualRow * tileHeight / 2,
                 _gamePanel.clipRange.z,
-                acturalRow * tileHeight + 10
+                actualRow * tileHeight + 10
             );
 
             _backgroundPanel.transform.localPosition = new Vector3(
@@ -142,9 +142,9 @@ public partial class GameEngine : MonoBehaviour {
 
             _backgroundPanel.clipRange = new Vector4(
                 _backgroundPanel.clipRange.x,
-                -yPos + acturalRow * tileHeight / 2,
+                -yPos + actualRow * tileHeight / 2,
                 _backgroundPanel.clipRange.z,
-                acturalRow * tileHeight + 10
+                actualRow * tileHeight + 10
             );
 
             _backgroundTilePanel.transform.localPosition = new Vector3(
@@ -155,9 +155,9 @@ public partial class GameEngine : MonoBehaviour {
 
             _backgroundTilePanel.clipRange = new Vector4(
                 _backgroundTilePanel.clipRange.x,
-                -yPos + acturalRow * tileHeight / 2,
+                -yPos + actualRow * tileHeight / 2,
                 _backgroundTilePanel.clipRange.z,
-                acturalRow * tileHeight + 10
+                actualRow * tileHeight + 10
             );
 
             _originalPosition = _gamePanel.transform.localPosition;

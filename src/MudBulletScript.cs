@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A clod of mud thrown at a board cell. It arcs onto the cell's background block over FLAY_FRAMES
+/// A clod of mud thrown at a board cell. It arcs onto the cell's background block over FLY_FRAMES
 /// frames and then turns the cell to mud through GameEngine.ChangeBlockToMud.
 /// </summary>
 public class MudBulletScript : MonoBehaviour
@@ -12,7 +12,7 @@ public class MudBulletScript : MonoBehaviour
 	private GameObject targetObj;
 	private int _targetX;
 	private int _targetY;
-	public const int FLAY_FRAMES = 40;
+	public const int FLY_FRAMES = 40;
 	private int _frameIndex;
 
 	void Start()
@@ -38,7 +38,7 @@ public class MudBulletScript : MonoBehaviour
 		}
 
 		//此处停止飞行
-		if (_frameIndex >= FLAY_FRAMES)
+		if (_frameIndex >= FLY_FRAMES)
 		{
 			GameEngine.GetInstance().ChangeBlockToMud(_targetX, _targetY);
 			Destroy(this.gameObject);
@@ -47,9 +47,9 @@ public class MudBulletScript : MonoBehaviour
 
 		// The background block lies under another panel, so the target is taken in world space.
 		Vector3 target = new Vector3(targetObj.transform.position.x, targetObj.transform.position.y, transform.position.z);
-		transform.position += (target - transform.position) / (FLAY_FRAMES - _frameIndex);
+		transform.position += (target - transform.position) / (FLY_FRAMES - _frameIndex);
 		// The lift shrinks to nothing at the last frame, which makes the throw an arc.
-		transform.localPosition += new Vector3(0, (FLAY_FRAMES - _frameIndex) * 0.5f, 0);
+		transform.localPosition += new Vector3(0, (FLY_FRAMES - _frameIndex) * 0.5f, 0);
 	}
 
 	public void SetBulletType(int type)

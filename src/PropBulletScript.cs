@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Projectile that flies toward one GameCube over FLAY_FRAMES frames and, on arrival, changes its
+/// Projectile that flies toward one GameCube over FLY_FRAMES frames and, on arrival, changes its
 /// type or raises its OutputNum. Type must be set before Start runs.
 /// </summary>
 public class PropBulletScript : MonoBehaviour
@@ -10,7 +10,7 @@ public class PropBulletScript : MonoBehaviour
     private int _type;
 
     private GameCube targetScript;
-    public const int FLAY_FRAMES = 30;
+    public const int FLY_FRAMES = 30;
     private int _frameIndex;
 
     void Start()
@@ -79,7 +79,7 @@ public class PropBulletScript : MonoBehaviour
 
 
         //此处停止飞行
-        if(_frameIndex >= FLAY_FRAMES)
+        if(_frameIndex >= FLY_FRAMES)
         {
             if(targetScript != null)
             {
@@ -127,14 +127,14 @@ public class PropBulletScript : MonoBehaviour
         transform.localPosition +=
             (targetScript.transform.localPosition -
                     transform.localPosition)
-                / (FLAY_FRAMES - _frameIndex);
+                / (FLY_FRAMES - _frameIndex);
 
         //if FRUIT 
         if(_type == 6)
         {
             // Adds an upward lift that shrinks as the frame count rises, giving the fruit an arc.
             // For example, at frame 1 it adds 58 units.
-            transform.localPosition += new Vector3(0,(FLAY_FRAMES - _frameIndex) * 2,0);
+            transform.localPosition += new Vector3(0,(FLY_FRAMES - _frameIndex) * 2,0);
         }
 
 

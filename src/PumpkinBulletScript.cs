@@ -10,7 +10,7 @@ public class PumpkinBulletScript : MonoBehaviour
     private int _type;
 
     private GameCube targetScript;
-    public const int FLAY_FRAMES = 60;
+    public const int FLY_FRAMES = 60;
     public const float FLY_DOWN_TWEEN_TIME = 0.4f;
     private int _frameIndex;
 
@@ -40,7 +40,7 @@ public class PumpkinBulletScript : MonoBehaviour
             return;
         }
         //此处停止飞行
-        if(_frameIndex >= FLAY_FRAMES)
+        if(_frameIndex >= FLY_FRAMES)
         {
             if(targetScript != null)
             {
@@ -55,11 +55,11 @@ public class PumpkinBulletScript : MonoBehaviour
         }
 
         //位置偏移
-        var offset = (targetScript.transform.localPosition -transform.localPosition) / (FLAY_FRAMES - _frameIndex);
+        var offset = (targetScript.transform.localPosition -transform.localPosition) / (FLY_FRAMES - _frameIndex);
         transform.localPosition += offset;
         // Upward lift of half the remaining frames, for example 29.5 units at frame 1, which makes
         // the flight arc.
-        transform.localPosition += new Vector3(0,(FLAY_FRAMES - _frameIndex) * 0.5f,0);
+        transform.localPosition += new Vector3(0,(FLY_FRAMES - _frameIndex) * 0.5f,0);
 
         Vector3 position = transform.localPosition;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The snow monster's attack. GameEngine.PlaySnowMonsterAttack places it and gives it no target,
-/// so it picks a random normal fruit itself, flies there over FLAY_FRAMES frames and covers that
+/// so it picks a random normal fruit itself, flies there over FLY_FRAMES frames and covers that
 /// fruit with spread ice (GameCube.EnableMuskSpreadIce), with a snow effect where it lands. It
 /// counts itself in GameEngine.FlyingBeansNum while it flies.
 /// </summary>
@@ -11,7 +11,7 @@ public class SnowMonsterBulletScript : MonoBehaviour
     private UISprite _sprite;
 
     private GameCube targetScript;
-    public const int FLAY_FRAMES = 40;
+    public const int FLY_FRAMES = 40;
     private int _frameIndex;
     private bool _counted;
 
@@ -60,7 +60,7 @@ public class SnowMonsterBulletScript : MonoBehaviour
         }
 
         //此处停止飞行
-        if (_frameIndex >= FLAY_FRAMES)
+        if (_frameIndex >= FLY_FRAMES)
         {
             if (!targetScript.IsMusked())
             {
@@ -73,7 +73,7 @@ public class SnowMonsterBulletScript : MonoBehaviour
         }
 
         //位置偏移
-        transform.localPosition += (targetScript.transform.localPosition - transform.localPosition) / (FLAY_FRAMES - _frameIndex);
+        transform.localPosition += (targetScript.transform.localPosition - transform.localPosition) / (FLY_FRAMES - _frameIndex);
     }
 
     private void Finish()

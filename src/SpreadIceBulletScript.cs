@@ -35,7 +35,7 @@ public class SpreadIceBulletScript : MonoBehaviour
                                              "time", MOVE_TWEEN_TIME
                                              ,"islocal",false,
                                              "easetype",iTween.EaseType.linear,
-                                             "onComplete","ScaleTweenComplete",
+                                             "onComplete","MoveTweenComplete",
                                              "onCompleteTarget",gameObject
                                             ));
     }
@@ -48,7 +48,7 @@ public class SpreadIceBulletScript : MonoBehaviour
         _sprite.transform.Rotate(new Vector3(0,0,1),ROTATE_SPEED * Time.deltaTime);
     }
 
-    void ScaleTweenComplete()
+    void MoveTweenComplete()
     {
         Destroy(this.gameObject);
 

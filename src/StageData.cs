@@ -754,7 +754,7 @@ public partial class StageData {
 	/// stage has BACKGROUND_BLANK_NO_CUBE in column 0 of the first settings row, which is counted
 	/// from the end of the array.
 	/// </summary>
-	public bool IsBosstage(int stage)
+	public bool IsBossStage(int stage)
 	{
 		if (stage < 1 || stage > MapPanel.STAGE_NUM) return false;
 		int[,] data = GetStageDataArray(stage);
@@ -784,7 +784,7 @@ public partial class StageData {
     /// column that holds anything else, or 9 when every cell is 1. It reads column 8, so the grid
     /// must be at least 9 columns wide.
     /// </summary>
-    public int GetActuralColumNum() {
+    public int GetActualColumNum() {
         for (int i=8; i>=0; i--) {
             for (int j=0; j<GetStageRow(); j++) {
                 if (_dataGJ[j,i] != 1) {
@@ -795,7 +795,7 @@ public partial class StageData {
         return 9;
     }
 
-    public int GetActuralRowNum() {
+    public int GetActualRowNum() {
 		// Row counts above BACKGROUND_MUSHROOM_3 are returned as that value without scanning.
 		if (GetStageRow() > BACKGROUND_MUSHROOM_3) return BACKGROUND_MUSHROOM_3;
 

@@ -80,7 +80,7 @@ public partial class StageManager
     /// scanned in order, so if two slots hold type 35 only the lower slot's value is used. Returns
     /// -1 when IsGatherBird is false or no slot matches.
     /// </summary>
-    public int GetGatherBirtStartType()
+    public int GetGatherBirdStartType()
     {
         if (!this.IsGatherBird())
         {

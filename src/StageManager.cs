@@ -477,12 +477,12 @@ public partial class StageManager {
         return bottomGap;
     }
 
-    public int GetActuralColumNum() {
-        return StageData.GetInstance().GetActuralColumNum();
+    public int GetActualColumNum() {
+        return StageData.GetInstance().GetActualColumNum();
     }
 
-    public int GetActuralRowNum() {
-        return StageData.GetInstance().GetActuralRowNum();
+    public int GetActualRowNum() {
+        return StageData.GetInstance().GetActualRowNum();
     }
 
     public void GotoStage(int stage) {

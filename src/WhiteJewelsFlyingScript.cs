@@ -18,10 +18,10 @@ public class WhiteJewelsFlyingScript : MonoBehaviour {
 
 		// Without a cube reference the jewel flies to the cell itself.
 		iTween.MoveTo(gameObject, iTween.Hash("position", targetCube != null ? targetCube.transform.localPosition : GameEngine.GetInstance().GetCubePosition(_xCo, _yCo), "time", FLY_TIME, "islocal", true, "easetype", iTween.EaseType.linear,
-		                                      "onComplete" , "FLyTweenCompleteHandle", "onCompleteTarget", gameObject));
+		                                      "onComplete" , "FlyTweenCompleteHandle", "onCompleteTarget", gameObject));
 	}
 
-	void FLyTweenCompleteHandle() {
+	void FlyTweenCompleteHandle() {
 		// If no cube reference was passed in, the cube is looked up again by its board coordinates
 		// when the flight ends.
 		if (targetCube != null) {

@@ -90,7 +90,7 @@ public class ObstacleFamilyTests
         GameCube net = game.Scene.Engine.cubesScriptReflection[2, 6];
         net.EnableChainSpider(0);
         game.RunFrames(1);
-        Assert.True(net.IsChainSpider() && net.SpiderMaxLive == 5);
+        Assert.True(net.IsChainSpider() && net.SpiderMaxLife == 5);
         Assert.Equal("CubeSpider1", net.transform.Find("Chain").GetComponent<UISprite>().spriteName);
         Assert.NotNull(net.transform.Find("SpiderChainF"));
     }
