@@ -386,7 +386,7 @@ public partial class StageData
 		default:
 			return null;
 		}
-		// None of the shipped stages uses a layer, so each layer is all zeros.
+		// Each layer starts all zeros; SetStageLayers fills the ones a stage uses.
 		int rows = data.GetLength(0) - 3;
 		int colums = data.GetLength(1);
 		_dataArrowGJ = new int[rows, colums];
