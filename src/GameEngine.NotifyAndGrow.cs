@@ -389,13 +389,13 @@ public partial class GameEngine : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.cubeBackgroundPrefab);
-		this._backgroundBlockGJ[xCo, yCo] = gameObject;
-		gameObject.transform.parent = this._backgroundPanel.transform;
-		gameObject.transform.localScale = new Vector3(this.tileWidth, this.tileHeight, 1f);
+		GameObject block = UnityEngine.Object.Instantiate<GameObject>(this.cubeBackgroundPrefab);
+		this._backgroundBlockGJ[xCo, yCo] = block;
+		block.transform.parent = this._backgroundPanel.transform;
+		block.transform.localScale = new Vector3(this.tileWidth, this.tileHeight, 1f);
 		// The column index drives x and the row index drives y, both scaled by the tile size.
-		gameObject.transform.localPosition = new Vector3((float)yCo * this.tileWidth, (float)xCo * this.tileHeight, 1f);
-		UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
+		block.transform.localPosition = new Vector3((float)yCo * this.tileWidth, (float)xCo * this.tileHeight, 1f);
+		UISprite sprite = block.GetComponent(typeof(UISprite)) as UISprite;
 		// Random.Range with int bounds excludes the upper bound, so mudLevel is 1, 2 or 3. Each value
 		// maps to the mud level of the same number.
 		int mudLevel = UnityEngine.Random.Range(1, 4);
@@ -405,27 +405,27 @@ public partial class GameEngine : MonoBehaviour
 			{
 				if (mudLevel != 3)
 				{
-					uISprite.spriteName = "CubeMud1";
+					sprite.spriteName = "CubeMud1";
 					StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
 				}
 				else
 				{
-					uISprite.spriteName = "CubeMud3";
+					sprite.spriteName = "CubeMud3";
 					StageManager.GetInstance().SetBackgroundMud3(xCo, yCo);
 				}
 			}
 			else
 			{
-				uISprite.spriteName = "CubeMud2";
+				sprite.spriteName = "CubeMud2";
 				StageManager.GetInstance().SetBackgroundMud2(xCo, yCo);
 			}
 		}
 		else
 		{
-			uISprite.spriteName = "CubeMud1";
+			sprite.spriteName = "CubeMud1";
 			StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
 		}
-		uISprite.depth = 11;
+		sprite.depth = 11;
 	}
 
 	public void BirthMudRandom(int xCo, int yCo)
@@ -439,12 +439,12 @@ public partial class GameEngine : MonoBehaviour
 			GameObject targetBlock = this.GetARandomBlockForMud(out targetX, out targetY);
 			if (!(targetBlock == null))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mudBulletPrefab);
-				gameObject.transform.parent = this._gamePanel.transform;
-				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
+				GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.mudBulletPrefab);
+				bullet.transform.parent = this._gamePanel.transform;
+				bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
 				// The bullet starts at the source cube's position, shifted by -10 on z.
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-				MudBulletScript mudBulletScript = gameObject.GetComponent(typeof(MudBulletScript)) as MudBulletScript;
+				bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+				MudBulletScript mudBulletScript = bullet.GetComponent(typeof(MudBulletScript)) as MudBulletScript;
 				mudBulletScript.SetBulletType(6);
 				mudBulletScript.SetTargetCube(targetBlock);
 				mudBulletScript.SetTargetCo(targetX, targetY);
@@ -474,11 +474,11 @@ public partial class GameEngine : MonoBehaviour
 							{
 								if (!(this._backgroundBlockObjsGJ[i, j] == null))
 								{
-									GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mudBulletPrefab);
-									gameObject.transform.parent = this._gamePanel.transform;
-									gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-									gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-									MudBulletScript mudBulletScript = gameObject.GetComponent(typeof(MudBulletScript)) as MudBulletScript;
+									GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.mudBulletPrefab);
+									bullet.transform.parent = this._gamePanel.transform;
+									bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+									bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+									MudBulletScript mudBulletScript = bullet.GetComponent(typeof(MudBulletScript)) as MudBulletScript;
 									mudBulletScript.SetBulletType(6);
 									mudBulletScript.SetTargetCube(this._backgroundBlockObjsGJ[i, j]);
 									mudBulletScript.SetTargetCo(i, j);
@@ -500,11 +500,11 @@ public partial class GameEngine : MonoBehaviour
 			this.GetARandomFruitForBeans(out targetX, out targetY);
 			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.pumpkinBulletPrefab);
-				gameObject.transform.parent = this._gamePanel.transform;
-				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-				PumpkinBulletScript pumpkinBulletScript = gameObject.GetComponent(typeof(PumpkinBulletScript)) as PumpkinBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.pumpkinBulletPrefab);
+				bullet.transform.parent = this._gamePanel.transform;
+				bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+				bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+				PumpkinBulletScript pumpkinBulletScript = bullet.GetComponent(typeof(PumpkinBulletScript)) as PumpkinBulletScript;
 				pumpkinBulletScript.SetBulletType(6);
 				pumpkinBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				// FlyingBeansNum goes up once for each bullet actually launched, never for a
@@ -516,23 +516,23 @@ public partial class GameEngine : MonoBehaviour
 
 	public void PlaySnowMonsterAttack()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.snowMonsterBulletPrefab);
-		gameObject.transform.parent = this._gamePanel.transform;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.snowMonsterBulletPrefab);
+		bullet.transform.parent = this._gamePanel.transform;
+		bullet.transform.localScale = new Vector3(1f, 1f, 1f);
 		// The position comes from fixed grid values, with the parent panel's y offset subtracted
 		// so that the panel's own shift cancels out.
-		gameObject.transform.localPosition = this.GetCubePosition(700, 360) - new Vector3(0f, gameObject.transform.parent.localPosition.y, 0f);
-		SnowMonsterBulletScript snowMonsterBulletScript = gameObject.GetComponent(typeof(SnowMonsterBulletScript)) as SnowMonsterBulletScript;
-		gameObject.name = "snowMonster";
+		bullet.transform.localPosition = this.GetCubePosition(700, 360) - new Vector3(0f, bullet.transform.parent.localPosition.y, 0f);
+		SnowMonsterBulletScript snowMonsterBulletScript = bullet.GetComponent(typeof(SnowMonsterBulletScript)) as SnowMonsterBulletScript;
+		bullet.name = "snowMonster";
 	}
 
 	public void DisplayFireBurst(int xCo, int yCo)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.fireBurstPrefab);
-		gameObject.transform.parent = this._gamePanel.transform;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
+		GameObject burst = UnityEngine.Object.Instantiate<GameObject>(this.fireBurstPrefab);
+		burst.transform.parent = this._gamePanel.transform;
+		burst.transform.localScale = new Vector3(1f, 1f, 1f);
+		burst.transform.localPosition = this.GetCubePosition(xCo, yCo);
+		burst.transform.localPosition = new Vector3(burst.transform.localPosition.x, burst.transform.localPosition.y, burst.transform.localPosition.z - 10f);
 	}
 
 	public void GrowFireRandom(int xCo, int yCo, int count)
@@ -544,12 +544,12 @@ public partial class GameEngine : MonoBehaviour
 			this.GetARandomFruitForFire(out targetX, out targetY);
 			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.fireBulletPrefab);
-				gameObject.transform.parent = this._gamePanel.transform;
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-				FireBulletScript fireBulletScript = gameObject.GetComponent(typeof(FireBulletScript)) as FireBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.fireBulletPrefab);
+				bullet.transform.parent = this._gamePanel.transform;
+				bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+				bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+				bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+				FireBulletScript fireBulletScript = bullet.GetComponent(typeof(FireBulletScript)) as FireBulletScript;
 				fireBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				// The target is marked when the bullet is fired, before it arrives.
 				this.cubesScriptReflection[targetX, targetY].FireTargetted = true;
@@ -574,12 +574,12 @@ public partial class GameEngine : MonoBehaviour
 						GameCube gameCube = this._cubeDataGJ[i, j].GetComponent(typeof(GameCube)) as GameCube;
 						if (!gameCube.IsNonFireTargetCube())
 						{
-							GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.fireBulletPrefab);
-							gameObject.transform.parent = this._gamePanel.transform;
-							gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-							gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-							gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-							FireBulletScript fireBulletScript = gameObject.GetComponent(typeof(FireBulletScript)) as FireBulletScript;
+							GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.fireBulletPrefab);
+							bullet.transform.parent = this._gamePanel.transform;
+							bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+							bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+							bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+							FireBulletScript fireBulletScript = bullet.GetComponent(typeof(FireBulletScript)) as FireBulletScript;
 							fireBulletScript.SetTargetCube(gameCube);
 							gameCube.FireTargetted = true;
 							GameEngine.GetInstance().FlyingBeansNum++;
@@ -601,11 +601,11 @@ public partial class GameEngine : MonoBehaviour
 		{
 			return false;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.piggyBulletPrefab);
-		gameObject.transform.parent = this._gamePanel.transform;
-		gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-		PiggyBulletScript piggyBulletScript = gameObject.GetComponent(typeof(PiggyBulletScript)) as PiggyBulletScript;
+		GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.piggyBulletPrefab);
+		bullet.transform.parent = this._gamePanel.transform;
+		bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+		bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+		PiggyBulletScript piggyBulletScript = bullet.GetComponent(typeof(PiggyBulletScript)) as PiggyBulletScript;
 		piggyBulletScript.SetBulletType(749);
 		piggyBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 		// The cell is marked as a piggy target at launch, so the check above rejects it until the
@@ -624,11 +624,11 @@ public partial class GameEngine : MonoBehaviour
 			this.GetARandomFruitForBall(out targetX, out targetY);
 			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.ballBulletPrefab);
-				gameObject.transform.parent = this._gamePanel.transform;
-				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-				BallBulletScript ballBulletScript = gameObject.GetComponent(typeof(BallBulletScript)) as BallBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.ballBulletPrefab);
+				bullet.transform.parent = this._gamePanel.transform;
+				bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+				bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+				BallBulletScript ballBulletScript = bullet.GetComponent(typeof(BallBulletScript)) as BallBulletScript;
 				ballBulletScript.SetBulletType(745);
 				ballBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
@@ -646,11 +646,11 @@ public partial class GameEngine : MonoBehaviour
 			this.GetARandomFruitForBall(out targetX, out targetY);
 			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.ballBulletPrefab);
-				gameObject.transform.parent = this._gamePanel.transform;
-				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-				BallBulletScript ballBulletScript = gameObject.GetComponent(typeof(BallBulletScript)) as BallBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.ballBulletPrefab);
+				bullet.transform.parent = this._gamePanel.transform;
+				bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+				bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+				BallBulletScript ballBulletScript = bullet.GetComponent(typeof(BallBulletScript)) as BallBulletScript;
 				ballBulletScript.SetBulletType(745);
 				ballBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
@@ -667,11 +667,11 @@ public partial class GameEngine : MonoBehaviour
 			this.GetARandomFruitForEggy(out targetX, out targetY);
 			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.eggyBulletPrefab);
-				gameObject.transform.parent = this._gamePanel.transform;
-				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-				EggyBulletScript eggyBulletScript = gameObject.GetComponent(typeof(EggyBulletScript)) as EggyBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.eggyBulletPrefab);
+				bullet.transform.parent = this._gamePanel.transform;
+				bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+				bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+				EggyBulletScript eggyBulletScript = bullet.GetComponent(typeof(EggyBulletScript)) as EggyBulletScript;
 				eggyBulletScript.SetBulletType(760);
 				eggyBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
@@ -689,11 +689,11 @@ public partial class GameEngine : MonoBehaviour
 			this.GetARandomFruitForEggy(out targetX, out targetY);
 			if (!(this.cubesScriptReflection[targetX, targetY] == null))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.eggyBulletPrefab);
-				gameObject.transform.parent = this._gamePanel.transform;
-				gameObject.transform.localPosition = this.GetCubePosition(xCo, yCo);
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
-				EggyBulletScript eggyBulletScript = gameObject.GetComponent(typeof(EggyBulletScript)) as EggyBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.eggyBulletPrefab);
+				bullet.transform.parent = this._gamePanel.transform;
+				bullet.transform.localPosition = this.GetCubePosition(xCo, yCo);
+				bullet.transform.localPosition = new Vector3(bullet.transform.localPosition.x, bullet.transform.localPosition.y, bullet.transform.localPosition.z - 10f);
+				EggyBulletScript eggyBulletScript = bullet.GetComponent(typeof(EggyBulletScript)) as EggyBulletScript;
 				eggyBulletScript.SetBulletType(760);
 				eggyBulletScript.SetTargetCube(this.cubesScriptReflection[targetX, targetY]);
 				GameEngine.GetInstance().FlyingBeansNum++;
