@@ -109,7 +109,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForBeans(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -120,8 +120,8 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-            if (temp.IsNonNormalTargetCube())
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+            if (cube.IsNonNormalTargetCube())
             {
 				continue;
 			}			
@@ -129,13 +129,13 @@ public partial class GameEngine : MonoBehaviour
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-                if (temp.IsNonNormalTargetCube())
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+                if (cube.IsNonNormalTargetCube())
                 {
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -150,7 +150,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public bool ChangeARandomCubeToSpreadIce(){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		int xCo = 0;
@@ -162,12 +162,12 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-            if (temp.IsNonNormalTargetCube())
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+            if (cube.IsNonNormalTargetCube())
             {
 				continue;
 			}
-			temp.EnableMuskSpreadIce();
+			cube.EnableMuskSpreadIce();
 			foundOrNot = true;break;
 		}
 		if(foundOrNot){
@@ -177,17 +177,17 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForDarts(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		ArrayList arrayList = new ArrayList();
 		
 		foreach(GameObject go in allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonNormalTargetCube()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonNormalTargetCube()){
 				continue;
 			}
-			if(temp.DartsTargetted)
+			if(cube.DartsTargetted)
 				continue;
-			if(StageManager.GetInstance().BackgroundGolden(temp.GetCOX(),temp.GetCOY()))
+			if(StageManager.GetInstance().BackgroundGolden(cube.GetCOX(),cube.GetCOY()))
 				continue;
 			arrayList.Add(go as object);
 		}
@@ -196,9 +196,9 @@ public partial class GameEngine : MonoBehaviour
 		if(arrayList.Count>0){
 			index = UnityEngine.Random.Range(0, arrayList.Count);
 			GameObject go = arrayList[index] as GameObject;
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			xCo = temp.GetCOX();
-			yCo = temp.GetCOY();
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			xCo = cube.GetCOX();
+			yCo = cube.GetCOY();
 			return go;
 		}
 		
@@ -212,25 +212,25 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-            if (temp.IsNonNormalTargetCube())
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+            if (cube.IsNonNormalTargetCube())
             {
 				continue;
 			}
-			if(temp.DartsTargetted)
+			if(cube.DartsTargetted)
 				continue;
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonNormalTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonNormalTargetCube()){
 					continue;
 				}
-				if(temp.DartsTargetted)
+				if(cube.DartsTargetted)
 					continue;
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -245,17 +245,17 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForCrossBow(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		ArrayList arrayList = new ArrayList();
 		
 		foreach(GameObject go in allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonNormalTargetCube()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonNormalTargetCube()){
 				continue;
 			}
-			if(temp.CrossBowTargetted)
+			if(cube.CrossBowTargetted)
 				continue;
-			if(StageManager.GetInstance().BackgroundGolden(temp.GetCOX(),temp.GetCOY()))
+			if(StageManager.GetInstance().BackgroundGolden(cube.GetCOX(),cube.GetCOY()))
 				continue;
 			arrayList.Add(go as object);
 		}
@@ -264,9 +264,9 @@ public partial class GameEngine : MonoBehaviour
 		if(arrayList.Count>0){
 			index = UnityEngine.Random.Range(0, arrayList.Count);
 			GameObject go = arrayList[index] as GameObject;
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			xCo = temp.GetCOX();
-			yCo = temp.GetCOY();
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			xCo = cube.GetCOX();
+			yCo = cube.GetCOY();
 			return go;
 		}
 		
@@ -280,25 +280,25 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-            if (temp.IsNonNormalTargetCube())
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+            if (cube.IsNonNormalTargetCube())
             {
 				continue;
 			}
-			if(temp.CrossBowTargetted)
+			if(cube.CrossBowTargetted)
 				continue;
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonNormalTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonNormalTargetCube()){
 					continue;
 				}
-				if(temp.CrossBowTargetted)
+				if(cube.CrossBowTargetted)
 					continue;
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -313,17 +313,17 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForFire(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		ArrayList arrayList = new ArrayList();
 		
 		foreach(GameObject go in allCubes){
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonNormalTargetCube()){
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonNormalTargetCube()){
 				continue;
 			}
-			if(temp.FireTargetted)
+			if(cube.FireTargetted)
 				continue;
-			if(StageManager.GetInstance().BackgroundGolden(temp.GetCOX(),temp.GetCOY()))
+			if(StageManager.GetInstance().BackgroundGolden(cube.GetCOX(),cube.GetCOY()))
 				continue;
 			arrayList.Add(go as object);
 		}
@@ -332,9 +332,9 @@ public partial class GameEngine : MonoBehaviour
 		if(arrayList.Count>0){
 			index = UnityEngine.Random.Range(0, arrayList.Count);
 			GameObject go = arrayList[index] as GameObject;
-			temp = go.GetComponent(typeof(GameCube)) as GameCube;
-			xCo = temp.GetCOX();
-			yCo = temp.GetCOY();
+			cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			xCo = cube.GetCOX();
+			yCo = cube.GetCOY();
 			return go;
 		}
 		
@@ -348,25 +348,25 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-            if (temp.IsNonNormalTargetCube())
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+            if (cube.IsNonNormalTargetCube())
             {
 				continue;
 			}
-			if(temp.FireTargetted)
+			if(cube.FireTargetted)
 				continue;
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonNormalTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonNormalTargetCube()){
 					continue;
 				}
-				if(temp.FireTargetted)
+				if(cube.FireTargetted)
 					continue;
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -381,7 +381,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForBall(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -392,8 +392,8 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-            if (temp.IsNonNormalTargetCube())
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+            if (cube.IsNonNormalTargetCube())
             {
 				continue;
 			}
@@ -401,13 +401,13 @@ public partial class GameEngine : MonoBehaviour
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-                if (temp.IsNonNormalTargetCube())
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+                if (cube.IsNonNormalTargetCube())
                 {
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -421,7 +421,7 @@ public partial class GameEngine : MonoBehaviour
 		}
 	}
 	public GameObject GetARandomFruitForEggy(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -432,20 +432,20 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonNormalTargetCube()){
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonNormalTargetCube()){
 				continue;
 			}
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonNormalTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonNormalTargetCube()){
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -456,7 +456,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomBlockForMud(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -470,23 +470,23 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonMudTargetCube()){
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonMudTargetCube()){
 				continue;
 			}
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonMudTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonMudTargetCube()){
 					continue;
 				}
-				if(StageManager.GetInstance().BackgroundMudAll(temp.GetCOX(),temp.GetCOY())||StageManager.GetInstance().BackgroundWallSingle(temp.GetCOX(),temp.GetCOY())){
+				if(StageManager.GetInstance().BackgroundMudAll(cube.GetCOX(),cube.GetCOY())||StageManager.GetInstance().BackgroundWallSingle(cube.GetCOX(),cube.GetCOY())){
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return this._backgroundBlockObjsGJ[xCo, yCo];
 			}
 			return null;
@@ -496,7 +496,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForHoney(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -507,20 +507,20 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonNormalTargetCube()){
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonNormalTargetCube()){
 				continue;
 			}
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonNormalTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonNormalTargetCube()){
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -535,7 +535,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForBoss(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -546,20 +546,20 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonBossTargetCube()){
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonBossTargetCube()){
 				continue;
 			}
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonBossTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonBossTargetCube()){
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -574,7 +574,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForPumpkin(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -585,20 +585,20 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonNormalTargetCube()){
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonNormalTargetCube()){
 				continue;
 			}
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonNormalTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonNormalTargetCube()){
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -613,7 +613,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomFruitForPig(out int xCo, out int yCo){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -624,20 +624,20 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.IsNonPigTargetCube()){
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+			if(cube.IsNonPigTargetCube()){
 				continue;
 			}
 			foundOrNot = true;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-				if(temp.IsNonPigTargetCube()){
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+				if(cube.IsNonPigTargetCube()){
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
 				return go;
 			}
 			return null;
@@ -648,7 +648,7 @@ public partial class GameEngine : MonoBehaviour
 	}
 	
 	public GameObject GetARandomJewelForWhite(out int xCo, out int yCo, out GameCube targetCube){
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -660,23 +660,23 @@ public partial class GameEngine : MonoBehaviour
 			if(_cubeDataGJ[xCo,yCo]==null){
 				continue;
 			}
-			temp = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
-            if (!temp.IsNonNormalTargetCube())
+			cube = _cubeDataGJ[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+            if (!cube.IsNonNormalTargetCube())
             {
 				continue;
 			}
-			foundOrNot = true;targetCube = temp;break;
+			foundOrNot = true;targetCube = cube;break;
 		}
 		if(!foundOrNot){
 			foreach(GameObject go in allCubes){
-				temp = go.GetComponent(typeof(GameCube)) as GameCube;
-                if (!temp.IsNonNormalTargetCube())
+				cube = go.GetComponent(typeof(GameCube)) as GameCube;
+                if (!cube.IsNonNormalTargetCube())
                 {
 					continue;
 				}
-				xCo = temp.GetCOX();
-				yCo = temp.GetCOY();
-				targetCube = temp;
+				xCo = cube.GetCOX();
+				yCo = cube.GetCOY();
+				targetCube = cube;
 				return go;
 			}
 			return null;
@@ -772,7 +772,7 @@ public partial class GameEngine : MonoBehaviour
 
 	public GameObject GetARandomFruit (out int xCo, out int yCo)
 	{
-		GameCube temp;
+		GameCube cube;
 		bool foundOrNot = false;
 		int gjGetCount = 0;
 		xCo = yCo = 0;
@@ -783,8 +783,8 @@ public partial class GameEngine : MonoBehaviour
 			if (_cubeDataGJ [xCo, yCo] == null) {
 				continue;
 			}
-			temp = _cubeDataGJ [xCo, yCo].GetComponent (typeof(GameCube)) as GameCube;
-			if (temp.IsNonNormalTargetCube ()) {
+			cube = _cubeDataGJ [xCo, yCo].GetComponent (typeof(GameCube)) as GameCube;
+			if (cube.IsNonNormalTargetCube ()) {
 				continue;
 			}
 			foundOrNot = true;
@@ -792,12 +792,12 @@ public partial class GameEngine : MonoBehaviour
 		}
 		if (!foundOrNot) {
 			foreach (GameObject go in allCubes) {
-				temp = go.GetComponent (typeof(GameCube)) as GameCube;
-				if (temp.IsNonNormalTargetCube ()) {
+				cube = go.GetComponent (typeof(GameCube)) as GameCube;
+				if (cube.IsNonNormalTargetCube ()) {
 					continue;
 				}
-				xCo = temp.GetCOX ();
-				yCo = temp.GetCOY ();
+				xCo = cube.GetCOX ();
+				yCo = cube.GetCOY ();
 				return go;
 			}
 			return null;
