@@ -15,9 +15,9 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
 
-        // slit is the candidate start row for one goal type. tslivMax is the largest candidate
+        // startRow is the candidate start row for one goal type. targetStartRow is the largest candidate
         // across all types. It starts at 0, so if no goal is found anywhere the target is row 0.
-        int slit, slivStart, tslivMax=0;    //最后消除范围起始，开始，最终位置
+        int startRow, slivStart, targetStartRow=0;    //最后消除范围起始，开始，最终位置
 
         // Any stage mode other than 3 never scrolls from here.
         switch( StageManager.GetInstance().StageMode ) {
@@ -36,15 +36,15 @@ public partial class GameEngine : MonoBehaviour {
                             // The start row is set five rows above the hit, and clamped at 0 at
                             // the top. For example, a hit on row 12 gives start row 7, and a hit
                             // on row 3 gives 0.
-                            slit = i;
-                            slit -= 5;
-                            if( slit < 0 ){
-                                slit = 0;
+                            startRow = i;
+                            startRow -= 5;
+                            if( startRow < 0 ){
+                                startRow = 0;
                             }
                             // Only the lowest requirement across all goal types is kept, so the
                             // window never scrolls past any unfinished goal.
-                            if( slit > tslivMax ){
-                                tslivMax = slit;
+                            if( startRow > targetStartRow ){
+                                targetStartRow = startRow;
                             }
                             // Setting i to -1 and k to 100 ends both loops after the first hit.
                             // The value 100 works only while colum stays below 100.
@@ -61,13 +61,13 @@ public partial class GameEngine : MonoBehaviour {
                             // This check uses the cell's mud background and does not depend on any
                             // cube at the cell.
                             if( StageManager.GetInstance().BackgroundMudAll(i, k) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -84,13 +84,13 @@ public partial class GameEngine : MonoBehaviour {
                             // cell test. Each runs only when its goal type is active for the
                             // stage.
                             if( IsCubeChainedSingle( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -104,13 +104,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeMushroom( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -124,13 +124,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeFoam( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -144,13 +144,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeFoamFix( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -164,13 +164,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeEnemy( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -184,13 +184,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeBall( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -204,13 +204,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeEggy( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -224,13 +224,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubePiggy( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -244,13 +244,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeUFO( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -264,13 +264,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeMusked( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -284,13 +284,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeSpreadIce( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -304,13 +304,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeCandyPot( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -324,13 +324,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeDriftingBottle( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -344,13 +344,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeTwoLight( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -364,13 +364,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeFlower( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -384,13 +384,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeIceHeart( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -404,13 +404,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCube6( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -424,13 +424,13 @@ public partial class GameEngine : MonoBehaviour {
                     for( int i=row - 1; i>=0; i-- ) {
                         for( int k=0; k< colum; k++ ) {
                             if( IsCubeTrapped( i, k ) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -445,13 +445,13 @@ public partial class GameEngine : MonoBehaviour {
                         for( int k=0; k< colum; k++ ) {
                             // Sand uses the frame-sand background test rather than a cube test.
                             if( StageManager.GetInstance().BackgroundFrameSandAll(i, k) ) {
-                                slit = i;
-                                slit -= 5;
-                                if( slit < 0 ){
-                                    slit = 0;
+                                startRow = i;
+                                startRow -= 5;
+                                if( startRow < 0 ){
+                                    startRow = 0;
                                 }
-                                if( slit > tslivMax ){
-                                    tslivMax = slit;
+                                if( startRow > targetStartRow ){
+                                    targetStartRow = startRow;
                                 }
                                 i = -1;
                                 k = 100;
@@ -462,8 +462,8 @@ public partial class GameEngine : MonoBehaviour {
 
                 // The window scrolls up only, towards smaller start rows. A goal found lower than
                 // the current window never pulls it back down.
-                if( tslivMax < _currentWindowStartRow ) {
-                    MoveViewWindowTo( tslivMax );
+                if( targetStartRow < _currentWindowStartRow ) {
+                    MoveViewWindowTo( targetStartRow );
                 }
 
             break;
