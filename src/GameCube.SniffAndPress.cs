@@ -605,20 +605,20 @@ public partial class GameCube : MonoBehaviour
 	/// </summary>
 	private int CheckDirection(Vector3 start, Vector3 end)
 	{
-		Vector3 vector = end - start;
-		if (vector.magnitude < 16f)
+		Vector3 drag = end - start;
+		if (drag.magnitude < 16f)
 		{
 			return 0;
 		}
-		if (Mathf.Abs(vector.x) > Mathf.Abs(vector.y))
+		if (Mathf.Abs(drag.x) > Mathf.Abs(drag.y))
 		{
-			if (vector.x > 0f)
+			if (drag.x > 0f)
 			{
 				return 4;
 			}
 			return 3;
 		}
-		if (vector.y > 0f)
+		if (drag.y > 0f)
 		{
 			return 1;
 		}
